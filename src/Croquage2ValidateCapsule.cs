@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Diagnostics;
+using System.Drawing;
+using SpaceClaim.Api.V22.Modeler;
+using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.AddInLibrary.UI;
+using DesignCurve = SpaceClaim.Api.V22.Modeler.DesignCurve;
+using Point = SpaceClaim.Api.V22.Geometry.Point;
+using System.Windows;
+using SpaceClaim.AddInLibrary;
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Display;
+using SpaceClaim.Api.V22.Examples.Properties;
+using SpaceClaim.Api.V22.Extensibility;
+
+namespace SpaceClaim.Api.V22.Examples
+{
+    class Croquage2ValidateCapsule : CommandCapsule
+    {
+        public const string CommandName = "Weldments_v25r1.Croquage2Validate";
+        public Croquage2ValidateCapsule()
+            : base(CommandName,
+            Resources.ValidateText,
+            Resources.Validate, // 4 the command icon 
+            Resources.ValidateHint)
+        {
+        }
+        protected override void OnUpdate(Command command)
+        {
+            command.IsEnabled = SpaceClaim.AddInLibrary.SpaceClaimExtensions.GetAllSelectedITrimmedCurves(Window.ActiveWindow).Count == 1;
+        }
+        protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
+        {
+            CroquageValidate();
+        }
+        private static void CroquageValidate()
+        {
+            Window window = Window.ActiveWindow;
+            Document doc = window.Document;
+            int CroquageNB = CroquageNBSpinBox.Value;
+
+            #region Create
+            Window w = Window.ActiveWindow;
+            Part part = w.ActiveContext.ActivePart.Master;
+            ICollection<IDocObject> selection = w.ActiveContext.Selection;
+            List<IDocObject> lstAllCurveOutToolWeld = new List<IDocObject>();
+            List<IDocObject> lstAllCurveToolWeld = new List<IDocObject>();
+            List<IDocObject> lstCurveCroquagetoolWeld = new List<IDocObject>();
+            List<ITrimmedCurve> _outerTrimmedCurve = new List<ITrimmedCurve>();
+            foreach (IDocObject d in selection)
+            {
+                lstAllCurveToolWeld.Add(d);
+            }
+            IDesignCurve designCurve_selected = lstAllCurveToolWeld[0] as IDesignCurve;//conversion de type pour changer la forme
+            designCurve_selected.Master.SetVisibility(null, false);
+            double parameter = 0;
+            
+            double cvsgmtGap = double.Parse(CroquageGapTextBox.Command.Text) * 0.001;
+            double cvsgmtSNB = (double)1 / (double)(CroquageNB);
+
+
+            var obj = SpaceClaim.AddInLibrary.SpaceClaimExtensions.GetAllSelectedITrimmedCurves(Window.ActiveWindow).ToArray();
+            if (obj.Length != 1) Debug.Fail("Need exactly one curves");
+            ITrimmedCurve itrimmedcurve = obj[0];
+            Plane plane1 = itrimmedcurve as Plane;
+            Plane plane2 = itrimmedcurve.GetGeometry<Plane>();
+            parameter = 0;
+
+
+            parameter = 0;
+            foreach (int i in Enumerable.Range(1, CroquageNB))
+            {
+               
+
+
+                Interval IntervalCroquage1 = Interval.Create(itrimmedcurve.Bounds.GetParameter(parameter + cvsgmtGap), itrimmedcurve.Bounds.GetParameter(parameter + cvsgmtSNB - cvsgmtGap));
+                CurveSegment CroquageEmpl1 = CurveSegment.Create(itrimmedcurve.GetGeometry<SpaceClaim.Api.V22.Geometry.Curve>(), IntervalCroquage1);
+                DesignCurve DCempl1 = DesignCurve.Create(part, CroquageEmpl1);
+                parameter += cvsgmtSNB;
+                lstAllCurveOutToolWeld.Add(DCempl1);
+
+            }
+
+            List<Point> centers = new List<Point>();
+            List<Plane> planes = new List<Plane>();
+            Point center = itrimmedcurve.GetGeometry<Circle>().Axis.Origin;
+            foreach (int i in Enumerable.Range(0, lstAllCurveOutToolWeld.Count())) //contours
+            {
+                CurvePoint[] _curvePoint = lstAllCurveOutToolWeld[i].GetChildren<CurvePoint>().ToArray();
+                CurvePoint _curvePoint1 = _curvePoint[0];
+                CurvePoint _curvePoint2 = _curvePoint[1];
+                
+                centers.Add(_curvePoint2.Position);
+                Point OutPoint1 = Point.Create(_curvePoint1.Position.X, _curvePoint1.Position.Y, _curvePoint1.Position.Z);
+                Point OutPoint2 = Point.Create(_curvePoint2.Position.X, _curvePoint2.Position.Y, _curvePoint2.Position.Z);
+                ITrimmedCurve _lineSegment = CurveSegment.Create(OutPoint1, OutPoint2);
+                _outerTrimmedCurve.Add(_lineSegment);
+               DesignCurve _designCurve = DesignCurve.Create(part, _lineSegment);
+                lstCurveCroquagetoolWeld.Add(_designCurve);
+
+                Direction direction = _lineSegment.GetGeometry<SpaceClaim.Api.V22.Geometry.Line>().Direction;
+                Plane planem2 = SpaceClaim.Api.V22.Geometry.Plane.Create(Frame.Create( _curvePoint2.Position, direction));
+                planes.Add(planem2);
+                DatumPlane datumplane = DatumPlane.Create(part,"test", planem2);
+
+            }
+            foreach (Point point in centers)
+            {
+                ITrimmedCurve line = SpaceClaim.Api.V22.Geometry.CurveSegment.Create(center, point);
+                DesignCurve designCurve = DesignCurve.Create(part, line);
+            }
+
+            System.Windows.Forms.MessageBox.Show("7");
+
+            foreach (SpaceClaim.Api.V22.Modeler.DesignCurve a in lstAllCurveOutToolWeld)
+            {
+                a.Delete(); //effacer les petites courbes de contour
+            }
+            #endregion
+            
+            w.ActiveContext.Selection = lstCurveCroquagetoolWeld;
+            Command.Execute("Weldments_v25r1.InsertSquareDraw");
+        }
+    }
+}

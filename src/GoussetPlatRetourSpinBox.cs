@@ -1,0 +1,35 @@
+using SpaceClaim.Api.V22;
+
+namespace SpaceClaim.Api.V22.Examples
+{
+    static class GoussetPlatRetourSpinBox
+    {
+        const string commandName = "Weldments_v25r1.GoussetPlatRetour";
+        public static void Initialize()
+        {
+            var command = Command.Create(commandName);
+            command.ControlState = SpinBoxState.Create(10, 3, 50);
+        }
+
+        public static Command Command
+        {
+            get { return Command.GetCommand(commandName); }
+        }
+
+        public static double Value
+        {
+            get
+            {
+                
+                var state = (SpinBoxState)Command.ControlState;
+                return state.Value;
+            }
+
+            set
+            {
+                var state = (SpinBoxState)Command.ControlState;
+                Command.ControlState = SpinBoxState.Create(value, state.MinimumValue, state.MaximumValue);
+            }
+        }
+    }
+}

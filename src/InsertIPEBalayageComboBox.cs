@@ -1,0 +1,27 @@
+//Script pour insérer un profil IPE avec combobox
+namespace SpaceClaim.Api.V22.Examples
+{
+    internal static class InsertIPEBalayageComboBox
+    {
+        private const string commandName = "Weldments_v25r1.InsertIPEBalayage";
+        private static readonly string[] items =
+            {
+            Properties.Resources.BalayagePasOK,
+            Properties.Resources.BalayageOK,
+            };
+
+        
+        //Création de la combobox du balayage
+        public static void Initialize()
+        {
+            // set up the control state for the options button
+            Command command = Command.Create(commandName);
+            command.ControlState = ComboBoxState.CreateFixed(items, 0);
+        }
+
+        public static Command Command
+        {
+            get { return Command.GetCommand(commandName); }
+        }
+    }
+}

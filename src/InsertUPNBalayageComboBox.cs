@@ -1,0 +1,28 @@
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Examples.Properties;
+
+namespace SpaceClaim.Api.V22.Examples
+{
+    static class InsertUPNBalayageComboBox
+    {
+        private static readonly string[] items =
+{
+Resources.BalayagePasOK, Resources.BalayageOK
+}
+;
+        const string commandName = "Weldments_v25r1.InsertUPNBalayage";
+        public static void Initialize()
+        {
+            Command command = Command.Create(commandName);
+            command.ControlState = ComboBoxState.CreateFixed(items, 0);
+        }
+
+        public static Command Command
+        {
+            get
+            {
+                return Command.GetCommand(commandName);
+            }
+        }
+    }
+}

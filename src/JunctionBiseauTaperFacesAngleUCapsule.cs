@@ -1,0 +1,236 @@
+using Cryptlex;
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Extensibility;
+using SpaceClaim.Api.V22.Examples.Properties;
+using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Api.V22.Modeler;
+using SpaceClaim.Api.V22.Unsupported;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Runtime.CompilerServices;
+
+
+namespace SpaceClaim.Api.V22.Examples
+{
+    class JunctionBiseauTaperFacesAngleUCapsule : CommandCapsule
+		{
+			public const string CommandName = "Weldments_v25r1.JunctionBiseauTaperFacesAngleU";
+			public JunctionBiseauTaperFacesAngleUCapsule()
+				: base(JunctionBiseauTaperFacesAngleUCapsule.CommandName, "JunctionBiseauTaperFacesAngleU", Resources.ProfilConnectBiseau, Resources.ProfilConnectBiseauHint)
+			{
+			}
+		    
+			protected override void OnInitialize(SpaceClaim.Api.V22.Command command)
+			{
+				command.IsEnabled = false;
+			}
+			
+		    protected override void OnUpdate(SpaceClaim.Api.V22.Command command)
+		    {
+			   command.IsEnabled = false;
+			   try {
+                LexActivator.SetProductData("YOUR_PRODUCT_DATA");
+                LexActivator.SetProductId("YOUR_PRODUCT_ID", LexActivator.PermissionFlags.LA_USER);
+                int isLicenseGenuine = LexActivator.IsLicenseGenuine();
+                int isTrialGenuine = LexActivator.IsTrialGenuine();
+                if (isLicenseGenuine == LexStatusCodes.LA_OK || isTrialGenuine == LexStatusCodes.LA_OK)
+                {
+                    string message = "License is activated: " + isLicenseGenuine;
+                     command.IsEnabled = SpaceClaim.Api.V22.Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                }
+                else
+                {
+                    string message = "License is not activated: " + isLicenseGenuine;
+                    command.IsEnabled = false;
+                }
+              }
+              catch (LexActivatorException ex)
+              {
+                  string message = "Error code: " + ex.Code.ToString() + " Error message: " + ex.Message;
+                  MessageBox.Show(message);
+              }
+
+		    }
+	
+		  protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
+		  {
+			  Window window = Window.ActiveWindow;
+			  Part part = window.Document.MainPart;
+    
+			  Debug.Assert(part != null, "part != null");
+
+              ICollection<IDocObject> selection = window.ActiveContext.Selection;
+	
+		      // récupération de la selection
+		      List<IDocObject> objects = new List<IDocObject>();
+		      List<IDocObject> new_objects = new List<IDocObject>();
+		      foreach (IDocObject selObject in selection)
+              {
+                 objects.Add(selObject);
+	
+              }
+		      // selection 2 faces
+		      IDesignFace faceA = objects[0] as IDesignFace;	// plat 1
+		      IDesignFace faceB = objects[1] as IDesignFace;	// plat 2
+		
+		      // recupération des corps master
+		      IDesignBody bodyA = faceA.Parent;	
+		      IDesignBody bodyB = faceB.Parent;
+
+		      // recupération des composants
+		      IComponent componentA = objects[0].GetAncestor<IComponent>();	// recupere le composant de l'objet
+		      IComponent componentB = objects[1].GetAncestor<IComponent>();	// recupere le composant de l'objet
+
+		      // recupération de l'inversion des faces
+		      bool directionA = ((IHasTrimmedSurface)faceA).Shape.IsReversed;
+		      bool directionB = ((IHasTrimmedSurface)faceB).Shape.IsReversed;
+	
+		      // recupération du sens des faces
+              SurfaceEvaluation evalSurfaceA = ((ISurfaceShape)((IHasTrimmedSurface)faceA).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
+              Direction dirFaceA = evalSurfaceA.Normal.UnitVector.Direction;
+              SurfaceEvaluation evalSurfaceB = ((ISurfaceShape)((IHasTrimmedSurface)faceB).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
+              Direction dirFaceB = evalSurfaceB.Normal.UnitVector.Direction;
+
+	          // angle entre les faces
+		      double orientationRad = AddInHelper.AngleBetween(dirFaceA ,dirFaceB);
+	          // converion de l'angle en degree
+	          double oriantatioDegree = orientationRad*180/Math.PI;
+
+		      IDesignFace TaperFaceA = null;
+              IDesignFace TaperFaceB = null;
+
+		      // taper face A
+		      ICollection<IDesignFace> facesBody = bodyA.Faces;
+              double distanceMax = 0;
+
+              List<IDesignFace> selectedCoupeNoms = new List<IDesignFace>();
+              List<IDesignFace> selectedCoupePente = new List<IDesignFace>();
+
+              foreach (IDesignFace face in facesBody)
+		      {
+			      // recupération Geometry de la face
+			      Surface planGeometry = ((ISurfaceShape)((IHasTrimmedSurface)face).Shape).Geometry;	    
+			      // si face non plane on passe a  la suivante
+			      if (planGeometry.GetType().Name != "Plane") { continue; }
+
+		          // recupération attribut  etat de la face
+		          string nameFace;
+                  if (face.Master.TryGetTextAttribute("coupe", out nameFace)) { ; continue; }
+
+                  // exclusion des faces ayant une arête trop courte
+                  List<double> edgeLengths = new List<double>();
+
+                  foreach (IDesignEdge EdgeListe in face.Edges)
+                  {
+                      edgeLengths.Add(((IHasTrimmedCurve)EdgeListe).Shape.Length);
+                  }
+
+                  edgeLengths.Sort();
+                  if (edgeLengths[0] < 0.01) { continue; }
+
+                  selectedCoupeNoms.Add(face);
+
+              }
+
+              // choix de la face du corps A la plus éloignée de la face B
+              foreach(IDesignFace face in selectedCoupeNoms)
+                  {
+
+
+                      double dist1 = ((ITrimmedGeometry)((IHasTrimmedSurface)face).Shape).GetClosestSeparation((ITrimmedGeometry)((IHasTrimmedSurface)faceB).Shape).Distance;
+
+                      if (dist1>distanceMax)
+                      {
+
+                          distanceMax = dist1;
+                          TaperFaceA = face;
+                      }
+
+
+
+                  }
+
+		      facesBody = bodyB.Faces;
+              distanceMax = 0;
+
+              foreach (IDesignFace face in facesBody)
+              {
+                  // recupération Geometry de la face
+                  Surface planGeometry = ((ISurfaceShape)((IHasTrimmedSurface)face).Shape).Geometry;
+                  // si face non plane on passe a  la suivante
+                  if (planGeometry.GetType().Name != "Plane") { continue; }
+
+                  string nameFace;
+
+                  if (face.Master.TryGetTextAttribute("coupe", out nameFace)) { ; continue; }
+
+                  // exclusion des faces ayant une arête trop courte
+                  List<double> edgeLengths = new List<double>();
+
+                  foreach (IDesignEdge EdgeListe in face.Edges)
+                  {
+                      edgeLengths.Add(((IHasTrimmedCurve)EdgeListe).Shape.Length);
+                  }
+
+                  edgeLengths.Sort();
+                  if (edgeLengths[0] < 0.01) { continue; }
+
+                  selectedCoupePente.Add(face);
+
+              }
+
+              // choix de la face du corps B la plus éloignée de la face A
+              foreach (IDesignFace face in selectedCoupePente)
+              {
+                  double dist1 = ((ITrimmedGeometry)((IHasTrimmedSurface)face).Shape).GetClosestSeparation((ITrimmedGeometry)((IHasTrimmedSurface)faceA).Shape).Distance;
+
+                  if (dist1 > distanceMax)
+                  {
+
+                      distanceMax = dist1;
+                      TaperFaceB = face;
+                  }
+
+
+
+              }
+
+                var tab_Master = new List<SpaceClaim.Api.V22.Modeler.Face>();
+		        var tab_Old = new List<SpaceClaim.Api.V22.Modeler.Face>();
+		        // ajout des faces au tableaux
+		        tab_Master.Add(faceA.Master.Shape);
+		        tab_Old.Add(faceB.Master.Shape);
+		
+		        // application du conicisme sur les faces
+		        bodyA.Original.Master.Shape.TaperFaces(tab_Master, TaperFaceA.Master.Shape.GetGeometry<SpaceClaim.Api.V22.Geometry.Plane>(),-orientationRad/2); 
+	            bodyB.Original.Master.Shape.TaperFaces(tab_Old, TaperFaceB.Master.Shape.GetGeometry<SpaceClaim.Api.V22.Geometry.Plane>(),-orientationRad/2);
+
+		         // calcule de la distance entre faces A et faces B
+                var distBetween = ((ITrimmedGeometry)((IHasTrimmedSurface)faceA).Shape).GetClosestSeparation((ITrimmedGeometry)((IHasTrimmedSurface)faceB).Shape)
+                    .Distance;
+
+		        bodyA.Master.Shape.OffsetFaces(tab_Master, distBetween / 2);
+		        bodyB.Master.Shape.OffsetFaces(tab_Old, distBetween / 2);
+
+              Window.ActiveWindow.ActiveContext.Selection = null;		
+            }
+
+			private static ICollection<IDesignFace> SelectedFace
+			{
+				get
+				{
+					Window window = Window.ActiveWindow;
+					return window != null
+						? window.ActiveContext.GetSelection<IDesignFace>()
+						: new IDesignFace[0];
+				}
+			}
+		
+		
+		}
+
+
+}

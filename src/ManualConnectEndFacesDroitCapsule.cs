@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Linq;
+using SpaceClaim.Api.V22.Examples.Properties;
+using SpaceClaim.Api.V22.Extensibility;
+using SpaceClaim.Api.V22.Geometry;
+using Face = SpaceClaim.Api.V22.Modeler.Face;
+using Body = SpaceClaim.Api.V22.Modeler.Body;
+using System.Drawing.Imaging;
+using System.Linq.Expressions;
+using System.ComponentModel;
+using Line = SpaceClaim.Api.V22.Geometry.Line;
+using System.Windows.Forms;
+using Cryptlex;
+using SpaceClaim.Api.V22.Modeler;
+using Command = SpaceClaim.Api.V22.Command;
+using System.Collections;
+using System.Threading;
+using Part = SpaceClaim.Api.V22.Part;
+using Document = SpaceClaim.Api.V22.Document;
+
+namespace SpaceClaim.Api.V22.Examples
+{
+    class ManualConnectEndFacesDroitCapsule : CommandCapsule
+    {
+        public const string CommandName = "Weldments_v25r1.ManualConnectEndFacesDroit";
+
+        public ManualConnectEndFacesDroitCapsule()
+      : base(CommandName, Resources.ManualConnectEndFacesDroitText, Resources.ManualConnectEndFacesDroit, Resources.ManualConnectEndFacesDroitHint)
+        {
+        }
+        protected override void OnInitialize(Command command)
+        {
+            command.IsEnabled = false;
+
+        }    /// <summary>
+             /// Called when something in the application changes, to determine if the command is currently enabled.
+             /// </summary>
+        protected override void OnUpdate(Command command)
+        {
+            command.IsEnabled = false;
+
+            try
+            {
+                // Set the product information and data
+                LexActivator.SetProductData("PRODUCT_DATA_PLACEHOLDER");// Set the encrypted product data string from the deployment tool
+                LexActivator.SetProductId("PRODUCT_ID_PLACEHOLDER", LexActivator.PermissionFlags.LA_USER);// Set the product identification with user permission flag
+                int license = LexActivator.IsLicenseGenuine(); //check license genuine
+                int trial = LexActivator.IsTrialGenuine(); //check trial genuine
+                if ((license == LexStatusCodes.LA_OK) || (trial == LexStatusCodes.LA_OK))
+                {
+                    string message = "License is activated: " + license.ToString();
+                    command.IsEnabled = true;
+                }
+                else
+                {
+                    string message = "License is not activated: " + license.ToString(); // return message according to license code
+                    command.IsEnabled = false;
+                }
+            }
+            catch (LexActivatorException ex)
+            {
+                string message = "Error code: " + ex.Code.ToString() + " Error message: " + ex.Message; // get error message and show error message box
+                System.Windows.Forms.MessageBox.Show(message);
+
+            }
+        }
+
+
+        protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
+        {
+            Window window = Window.ActiveWindow;
+            Part part = window.Document.MainPart;
+            Debug.Assert(part != null, "part != null");
+
+            ICollection<IDocObject> Selection = window.ActiveContext.Selection;
+            var SelObj = new List<IDocObject>();
+            foreach (IDocObject selected in Selection)
+            {
+                SelObj.Add(selected);
+            }
+
+            var face1 = SelObj[0] as IDesignFace;
+            var face2 = SelObj[1] as IDesignFace;
+
+            Face masterFace1 = face1.Master.Shape;
+            Face masterFace2 = face2.Master.Shape;
+            ICollection<IDesignEdge> edges = face1.Edges;
+            //calcul de l'arête la plus longue pour déterminer l'axe du tube
+            double LongueurArete = 0;
+            IDesignEdge AreteLong = null;
+            foreach (IDesignEdge arete in edges)
+            {
+                double nouvelleLgr = arete.Shape.Length;
+                if (nouvelleLgr > LongueurArete)
+                {
+                    LongueurArete = nouvelleLgr;
+                    AreteLong = arete;
+                }
+            }
+            //execute the ConnectEndFacesTubeRondDroit if AreteLong is a circle
+            if (AreteLong.Master.Shape.Geometry.GetType().Name == "Circle")
+            {
+                Command.Execute("Weldments_v25r1.ManualConnectEndFacesTubeRondDroit");
+            }
+
+            IComponent face1Comp = SelObj[0].GetAncestor<IComponent>();
+            IComponent face2Comp = SelObj[1].GetAncestor<IComponent>();
+            IDesignBody face1Body = SelObj[0].GetAncestor<IDesignBody>();
+            IDesignBody face2Body = SelObj[1].GetAncestor<IDesignBody>();
+            Body master1Body = face1Body.Master.Shape;
+            Body master2Body = face2Body.Master.Shape;
+
+            //calcul de l'angle entre les deux faces
+            PointUV point = PointUV.Create(0, 0);
+            SurfaceEvaluation eval1 = ((ISurfaceShape)((IHasTrimmedSurface)face1).Shape).Geometry.Evaluate(point);
+            var direction1 = eval1.Normal.UnitVector.Direction;
+            //parcours des faces du body2 pour trouver le vecteur normale des faces planes
+            List<double> distancesParallelFace = new List<double>();
+            foreach (IDesignFace face in face2Body.Faces)
+            {
+                // skip non-plane faces
+                if ((((ISurfaceShape)((IHasTrimmedSurface)face).Shape).Geometry).GetType().Name != "Plane")
+                    continue;
+
+                SurfaceEvaluation eval2 = ((ISurfaceShape)((IHasTrimmedSurface)face).Shape).Geometry.Evaluate(point);
+                var direction2 = eval2.Normal.UnitVector.Direction;
+                // skip non parallel faces
+                if (!direction1.IsParallel(direction2))
+                    continue;
+
+                //variable pour calculer la distance entre les faces pour le décalage final des tubes
+                double distanceParallelFace = ((ITrimmedGeometry)((IHasTrimmedSurface)face).Shape).GetClosestSeparation(masterFace1).Distance;
+                if (distanceParallelFace > 0) { distancesParallelFace.Add(distanceParallelFace); }
+
+            }
+
+            distancesParallelFace.Sort();
+            distancesParallelFace.Reverse();
+            double decalage = distancesParallelFace[0];
+
+            ICollection<Face> faces1 = new List<Face>();
+            ICollection<Face> faces2 = new List<Face>();
+
+            faces1.Add(masterFace1);
+
+            master1Body.OffsetFaces(faces1, decalage);
+
+            faces2.Add(masterFace2);
+
+            master2Body.OffsetFaces(faces2, -decalage);
+
+            window.ActiveContext.Selection = null;
+        }
+
+
+        /// <summary>
+        /// Gets the face that is currently selected in the Window.
+        /// Returns an empty collection if there is no active window.
+        /// </summary>
+        private static ICollection<IDesignFace> SelectedFace
+        {
+            get
+            {
+                Window window = Window.ActiveWindow;
+                if (window != null)
+                    return window.ActiveContext.GetSelection<IDesignFace>();
+                IDesignFace[] selectedFace = new IDesignFace[0];
+                return selectedFace;
+            }
+        }
+    }
+}

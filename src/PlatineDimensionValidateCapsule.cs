@@ -1,0 +1,173 @@
+using System;
+using System.Drawing;
+using System.Windows;
+using SpaceClaim.Api.V22.Examples.Properties;
+using SpaceClaim.Api.V22.Extensibility;
+using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Api.V22.Modeler;
+using SpaceClaim.Api.V22.Unsupported;
+using SpaceClaim.Api.V22.Drawing;
+using System.Collections.Generic;
+using Point = SpaceClaim.Api.V22.Geometry.Point;
+using Plane = SpaceClaim.Api.V22.Geometry.Plane;
+using Line = SpaceClaim.Api.V22.Geometry.Line;
+using SpaceClaim.AddInLibrary;
+
+namespace SpaceClaim.Api.V22.Examples
+{
+    internal class PlatineDimensionValidateCapsule : CommandCapsule
+    {
+        public const string CommandName = "Weldments_v25r1.PlatineDimension";
+
+        public PlatineDimensionValidateCapsule()
+          : base(CommandName, Properties.Resources.InsertTubeProfilValidateText, Resources.Validate, Properties.Resources.InsertTubeProfilValidateHint)
+        {
+        }
+
+        protected override void OnUpdate(Command command)
+        {
+            command.IsEnabled = Window.ActiveWindow.GetAllSelectedIDesignFaces().Count >= 1;
+        }
+
+        protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
+        {
+            PlatineValidate();
+        }
+
+        private static void PlatineValidate()
+        {
+            Document doc = Window.ActiveWindow.Document;
+            Window dw = Window.ActiveWindow;
+            Part root = dw.Document.MainPart;
+
+            // run the UI interaction in a SpaceClaim task to allow undo/redo etc.
+            WriteBlock.ExecuteTask("Weldments_v25r1.PlatineValidate", new Task(delegate
+            {
+                if (dw == null) return;
+                Part part = dw.Document.MainPart;
+                System.Diagnostics.Debug.Assert(part != null, "part != null");
+                double databoxL = PlatineLongueurSpinBox.Value * 0.001;
+                double databoxW = PlatineLargeurSpinBox.Value * 0.001;
+                double databoxH = PlatineHauteurSpinBox.Value * 0.001;
+                double databoxHole = PlatineDiametreSpinBox.Value * 0.001 / 2;
+                double databoxFillet = PlatineRayonSpinBox.Value * 0.001;
+                double databoxDist = PlatineDistSpinBox.Value * 0.001;
+                Window w = Window.ActiveWindow;
+                ICollection<IDocObject> selectedObjects = w.ActiveContext.Selection;
+                List<IDocObject> newSelection = new List<IDocObject>();
+
+                foreach (IDesignFace enumerator in selectedObjects)
+                {
+                    IDesignFace iDFace = enumerator;
+                    List<double> BoxSize = new List<double>();
+                    Point p_c = iDFace.Shape.GetBoundingBox(Matrix.Identity).Center;
+                    double sizeX = iDFace.Shape.GetBoundingBox(Matrix.Identity).Size.X;
+                    double sizeY = iDFace.Shape.GetBoundingBox(Matrix.Identity).Size.Y;
+                    double sizeZ = iDFace.Shape.GetBoundingBox(Matrix.Identity).Size.Z;
+                    BoxSize.Add(sizeX);
+                    BoxSize.Add(sizeY);
+                    BoxSize.Add(sizeZ);
+                    BoxSize.Sort();
+                    BoxSize.Reverse();
+
+                    //Variable Box contient la bouding box de la face sélectionnée.
+
+                    // get extremites
+                    PointUV p_orig = iDFace.Shape.BoxUV.Center;
+                    Plane surf = iDFace.Shape.GetGeometry<Plane>();
+
+                    // on respecte la longueur (U) et la largeur (V) de la face.
+                    Profile box = new RectangleProfile(surf, BoxSize[0], BoxSize[1], p_orig, 0);
+                    // Execute the profile at required height
+                    ITrimmedSurface bodyTS = iDFace.Shape;
+                    Boolean isReversed = bodyTS.IsReversed;
+                    Double vecterHeight = 0;
+                    if (isReversed == false) { vecterHeight = databoxH; }
+                    if (isReversed == true) { vecterHeight = -databoxH; }
+
+                    List<ITrimmedCurve> edgesList = new List<ITrimmedCurve>();
+
+                    // Percage.
+                    double centerU = iDFace.Shape.BoxUV.Center.U;
+                    double centerV = iDFace.Shape.BoxUV.Center.V;
+                    if (PlatinePercageCheckBox.Command.IsChecked)
+                    {
+                        PointUV hole1PointUV = PointUV.Create(centerU - databoxL / 2 + databoxDist, centerV - databoxW / 2 + databoxDist);
+                        Profile hole1 = new CircleProfile(surf, databoxHole, hole1PointUV, 0);
+                        PointUV hole2PointUV = PointUV.Create(centerU - databoxL / 2 + databoxDist, centerV + databoxW / 2 - databoxDist);
+                        Profile hole2 = new CircleProfile(surf, databoxHole, hole2PointUV, 0);
+                        PointUV hole3PointUV = PointUV.Create(centerU + databoxL / 2 - databoxDist, centerV - databoxW / 2 + databoxDist);
+                        Profile hole3 = new CircleProfile(surf, databoxHole, hole3PointUV, 0);
+                        PointUV hole4PointUV = PointUV.Create(centerU + databoxL / 2 - databoxDist, centerV + databoxW / 2 - databoxDist);
+                        Profile hole4 = new CircleProfile(surf, databoxHole, hole4PointUV, 0);
+                        // link the profiles
+                        foreach (ITrimmedCurve edge in hole1.Boundary)
+                        {
+                            edgesList.Add(edge);
+                        }
+                        foreach (ITrimmedCurve edge in hole2.Boundary)
+                        {
+                            edgesList.Add(edge);
+                        }
+                        foreach (ITrimmedCurve edge in hole3.Boundary)
+                        {
+                            edgesList.Add(edge);
+                        }
+                        foreach (ITrimmedCurve edge in hole4.Boundary)
+                        {
+                            edgesList.Add(edge);
+                        }
+                    }
+
+                    foreach (ITrimmedCurve edge in box.Boundary)
+                    {
+                        edgesList.Add(edge);
+                    }
+                    //Concatenate des profils.
+                    Profile profile = new Profile(surf, edgesList);
+
+                    // usage of commands object for the purpose of the extrude
+                    Body tbody = Body.ExtrudeProfile(profile, vecterHeight);
+
+                    // Ajout congé
+                    if (PlatineCongeCheckBox.Command.IsChecked)
+                    {
+                        List<KeyValuePair<Edge, EdgeRound>> edges = new List<KeyValuePair<Edge, EdgeRound>>();
+                        FixedRadiusRound round = new FixedRadiusRound(databoxFillet);
+
+                        foreach (Edge edge in tbody.Edges)
+                        {
+                            if (edge.Length < 0.03)
+                            {
+                                edges.Add(new KeyValuePair<Edge, EdgeRound>(edge, round));
+                            }
+                        }
+                        tbody.RoundEdges(edges);
+                    }
+                    DesignBody Plates = null;
+                    Part part2 = null;
+                    if (Settings.Default.checkBoxPlatineScript.Equals(false))
+                    {
+                        part2 = Part.Create(doc, "Platine");
+                        IComponent component = Component.Create(root, part2);
+                        CustomPartProperty.Create(component.Content.Master, "Longueur", PlatineLongueurSpinBox.Value.ToString() + "x" + PlatineLargeurSpinBox.Value.ToString() + "x" + PlatineHauteurSpinBox.Value.ToString());
+                        // Create Platine DesignBody
+                        Plates = DesignBody.Create(part2, Properties.Resources.PlatineText, tbody);
+                    }
+
+                    if (Settings.Default.checkBoxPlatineScript.Equals(true))
+                    {
+                        Plates = DesignBody.Create(root, Properties.Resources.PlatineText, tbody);
+                        newSelection.Clear();
+                        newSelection.Add(Plates);
+                        Window.ActiveWindow.ActiveContext.Selection = newSelection;
+                        ScriptEnvironment test =
+                          ScriptEnvironment.GetOrCreate(false);
+                        Boolean b = test.RunCommand(
+                           "result = ComponentHelper.MoveBodiesToComponent(Selection.GetActive())");
+                    }
+                }
+            }));
+        }
+    }
+}

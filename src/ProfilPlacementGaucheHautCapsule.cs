@@ -1,0 +1,211 @@
+#region Directives ***************************************
+using System;
+using System.Collections.Generic;
+using System.IO;
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Extensibility;
+using SpaceClaim.Api.V22.Geometry;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Cryptlex;
+using Point = SpaceClaim.Api.V22.Geometry.Point;
+
+#endregion Directives ***************************************
+namespace SpaceClaim.Api.V22.Examples
+{
+    class ProfilPlacementGaucheHautCapsule : CommandCapsule
+    { 
+        public const string CommandName = "Weldments_v25r1.ProfilPlacementGaucheHaut"; public ProfilPlacementGaucheHautCapsule() : base(CommandName, Properties.Resources.ProfilPlacementGaucheHautText, Properties.Resources.PlacementProfilGaucheHaut, Properties.Resources.ProfilPlacementGaucheHautHint) { }
+        protected override void OnInitialize(Command command)
+        {
+			command.IsEnabled = false;
+		}
+        protected override void OnUpdate(Command command)
+        {
+            command.IsEnabled = false;
+            try
+            {
+				LexActivator.SetProductData("PRODUCT_DATA_PLACEHOLDER");
+				LexActivator.SetProductId("PRODUCT_ID_PLACEHOLDER", LexActivator.PermissionFlags.LA_USER);
+				int isLicenseGenuine = LexActivator.IsLicenseGenuine();
+				int isTrialGenuine = LexActivator.IsTrialGenuine();
+				if (isLicenseGenuine == 0 || isTrialGenuine == 0)
+				{
+					string popup = "License is activated: " + isLicenseGenuine.ToString();
+					command.IsEnabled = SelectedComponent.Count == 1 && SelectedComponent.ToArray()[0].Content.Master.Name.StartsWith("L").Equals(false) && SelectedComponent.ToArray()[0].Content.Master.Name.StartsWith("T ").Equals(false);
+				}
+				else
+				{
+					string popup = "License is not activated: " + isLicenseGenuine.ToString();
+					command.IsEnabled = false;
+				}
+			}
+            catch (LexActivatorException ex)
+            {
+                string errMsg = "Error code: " + ex.Code.ToString() + " Error message: " + ex.Message;
+                MessageBox.Show(errMsg);
+            }
+        }
+        protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
+        {
+            ProfilMove();
+        }
+        private static void ProfilMove()
+        {
+            SpaceClaim.Api.V22.Window window = SpaceClaim.Api.V22.Window.ActiveWindow;
+            if (window == null)
+                return;
+            SpaceClaim.Api.V22.Document doc = SpaceClaim.Api.V22.Window.ActiveWindow.Document;
+            Part partcourante = doc.MainPart;
+            var ilecture = window.ActiveContext.Selection;
+            foreach (IComponent comp in ilecture) //Sélection du fichier sur espace claim
+            {
+                if (comp == null)
+                    continue;
+                Matrix matriceinit = comp.Master.Placement;
+
+
+                ICollection<IDesignBody> bodies = comp.Content.Bodies; //Récupération des corps sélectionnés
+                double dmax = 0;
+                IDesignEdge edgemax = null; // Edge à retourner le plus long
+                List<double> sorted = new List<double>();
+                Direction n0 = Direction.DirX;
+                Direction d0 = Direction.DirY;
+
+                foreach (IDesignBody body in bodies) //Boucle recherche de la longueur maximum de l'Edge
+                {
+                    if (body == null)
+                        continue;
+                    ICollection<IDesignEdge> edges = body.Edges;
+                    ICollection<IDesignFace> faces = body.Faces;
+                    foreach (IDesignEdge item in edges) //Edge le plus long
+                    {
+                        double dlongueur = item.Shape.Length;
+                        if (dlongueur > dmax)
+                        { dmax = dlongueur; edgemax = item; }
+                    }
+                    double fmax = 0;
+                    IDesignFace facemax = null; //Face la plus grande
+                    foreach (IDesignFace item in faces) //Face la plus grande
+                    {
+                        double area = item.Shape.Area;
+                        if (area > fmax)
+                        { fmax = area; facemax = item; }
+                    }
+                    if (facemax.Shape.Geometry.ToString() == "SpaceClaim.Api.V22.Geometry.Plane")
+                    {
+                        SurfaceEvaluation eval = facemax.Shape.Geometry.Evaluate(PointUV.Create(0, 0));
+                        Point point = eval.Point;
+                        n0 = eval.Normal.UnitVector.Direction;
+                        if (edgemax.Shape.Geometry.ToString() == "SpaceClaim.Api.V22.Geometry.Line")
+                        {
+                            d0 = edgemax.Shape.GetGeometry<Line>().Direction;
+                        }
+                        if (edgemax.Shape.Geometry.ToString() != "SpaceClaim.Api.V22.Geometry.Line")
+                        {
+                            d0 = n0.ArbitraryPerpendicular;
+                        }
+                    }
+
+                    if (d0.IsPerpendicular(n0) == false)
+                    { return; }
+
+                    Frame frame_A = Frame.Create(Point.Origin, n0, d0);//Création du repere à la verticale
+                    Matrix fromLocal = Matrix.CreateMapping(frame_A);
+                    Box bounds = body.Shape.GetBoundingBox(fromLocal.Inverse, true);
+                    sorted.Add(bounds.Size.X); // remplissage de la liste de longueur
+                    sorted.Add(bounds.Size.Y); // remplissage de la liste de longueur
+                    sorted.Add(bounds.Size.Z); // remplissage de la liste de longueur
+                    sorted.Sort();// Sort the sides of the extents in ascending order
+
+                }
+                Direction direction0 = Direction.DirZ;
+                if (edgemax.Shape.Geometry.ToString() == "SpaceClaim.Api.V22.Geometry.Line")
+                {
+                    direction0 = edgemax.Shape.GetGeometry<Line>().Direction;
+                }
+                Frame frame = Frame.Create(edgemax.Shape.StartPoint, direction0);
+                Direction dirx = frame.DirX;
+                Direction diry = frame.DirY;
+                Vector vectx = dirx.UnitVector;
+                Vector vecty = diry.UnitVector;
+                double longueur = sorted[0];
+                double largeur = sorted[1];
+                double xoffset = longueur / 2;
+                double yoffset = -largeur / 2;
+                if (comp.Content.Master.Name.StartsWith("HE"))
+                {
+                    IDesignBody body = comp.Content.GetChildren<IDesignBody>().ToArray()[0];
+                    string value = "True";
+                    if (body.Master.TryGetTextAttribute("rotate", out value))
+                    { if (value == "True") { xoffset = longueur / 2; yoffset = -largeur / 2; } }
+                    if (body.Master.TryGetTextAttribute("rotate", out value) == false)
+                    { xoffset = -largeur / 2; yoffset = -longueur / 2; }
+                }
+
+                if (comp.Content.Master.Name.StartsWith("Tube Rectangle") || comp.Content.Master.Name.StartsWith("Tube rectangle") || comp.Content.Master.Name.StartsWith("Rectangle"))
+                {
+                    IDesignBody body = comp.Content.GetChildren<IDesignBody>().ToArray()[0];
+                    string value = "True";
+                    if (body.Master.TryGetTextAttribute("rotate", out value))
+                    { if (value == "True") { xoffset = longueur / 2; yoffset = -largeur / 2; } }
+                    if (body.Master.TryGetTextAttribute("rotate", out value) == false)
+                    { xoffset = largeur / 2; yoffset = -longueur / 2; }
+                }
+
+                if (comp.Content.Master.Name.StartsWith("UP"))
+                {
+                    IDesignBody body = comp.Content.GetChildren<IDesignBody>().ToArray()[0];
+                    string value = "True";
+                    if (body.Master.TryGetTextAttribute("rotate", out value))
+                    { if (value == "True") { xoffset = longueur; yoffset = -largeur / 2; } }
+                    if (body.Master.TryGetTextAttribute("rotate", out value) == false)
+                    { xoffset = largeur / 2; yoffset = -longueur; }
+                }
+
+                if (comp.Content.Master.Name.StartsWith("IP"))
+                {
+                    IDesignBody body = comp.Content.GetChildren<IDesignBody>().ToArray()[0];
+                    string value = "True";
+                    if (body.Master.TryGetTextAttribute("rotate", out value))
+                    { if (value == "True") { xoffset = largeur / 2; yoffset = -longueur / 2; } }
+                    if (body.Master.TryGetTextAttribute("rotate", out value) == false)
+                    { xoffset = -longueur / 2; yoffset = -largeur / 2; }
+                }
+
+
+                if (comp.Content.Master.Name.StartsWith("L"))
+                { xoffset = -longueur; yoffset = 0; }
+
+                if (comp.Content.Master.CustomProperties.ContainsKey("classification"))
+                { if (comp.Content.Master.CustomProperties["classification"].Value.Equals("profil_perso")) { xoffset = largeur/2; yoffset = -longueur/2; } }
+            
+                comp.Transform(matriceinit.Inverse);
+                comp.Transform(Matrix.CreateTranslation(Vector.Create(vectx.X * xoffset, vectx.Y * xoffset, vectx.Z * xoffset)));
+                comp.Transform(Matrix.CreateTranslation(Vector.Create(vecty.X * yoffset, vecty.Y * yoffset, vecty.Z * yoffset)));
+
+            }
+        }
+        static ICollection<IDesignFace> SelectedFace
+        {
+            get
+            {
+                SpaceClaim.Api.V22.Window window = SpaceClaim.Api.V22.Window.ActiveWindow;
+                if (window != null)
+                    return SpaceClaim.Api.V22.Window.ActiveWindow.ActiveContext.GetSelection<IDesignFace>();
+                return new IDesignFace[0];
+            }
+        }
+        static ICollection<IComponent> SelectedComponent
+        {
+            get
+            {
+                SpaceClaim.Api.V22.Window window = SpaceClaim.Api.V22.Window.ActiveWindow;
+                if (window != null)
+                    return SpaceClaim.Api.V22.Window.ActiveWindow.ActiveContext.GetSelection<IComponent>();
+                return new IComponent[0];
+            }
+        }
+    }
+}
