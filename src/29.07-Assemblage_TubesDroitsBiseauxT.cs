@@ -338,10 +338,10 @@ namespace SpaceClaim.Api.V22.Examples
             }
             distances.Sort();
             distances.Reverse();
-            double distance = distances[0];
+            double distanceMax = distances[0];
             List<Modeler.Face> ModelFaces1 = new List<Modeler.Face>();
             ModelFaces1.Add(designFace1.Master.Shape);
-            designbody1.Master.Shape.OffsetFaces(ModelFaces1, -distance);
+            designbody1.Master.Shape.OffsetFaces(ModelFaces1, -distanceMax);
             designFace1.Master.SetTextAttribute("coupe", "T");
             Window.ActiveWindow.ActiveContext.Selection = null;
         }

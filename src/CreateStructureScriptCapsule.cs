@@ -11,7 +11,6 @@ using System.Drawing;
 using SpaceClaim.Api.V22.Examples.Properties;
 using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Scripting;
-using PythonRunner = global::PythonRunner;
 using System.IO;
 using SpaceClaim.Api.V22.Examples.UI_Extensions;
 using System.Windows.Forms;

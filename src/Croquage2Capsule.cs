@@ -3,7 +3,7 @@ using System.Drawing;
 using SpaceClaim.Api.V22.Modeler;
 using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.AddInLibrary.UI;
-using DesignCurve = SpaceClaim.Api.V22.Modeler.DesignCurve;
+using DesignCurve = SpaceClaim.Api.V22.DesignCurve;
 using System.Windows;
 using SpaceClaim.AddInLibrary;
 using SpaceClaim.Api.V22;

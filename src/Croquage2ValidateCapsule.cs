@@ -7,7 +7,7 @@ using System.Drawing;
 using SpaceClaim.Api.V22.Modeler;
 using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.AddInLibrary.UI;
-using DesignCurve = SpaceClaim.Api.V22.Modeler.DesignCurve;
+using DesignCurve = SpaceClaim.Api.V22.DesignCurve;
 using Point = SpaceClaim.Api.V22.Geometry.Point;
 using System.Windows;
 using SpaceClaim.AddInLibrary;
@@ -115,7 +115,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             System.Windows.Forms.MessageBox.Show("7");
 
-            foreach (SpaceClaim.Api.V22.Modeler.DesignCurve a in lstAllCurveOutToolWeld)
+            foreach (SpaceClaim.Api.V22.DesignCurve a in lstAllCurveOutToolWeld)
             {
                 a.Delete(); //effacer les petites courbes de contour
             }

@@ -195,7 +195,7 @@ namespace SpaceClaim.Api.V22.Examples
                     }
 
                     Direction dir = Direction.DirX;
-                    Point p0 = Point.Origin;
+                    p0 = Point.Origin;
                     Frame frame1 = Frame.World;
 
                     Window.ActiveWindow.ActiveContext.Selection = null;
@@ -210,7 +210,7 @@ namespace SpaceClaim.Api.V22.Examples
                     if (designcurve.Shape.Geometry.ToString() == "SpaceClaim.Api.V22.Geometry.Line")
                     {
                         p0 = path3D[0].StartPoint;
-                        Point p1 = path3D[0].EndPoint;
+                        p1 = path3D[0].EndPoint;
                         Line line1 = Line.CreateThroughPoints(p0, p1);
                         dir = line1.Direction;
                         frame1 = Frame.Create(p0, dir);

@@ -35,7 +35,7 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnUpdate(Command command)
         {
             Window window = Window.ActiveWindow;
-            command.IsEnabled = ((this.SelectedDesignCurve.Count != 0) & (this.SelectedComp.Count == 0));
+            command.IsEnabled = ((SelectedDesignCurve.Count != 0) & (SelectedComp.Count == 0));
         }
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)

@@ -126,7 +126,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Line solveLine = testMyIdesignFaceMaster1.Master.Shape.GetGeometry<Cylinder>().Axis;
 
                     Point point = Point.Origin;
-                    bool solved = planAppoint.TryIntersectLine(solveLine, ref point);
+                    bool solved = planAppoint.TryIntersectLine(solveLine, out point);
 
 
 

@@ -91,7 +91,7 @@ namespace SpaceClaim.Api.V22.Examples
             double JunctionPiquageHeigth;
             double JunctionPiquageGapLength;
 
-            protected override bool OnClickEvent(Point cursorPos, Line cursorRay)
+            protected override bool OnClickEvent(System.Drawing.Point cursorPos, Line cursorRay)
             {
                 return false;
             }

@@ -6,7 +6,7 @@ using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.Api.V22.Modeler;
 using Action = System.Action;
 using Environment = System.Environment;
-using Path = SpaceClaim.Api.V22.Geometry.Path;
+using Path = System.IO.Path;
 using Plane = SpaceClaim.Api.V22.Geometry.Plane;
 using Window = SpaceClaim.Api.V22.Window;
 

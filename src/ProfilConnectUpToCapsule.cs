@@ -10,7 +10,7 @@ using SpaceClaim.Api.V22.Display;
 using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.Api.V22.Modeler;
 using Point = SpaceClaim.Api.V22.Geometry.Point;
-using Color = SpaceClaim.Api.V22.Geometry.Color;
+using Color = System.Drawing.Color;
 using SpaceClaim.Api.V22.Extensibility.Filing;
 using System.Threading;
 using SpaceClaim.Api.V22.Selection;

@@ -5,6 +5,7 @@ namespace SpaceClaim.Api.V22.Examples
     using System.Drawing;
     using SpaceClaim.Api.V22.Extensibility;
     using SpaceClaim.Api.V22.Geometry;
+    using Point = SpaceClaim.Api.V22.Geometry.Point;
     using System.Linq;
 
     using SpaceClaim.Api.V22;

@@ -6,6 +6,7 @@ using SpaceClaim.Api.V22.Extensibility;
 using System.Linq;
 using System.Collections.Generic;
 using SpaceClaim.Api.V22.Geometry;
+using Point = SpaceClaim.Api.V22.Geometry.Point;
 using Cryptlex;
 
 

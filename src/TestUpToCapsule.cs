@@ -7,7 +7,7 @@ using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Modeler;
 using SpaceClaim.Api.V22.Examples.Properties;
 using Point = SpaceClaim.Api.V22.Geometry.Point;
-using Color = SpaceClaim.Api.V22.Geometry.Color;
+using Color = System.Drawing.Color;
 using Window = SpaceClaim.Api.V22.Window;
 using Document = SpaceClaim.Api.V22.Document;
 using SpaceClaim.Api.V22.Extensibility.Filing;

@@ -6,7 +6,7 @@ using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Examples.Properties;
 using Point = SpaceClaim.Api.V22.Geometry.Point;
 using Curve = SpaceClaim.Api.V22.Geometry.Curve;
-using Color = SpaceClaim.Api.V22.Geometry.Color;
+using Color = System.Drawing.Color;
 using SpaceClaim.Api.V22.Proximity;
 using Label = SpaceClaim.Api.V22.Display.Label;
 using SpaceClaim.Api.V22.Display;

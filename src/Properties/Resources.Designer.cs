@@ -512,6 +512,12 @@ namespace SpaceClaim.Api.V22.Examples.Properties {
             }
         }
         
+        internal static string Data {
+            get {
+                return ResourceManager.GetString("Data", resourceCulture);
+            }
+        }
+        
         internal static string DeleteCustomPropertiesHint {
             get {
                 return ResourceManager.GetString("DeleteCustomPropertiesHint", resourceCulture);

@@ -1,0 +1,186 @@
+// Stand-in for the CAD host's add-in API (SpaceClaim.Api.V22.Extensibility), written from the
+// add-in's call sites: the add-in interfaces the host program calls, command capsules, options
+// pages, property displays, selection handlers, file and sheet-metal form handlers.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using SpaceClaim.Api.V22.Geometry;
+
+namespace SpaceClaim.Api.V22.Extensibility
+{
+    public interface IExtensibility
+    {
+        bool Connect();
+        void Disconnect();
+    }
+
+    public interface ICommandExtensibility
+    {
+        void Initialize();
+    }
+
+    public interface IRibbonExtensibility
+    {
+        string GetCustomUI();
+    }
+
+    /// <summary>Base of an add-in's main class.</summary>
+    public abstract class AddIn { }
+
+    /// <summary>A command of the add-in: created under its name when initialized, then updated and executed by the host.</summary>
+    public class CommandCapsule
+    {
+        readonly string name, text, hint;
+        readonly Image image;
+
+        public CommandCapsule(string commandName, string text) : this(commandName, text, null, null) { }
+
+        public CommandCapsule(string commandName, string text, Image image, string hint)
+        {
+            name = commandName;
+            this.text = text;
+            this.image = image;
+            this.hint = hint;
+        }
+
+        public Command Command { get; private set; }
+        public string Name => name;
+
+        public void Initialize()
+        {
+            Command = Command.Create(name);
+            Command.Text = text ?? "";
+            Command.Hint = hint;
+            Command.Image = image;
+            Command.Updating += (s, e) => OnUpdate(Command);
+            Command.Executing += (s, e) => OnExecute(Command, e.ExecutionContext, e.ButtonRectangle);
+            OnInitialize(Command);
+        }
+
+        protected virtual void OnInitialize(Command command) { }
+        protected virtual void OnUpdate(Command command) { }
+        protected virtual void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect) { }
+    }
+
+    public abstract class OptionsPage
+    {
+        public abstract Command Command { get; }
+        public abstract Control CreateControl();
+        public abstract void OnLoad(Control pageControl);
+        public abstract void OnSave(Control pageControl);
+    }
+
+    public abstract class PropertyDisplay
+    {
+        protected PropertyDisplay(string category, string name) { Category = category; Name = name; }
+        public string Category { get; }
+        public string Name { get; }
+        public abstract string GetValue(IDocObject obj);
+        public virtual bool IsReadOnly => true;
+        public virtual bool SetValue(IDocObject obj, string value) => false;
+        public virtual ICollection<string> AllowableValues => null;
+    }
+
+    public abstract class ReadOnlyPropertyDisplay : PropertyDisplay
+    {
+        protected ReadOnlyPropertyDisplay(string category, string name) : base(category, name) { }
+    }
+
+    public abstract class SimplePropertyDisplay : PropertyDisplay
+    {
+        protected SimplePropertyDisplay(string category, string name) : base(category, name) { }
+        public override bool IsReadOnly => false;
+        public abstract override bool SetValue(IDocObject obj, string value);
+    }
+
+    public class SelectionResult
+    {
+        SelectionResult(string text, ICollection<IDocObject> objects) { Text = text; Objects = objects; }
+        public static SelectionResult Create(string text, IEnumerable<IDocObject> objects) => new SelectionResult(text, objects.ToList());
+        public string Text { get; }
+        public ICollection<IDocObject> Objects { get; }
+    }
+
+    public abstract class SelectionHandler<T> where T : class, IDocObject
+    {
+        public abstract ICollection<SelectionResult> CreateSelectionResults(T selectedObject);
+    }
+
+    public abstract class FileOpenHandler
+    {
+        protected FileOpenHandler(string description, params string[] extensions) { Description = description; Extensions = extensions; }
+        public string Description { get; }
+        public string[] Extensions { get; }
+        public abstract void OpenFile(string path, Window targetWindow);
+    }
+
+    public abstract class FileSaveHandler
+    {
+        protected FileSaveHandler(string description, params string[] extensions) { Description = description; Extensions = extensions; }
+        public string Description { get; }
+        public string[] Extensions { get; }
+        public abstract void SaveFile(string path);
+    }
+
+    public class SheetMetalFormPreview
+    {
+        public SheetMetalFormPreview(string name, Profile profile) { Name = name; Profile = profile; }
+        public string Name { get; }
+        public Profile Profile { get; }
+    }
+
+    public class SheetMetalForm : DocObject, ISheetMetalForm
+    {
+        internal SheetMetalForm(DocObject parent, Profile profile) : base(parent) { Profile = profile; }
+        public Profile Profile { get; }
+        public SheetMetalForm Copy(DesignFace substrate, Frame frame) => new SheetMetalForm(substrate.Parent, Profile);
+    }
+
+    public static class ExtrusionForm
+    {
+        public static SheetMetalForm Create(DesignFace substrate, Profile profile, double height) => new SheetMetalForm(substrate.Parent, profile);
+    }
+
+    public abstract class SheetMetalFormHandler
+    {
+        public abstract SheetMetalFormPreview CreatePreview();
+        public abstract SheetMetalForm CreateForm(DesignFace substrate, Profile profile);
+    }
+
+    /// <summary>The same registry as SpaceClaim.Api.V22.Application, under the name some files use.</summary>
+    public static class Application
+    {
+        public static void AddOptionsPage(OptionsPage page) => V22.Application.AddOptionsPage(page);
+        public static void AddPropertyDisplay(PropertyDisplay display) => V22.Application.AddPropertyDisplay(display);
+        public static IWin32Window MainWindow => V22.Application.MainWindow;
+    }
+}
+
+namespace SpaceClaim.Api.V22.Unsupported
+{
+    public static class JournalMethods
+    {
+        public static List<string> AutoLoaded { get; } = new List<string>();
+        public static void RecordAutoLoadAddIn(string name, string manifest) => AutoLoaded.Add(name);
+    }
+
+    /// <summary>The host's script engine is not rebuilt: it records each command it is handed.</summary>
+    public class ScriptEnvironment
+    {
+        static ScriptEnvironment instance;
+        public static List<string> Commands { get; } = new List<string>();
+        public static ScriptEnvironment GetOrCreate(bool create = true) => instance ?? (instance = new ScriptEnvironment());
+        public bool RunCommand(string command)
+        {
+            Commands.Add(command);
+            return true;
+        }
+        public bool RunScript(string path)
+        {
+            Commands.Add("RunScript " + path);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Linq;
+using System.Xml.Linq;
+using SpaceClaim.Api.V22;
+using Xunit;
+
+namespace Weldments.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void TheHostLoadsTheAddInWithACommandPerCapsuleAndTheRibbon()
+        {
+            var program = Host.Program;
+            var capsules = (System.Array)program.AddIn.GetType().GetField("capsules", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(program.AddIn);
+            Assert.Equal(capsules.Length, capsules.Cast<SpaceClaim.Api.V22.Extensibility.CommandCapsule>().Count(c => Command.GetCommand(c.Name) != null));
+
+            var buttons = XElement.Parse(program.RibbonXml).Descendants("button").Select(b => (string)b.Attribute("command")).ToList();
+            Assert.All(buttons, b => Assert.NotNull(Command.GetCommand(b)));
+
+            // a licence-checked command stays disabled: the licence stand-in refuses
+            var insert = Command.GetCommand("Weldments_v25r1.InsertSquareDraw");
+            insert.Update();
+            Assert.False(insert.IsEnabled);
+        }
+    }
+}
