@@ -12,6 +12,8 @@ namespace SpaceClaim.Api.V22.Examples
        
         public static void Initialize()
         {
+            if (Command.GetCommand(commandName) != null)
+                return; // shared by the draw and library rectangle tools
 
 
             Command comboBox = Command.Create(commandName);

@@ -8,7 +8,7 @@ namespace SpaceClaim.Api.V22.Examples
     {
         #region Static Fields
         //The items inside the combo box
-        private const string commandName = "Weldments_v25r1.InsertSquareBalayage";
+        private const string commandName = "Weldments_v25r1.InsertSquareBalayageType";
         private static readonly string[] items = new string[]
         {
             Resources.BalayagePasOK,

@@ -6,7 +6,7 @@ namespace SpaceClaim.Api.V22.Examples
     static class InsertSquareDrawBalayageComboBox
     {
 
-        private const string commandName = "Weldments_v25r1.InsertSquareDrawBalayage";
+        private const string commandName = "Weldments_v25r1.InsertSquareDrawBalayageType";
         private static readonly string[] items = new[] { Properties.Resources.BalayagePasOK, Properties.Resources.BalayageOK };
 
         public static void Initialize()

@@ -19,6 +19,8 @@ namespace SpaceClaim.Api.V22.Examples
 
         public static void Initialize()
         {
+            if (Command.GetCommand(commandName) != null)
+                return; // shared by the draw and library round tube tools
             Command myCommand = Command.Create(commandName);
             List<string> myValues = new List<string>();
             string[] valuesProfil;

@@ -44,6 +44,12 @@ namespace SpaceClaim.Api.V22.Examples
 			catch (LexActivatorException) { }
 		}
 
+		protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
+		{
+			component = GetComponent();
+			profiltype = GetProfilType();
+		}
+
 		public List<Comp> component { get; set; }
 
 		public List<Tube> tube { get; set; }

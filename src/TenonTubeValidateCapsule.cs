@@ -3,7 +3,8 @@
  * cylindrical faces are built by the piquage validate command (JunctionPiquageOptionsValidate),
  * which reads the piquage length spin box and gap text box. This command hands the tenon tool's
  * values to those two controls (the tenon length spin box and the gap length text box), runs the
- * piquage validate command, then gives the piquage controls back their own values.
+ * piquage validate command, then gives the piquage controls back their own values. With fewer
+ * than two objects selected it only shows a message.
  */
 using System.Drawing;
 using System.Windows.Forms;
@@ -73,6 +74,13 @@ namespace SpaceClaim.Api.V22.Examples
             Window window = Window.ActiveWindow;
             if (window == null)
                 return;
+
+            // deux faces cylindriques attendues, une sur chaque tube
+            if (window.ActiveContext.Selection.Count < 2)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
 
             Command length = JunctionPiquageLengthSpinBox.Command;
             Command gap = JunctionPiquageGapTextBox.Command;

@@ -22,7 +22,7 @@ namespace SpaceClaim.Api.V22.Examples
 			Command command = SpaceClaim.Api.V22.Command.Create(commandName);
          	var list = new List<string>();
 
-			string[] lines = System.IO.File.ReadAllLines(@"C:\temp\profil_C.txt");
+			string[] lines = System.IO.File.ReadAllLines(Properties.Settings.Default.textBoxSpecificProfilPath + @"\profil_C.txt");
 			foreach (var line in lines) {
                 var line1 = line.Split(' ');
 				list.Add(line1[0]);

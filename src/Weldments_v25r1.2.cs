@@ -89,7 +89,7 @@ namespace SpaceClaim.Api.V22.Examples
             double d1 = 0.0;
 
             //lis le fichier texte du profil
-            string[] fichiertexte = File.ReadAllLines("C:\\temp\\profil_C.txt");
+            string[] fichiertexte = File.ReadAllLines(Properties.Settings.Default.textBoxSpecificProfilPath + @"\profil_C.txt");
             //pour chaque ligne 
             foreach (string line in fichiertexte)
             {

@@ -317,6 +317,51 @@ namespace SpaceClaim.Api.V22.Examples
                 new JunctionPiquageDone1Capsule(),
                 new TestPlanAsmMasterCapsule(),
                 new TestCopyBodyOtherCompCapsule(),
+                new AddJunctionRefFaceCapsule(),
+                new BreakStructureScriptCapsule(),
+                new CroquageCapsule(),
+                new CroquageValidateCapsule(),
+                new Croquage1Capsule(),
+                new Croquage1ValidateCapsule(),
+                new Croquage2Capsule(),
+                new Croquage2ValidateCapsule(),
+                new DrawTestCapsule(),
+                new ExportExcelCapsule(),
+                new ExportExcelSimpleAllCapsule(),
+                new InsertCorniereProfilCapsule(),
+                new InsertCorniereProfilValidateCapsule(),
+                new InsertCorniereRectangleProfilCapsule(),
+                new InsertCorniereRectangleProfilValidateCapsule(),
+                new InsertHEAProfilCapsule(),
+                new InsertHEAProfilValidateCapsule(),
+                new InsertHEBProfilCapsule(),
+                new InsertHEBProfilValidateCapsule(),
+                new InsertIPEProfilCapsule(),
+                new InsertIPEProfilValidateCapsule(),
+                new InsertIPNProfilCapsule(),
+                new InsertIPNProfilValidateCapsule(),
+                new InsertRectangleProfilCapsule(),
+                new InsertRectangleProfilValidateCapsule(),
+                new InsertSquareDrawProfilCapsule(),
+                new InsertSquareDrawProfilValidateCapsule(),
+                new InsertSquareProfilCapsule(),
+                new InsertSquareProfilValidateCapsule(),
+                new InsertSquareProfilSCDOCCapsule(),
+                new InsertSquareProfilSCDOCValidateCapsule(),
+                new InsertTubeProfilCapsule(),
+                new InsertTubeProfilValidateCapsule(),
+                new InsertUPNProfilCapsule(),
+                new InsertUPNProfilValidateCapsule(),
+                new JunctionBiseauTaperFacesAnglePlanMilieuCapsule(),
+                new JunctionBiseauTaperFacesAngle_testCapsule(),
+                new PlatineChanfreinCapsule(),
+                new PlatineChanfreinValidateCapsule(),
+                new PlatinePartCapsule(),
+                new PlatinePartValidateCapsule(),
+                new ProfilDecoupeCapsule(),
+                new TestPlacementCapsule(),
+                new USprofilCfichierTexteCapsule(),
+                new USprofilCfichierTexteValidateCapsule(),
              };
 		#endregion
 		
@@ -349,6 +394,13 @@ namespace SpaceClaim.Api.V22.Examples
 
             SCA.Application.AddSelectionHandler<ICylindricalBend>(new Weldments_v25r1.BendSelectionHandler());
             SCA.Application.AddSelectionHandler<ISheetMetalForm>(new Weldments_v25r1.FormSelectionHandler());
+
+            foreach (PropertyDisplay display in new PropertyDisplay[] { new AreaProperty(), new DiameterProperty(), new JunctionProperty(), new ProfilProperty(), new ProfilRotateProperty(), new JunctionListProperty(), new JunctionFaceToconnectProperty() })
+                SCA.Application.AddPropertyDisplay(display);
+            SCA.Application.AddFileHandler(new Weldments_v25r1FileOpenHandler());
+            SCA.Application.AddFileHandler(new Weldments_v25r1FileSaveHandler());
+            SCA.Application.AddSheetMetalFormHandler(new StarFormHandler());
+            SCA.Application.AddSheetMetalFormHandler(new TemplateFormHandler());
 
         }
 

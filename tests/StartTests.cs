@@ -16,6 +16,11 @@ namespace Weldments.Tests
 
             var buttons = XElement.Parse(program.RibbonXml).Descendants("button").Select(b => (string)b.Attribute("command")).ToList();
             Assert.All(buttons, b => Assert.NotNull(Command.GetCommand(b)));
+            // every command capsule, the ones joined up since included, has its button
+            var commands = capsules.Cast<SpaceClaim.Api.V22.Extensibility.CommandCapsule>().Where(c => c.GetType() != typeof(SpaceClaim.Api.V22.Extensibility.CommandCapsule)).Select(c => c.Name);
+            Assert.Empty(commands.Except(buttons));
+            Assert.Contains("Weldments_v25r1.InsertCorniereRectangleProfil", buttons);
+            Assert.Equal(7, Application.PropertyDisplays.Count);
 
             // a licence-checked command stays disabled: the licence stand-in refuses
             var insert = Command.GetCommand("Weldments_v25r1.InsertSquareDraw");

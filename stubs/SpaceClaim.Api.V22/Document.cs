@@ -140,7 +140,7 @@ namespace SpaceClaim.Api.V22
     }
 
     /// <summary>A master object of the document tree.</summary>
-    public abstract class DocObject : IDocObject
+    public abstract class DocObject : IDocObject, IDeletable
     {
         internal DocObject parent;
         internal readonly List<DocObject> children = new List<DocObject>();
@@ -677,7 +677,7 @@ namespace SpaceClaim.Api.V22
     #region Occurrences
 
     /// <summary>An object seen through a component: its shape is the master's, placed by the component.</summary>
-    public abstract class Occurrence : IDocObject
+    public abstract class Occurrence : IDocObject, IDeletable
     {
         internal IComponent Through;   // the component whose content holds it
         internal DocObject MasterObject;
