@@ -278,7 +278,7 @@ namespace SpaceClaim.Api.V22.Examples
 				        
 				        // Center of mass
 				        MassProperties mass_2 =	((IHasMassProperties)body_test).MassProperties;
-					    Point origin_2 = mass_1.PrincipleAxes.Origin;
+					    Point origin_2 = mass_2.PrincipleAxes.Origin;
 					    Frame frame_2 = Frame.Create(origin_2, normalAxisRef2, longEdgeAxisRef2);
 				        
 				        // Transformation Matrix (Update Rotation mapping)
@@ -294,6 +294,9 @@ namespace SpaceClaim.Api.V22.Examples
 						Body bodyMoveBrut2 = bodyMove2.Copy();
 						
 						List<Body> copyList = new List<Body>{bodyMove2};
+						// moved onto the other body the way the new component is below, before the two are fused
+						bodyMove1.Transform(mappingA.Inverse);
+						bodyMove1.Transform(mappingB);
 						
 						bodyMove1.Fuse(copyList, true);
 						

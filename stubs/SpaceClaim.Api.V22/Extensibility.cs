@@ -1,6 +1,8 @@
 // Stand-in for the CAD host's add-in API (SpaceClaim.Api.V22.Extensibility), written from the
 // add-in's call sites: the add-in interfaces the host program calls, command capsules, options
-// pages, property displays, selection handlers, file and sheet-metal form handlers.
+// pages, property displays, selection handlers, file and sheet-metal form handlers; and the
+// host's script engine (SpaceClaim.Api.V22.Unsupported), which records the commands it is handed
+// and answers only the selection queries the add-in measures bodies with.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -166,7 +168,8 @@ namespace SpaceClaim.Api.V22.Unsupported
         public static void RecordAutoLoadAddIn(string name, string manifest) => AutoLoaded.Add(name);
     }
 
-    /// <summary>The host's script engine is not rebuilt: it records each command it is handed.</summary>
+    /// <summary>The host's script engine is not rebuilt: it records each command it is handed. The two
+    /// selection queries the add-in runs on the single selection to measure a body are answered.</summary>
     public class ScriptEnvironment
     {
         static ScriptEnvironment instance;
@@ -175,7 +178,43 @@ namespace SpaceClaim.Api.V22.Unsupported
         public bool RunCommand(string command)
         {
             Commands.Add(command);
+            if (command.Contains(".ConvertToFaces()"))
+                SelectFaces(command);
             return true;
+        }
+
+        /// <summary>FilterMaxArea selects the largest faces of the selected body (or face); GetTangentChain
+        /// selects the faces joined to the first one by smooth edges.</summary>
+        static void SelectFaces(string command)
+        {
+            var context = Window.ActiveWindow?.ActiveContext;
+            IDocObject single = context?.SingleSelection;
+            List<IDesignFace> faces = single is IDesignBody body ? body.Faces.ToList() : single is IDesignFace face ? new List<IDesignFace> { face } : null;
+            if (faces == null || faces.Count == 0)
+                return;
+            if (command.Contains(".FilterMaxArea()"))
+            {
+                double max = faces.Max(f => f.Shape.Area);
+                context.Selection = faces.Where(f => f.Shape.Area > max * (1 - 1e-6)).Cast<IDocObject>().ToList();
+            }
+            else if (command.Contains(".GetTangentChain()"))
+                context.Selection = TangentChain(faces[0]).Cast<IDocObject>().ToList();
+        }
+
+        static List<IDesignFace> TangentChain(IDesignFace start)
+        {
+            var byShape = start.Parent.Faces.ToDictionary(f => f.Shape);
+            var chain = new List<IDesignFace> { start };
+            for (int i = 0; i < chain.Count; i++)
+                foreach (Modeler.Edge edge in chain[i].Shape.Edges)
+                {
+                    Geometry.Point middle = edge.Segment.Sample(2)[1];
+                    foreach (Modeler.Face other in edge.Faces)
+                        if (byShape.TryGetValue(other, out IDesignFace next) && !chain.Contains(next)
+                            && Vector.Dot(chain[i].Shape.NormalAt(middle), other.NormalAt(middle)) > 1 - 1e-6)
+                            chain.Add(next);
+                }
+            return chain;
         }
         public bool RunScript(string path)
         {

@@ -8,7 +8,8 @@
 // bounding boxes and mass properties are integrated from the section. Offsetting or tapering an end
 // face moves or tilts that cap; splitting by a plane that crosses the axis cuts a prism in two.
 // Booleans, rounds and anything else that needs a kernel are plain: the target keeps its shape and
-// the call is recorded in Body.Calls.
+// the call is recorded in Body.Calls; a union adds the other body's pieces, except those that
+// coincide with one of the target's (so the union of a body with its exact copy is one piece).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -748,11 +749,20 @@ namespace SpaceClaim.Api.V22.Modeler
         public void Unite(IEnumerable<Body> others)
         {
             foreach (Body o in others)
-                Pieces.AddRange(o.Pieces.Select(p => p.Clone()));
+                Pieces.AddRange(o.Pieces.Where(p => !Pieces.Any(q => SamePiece(p, q))).Select(p => p.Clone()));
             Calls.Add("Unite");
             Version++;
             faces = null;
             edges = null;
+        }
+
+        /// <summary>Whether two pieces fill the same space (same volume, same corners): the union of the two is either.</summary>
+        static bool SamePiece(Piece a, Piece b)
+        {
+            Body x = new Body { Pieces = { a } }, y = new Body { Pieces = { b } };
+            var corners = y.Vertices;
+            return Math.Abs(x.Volume - y.Volume) <= 1e-6 * x.Volume && x.Vertices.Count == corners.Count
+                && x.Vertices.All(v => corners.Any(w => (v.Position - w.Position).Magnitude < 1e-6));
         }
 
         public void Unite(Body other) => Unite(new[] { other });
