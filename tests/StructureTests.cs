@@ -36,6 +36,15 @@ namespace Weldments.Tests
                 Host.Line(0, 0, 0, 1, 0, 0), Host.Line(2, 0, 0, 2, 1, 0), Host.Line(0, 2, 0, 0.5, 2, 0));
         }
 
+        /// <summary>The component is an instance of the first tube's part standing where the second tube stood: along Y from (2, 0, 0).</summary>
+        static void AssertStandsForTheSecondTube(IComponent instance)
+        {
+            Assert.Same(Host.Components[0].Template, instance.Template);
+            Box box = instance.GetDescendants<IDesignBody>().First().Shape.GetBoundingBox(Matrix.Identity);
+            Assert.Equal(2, box.Center.X, 6);
+            Assert.Equal(0.5, box.Center.Y, 6);
+        }
+
         static string Prop(IComponent c, string name) =>
             c.Content.Master.CustomProperties.TryGetValue(name, out var p) ? p.Value.ToString() : null;
 
@@ -54,6 +63,28 @@ namespace Weldments.Tests
             Type settings = Host.Program.AddIn.GetType().Assembly.GetType("SpaceClaim.Api.V22.Examples.Properties.Settings");
             object current = settings.GetProperty("Default").GetValue(null);
             settings.GetProperty(name).SetValue(current, value);
+        }
+
+        static IEnumerable<Forms.Control> Flatten(Forms.Control c) => new[] { c }.Concat(c.Controls.Cast<Forms.Control>().SelectMany(Flatten));
+
+        /// <summary>Runs an action; the user fills in each dialog it opens, once it is shown, and presses the named button.</summary>
+        static void Answering(string button, Action<Forms.Form> fill, Action action)
+        {
+            using (var timer = new Forms.Timer { Interval = 50 })
+            {
+                int shown = 0;
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Forms.Application.OpenForms.Cast<Forms.Form>().FirstOrDefault(f => f.Modal && f.Visible && f.IsHandleCreated);
+                    if (dialog == null || ++shown < 4)
+                        return;
+                    shown = 0;
+                    fill(dialog);
+                    Flatten(dialog).OfType<Forms.Button>().First(b => b.Text == button || b.Text == "&" + button).PerformClick();
+                };
+                timer.Start();
+                action();
+            }
         }
 
         static DesignBody Loose(string name, Body shape) => DesignBody.Create(Host.MainPart, name, shape);
@@ -85,30 +116,18 @@ namespace Weldments.Tests
         {
             Host.NewWindow();
             Window before = Window.ActiveWindow;
-            // the dialog's first button is Cancel: nothing is opened
-            Run("OpenSTEP");
+            Answering("Cancel", dialog => { }, () => Command.Execute(Prefix + "OpenSTEP"));
             Assert.Same(before, Window.ActiveWindow);
 
             string path = Path.Combine(Path.GetTempPath(), "weldments-open-" + Guid.NewGuid().ToString("N") + ".stp");
             File.WriteAllText(path, "ISO-10303-21;\nEND-ISO-10303-21;\n");
-            var timer = new Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var dialog = Forms.Application.OpenForms.Cast<Forms.Form>().FirstOrDefault(f => f.Modal);
-                if (dialog == null)
-                    return;
-                var controls = Flatten(dialog).ToList();
-                controls.OfType<Forms.ComboBox>().First(c => c.Text == "").Text = path;
-                controls.OfType<Forms.Button>().First(b => b.Text == "Open").PerformClick();
-            };
-            timer.Start();
             try
             {
-                Command.Execute(Prefix + "OpenSTEP");
+                // the user types the file's path and opens it
+                Answering("Open", dialog => Flatten(dialog).OfType<Forms.ComboBox>().First(c => c.Text == "").Text = path, () => Command.Execute(Prefix + "OpenSTEP"));
             }
             finally
             {
-                timer.Dispose();
                 File.Delete(path);
             }
             Document doc = Window.ActiveWindow.Document;
@@ -117,8 +136,6 @@ namespace Weldments.Tests
             Assert.Equal(path, doc.CustomProperties["path"].Value);
             Assert.Equal(Path.GetDirectoryName(path), doc.CustomProperties["folder"].Value);
         }
-
-        static IEnumerable<Forms.Control> Flatten(Forms.Control c) => new[] { c }.Concat(c.Controls.Cast<Forms.Control>().SelectMany(Flatten));
 
         [Fact]
         public void BreakStructurePutsEachBodyInItsOwnComponentKeepingLayerAndProperties()
@@ -234,6 +251,9 @@ namespace Weldments.Tests
         public void IdentifyCRebuildsComponentsAndMakesEqualTubesInstancesOfOnePart()
         {
             ThreeTubes();
+            var components = Host.Components;
+            Answering("No", dialog => { }, () => Command.Execute(Prefix + "IdentifyC"));
+            Assert.Equal(components, Host.Components);
             var messages = Run("IdentifyC");
 
             Assert.StartsWith("Cette fonction ne fonctionne qu'avec les composants", messages[0]);
@@ -242,12 +262,7 @@ namespace Weldments.Tests
             Assert.Equal(3, Host.Components.Length);
             var parts = Host.Components.Select(c => c.Template).Distinct().ToList();
             Assert.Equal(2, parts.Count);
-            var copy = Host.Components[1];
-            Assert.Same(Host.Components[0].Template, copy.Template);
-            // the instance stands where the second tube stood: along Y from (2, 0, 0)
-            Box box = copy.GetDescendants<IDesignBody>().First().Shape.GetBoundingBox(Matrix.Identity);
-            Assert.Equal(2, box.Center.X, 6);
-            Assert.Equal(0.5, box.Center.Y, 6);
+            AssertStandsForTheSecondTube(Host.Components[1]);
             Assert.All(Host.Components, c => Assert.Equal("Tube carré", Prop(c, "ProfilName")));
             Assert.All(Host.Components, c => Assert.Equal("tube", Prop(c, "classification")));
         }
@@ -437,10 +452,7 @@ namespace Weldments.Tests
             Assert.True(second.IsDeleted);
             Assert.Equal(3, Host.Components.Length);
             var instance = Host.Components[2];
-            Assert.Same(Host.Components[0].Template, instance.Template);
-            Box box = instance.GetDescendants<IDesignBody>().First().Shape.GetBoundingBox(Matrix.Identity);
-            Assert.Equal(2, box.Center.X, 6);
-            Assert.Equal(0.5, box.Center.Y, 6);
+            AssertStandsForTheSecondTube(instance);
             Assert.Equal("2", Prop(instance, "Qty"));
             Assert.Equal("1", Prop(Host.Components[1], "Qty"));
         }
@@ -455,10 +467,7 @@ namespace Weldments.Tests
             Assert.Equal("true", Window.ActiveWindow.Document.CustomProperties["link"].Value);
             Assert.True(second.IsDeleted);
             var instance = Host.Components[2];
-            Assert.Same(Host.Components[0].Template, instance.Template);
-            Box box = instance.GetDescendants<IDesignBody>().First().Shape.GetBoundingBox(Matrix.Identity);
-            Assert.Equal(2, box.Center.X, 6);
-            Assert.Equal(0.5, box.Center.Y, 6);
+            AssertStandsForTheSecondTube(instance);
             Assert.All(Host.Components, c => Assert.Equal("ok", Prop(c, "done")));
         }
 
