@@ -216,6 +216,7 @@ namespace SpaceClaim.Api.V22.Unsupported
                 }
             return chain;
         }
+
         public bool RunScript(string path)
         {
             Commands.Add("RunScript " + path);
