@@ -258,7 +258,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                if (c.Content.Master.Name.StartsWith("T") == true)
+                if (c.Content.Master.Name.StartsWith("T") == true && !c.Content.Master.Name.StartsWith("Tube rectangle", StringComparison.OrdinalIgnoreCase))
                 {
                     goodDistA = -DimDeltaX / 2;
 

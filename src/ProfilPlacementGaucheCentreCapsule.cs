@@ -177,7 +177,7 @@ namespace SpaceClaim.Api.V22.Examples
                     { yoffset = largeur  / 2; }
                 }
 
-                if (comp.Content.Master.Name.StartsWith("T"))
+                if (comp.Content.Master.Name.StartsWith("T") && !comp.Content.Master.Name.StartsWith("Tube rectangle", StringComparison.OrdinalIgnoreCase))
                 { yoffset = longueur / 2; }
 
                 if (comp.Content.Master.CustomProperties.ContainsKey("classification"))
