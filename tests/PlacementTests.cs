@@ -60,6 +60,13 @@ namespace Weldments.Tests
             return ScriptEnvironment.Commands.Skip(n).ToList();
         }
 
+        /// <summary>The 60x40 tube along X turned a quarter about its path: its 60 along Y, its 40 along Z.</summary>
+        static void AssertTurned(IComponent tube, string rotate)
+        {
+            Assert.Equal(new double[] { 0, -30, -20, 1000, 30, 20 }, Box(tube));
+            Assert.Equal(rotate, Rotate(tube));
+        }
+
         static string Rotate(IComponent c) => c.Content.Bodies.First().TryGetTextAttribute("rotate", out string r) ? r : null;
 
         #endregion
@@ -183,9 +190,8 @@ namespace Weldments.Tests
 
             Host.Execute(P + "ProfilRotateDrawBody");
 
-            Assert.Equal(new double[] { 0, -30, -20, 1000, 30, 20 }, Box(tube));
+            AssertTurned(tube, "True");
             Assert.True(tube.Placement.IsIdentity);
-            Assert.Equal("True", Rotate(tube));
         }
 
         [Fact]
@@ -197,9 +203,8 @@ namespace Weldments.Tests
 
             Host.Execute(P + "ProfilRotateDraw");
 
-            Assert.Equal(new double[] { 0, -30, -20, 1000, 30, 20 }, Box(tube));
+            AssertTurned(tube, null);
             Assert.Equal(Matrix.CreateRotation(Line.Create(Point.Origin, Direction.DirX), Math.PI / 2), tube.Placement);
-            Assert.Null(Rotate(tube));
         }
 
         [Fact]
@@ -217,7 +222,7 @@ namespace Weldments.Tests
             tube = Rectangle();
             Select(new[] { Face(tube, 0, 1, 0) });
             Host.Execute(P + "ProfilRotateDraw");
-            Assert.Equal(new double[] { 0, -30, -20, 1000, 30, 20 }, Box(tube));
+            AssertTurned(tube, null);
         }
 
         [Fact]
@@ -255,9 +260,8 @@ namespace Weldments.Tests
 
             Host.Execute(P + "ProfilRotateDrawComp"); // the insertion left the tube selected and its path secondary
 
-            Assert.Equal(new double[] { 0, -30, -20, 1000, 30, 20 }, Box(tube));
+            AssertTurned(tube, "True");
             Assert.True(tube.Placement.HasRotation);
-            Assert.Equal("True", Rotate(tube));
         }
 
         [Fact]
