@@ -8,7 +8,9 @@
 // bounding boxes and mass properties are integrated from the section. Offsetting or tapering an end
 // face moves or tilts that cap; splitting by a plane that crosses the axis cuts a prism in two.
 // Booleans, rounds and anything else that needs a kernel are plain: the target keeps its shape and
-// the call is recorded in Body.Calls.
+// the call is recorded in Body.Calls. A sweep joins the path's curves end to end, on both sides
+// of the profile when it lies inside the path; the chords of an arc carry the section the profile
+// has across the path's tangent; a profile without curves is refused.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -190,7 +192,9 @@ namespace SpaceClaim.Api.V22.Modeler
 
         public static Body SweepProfile(Profile profile, IEnumerable<ITrimmedCurve> path)
         {
-            var chain = OrderPath(path.ToList(), profile.Plane.Frame.Origin);
+            if (profile.Boundary.Count == 0)
+                throw new ArgumentException("The profile has no curves: there is no section to sweep.");
+            var chain = OrderPath(path.ToList(), profile.Plane.Frame.Origin, out int before);
             var points = new List<Point>();
             foreach (var c in chain)
             {
@@ -209,13 +213,31 @@ namespace SpaceClaim.Api.V22.Modeler
                 dirs.Add((points[i + 1] - points[i]).Direction);
 
             Plane plane = profile.Plane;
-            Direction z0 = dirs[0];
-            Direction x0 = Direction.Create(plane.Frame.DirX.UnitVector - z0.UnitVector * Vector.Dot(plane.Frame.DirX, z0));
+            // the profile lies where the curves after it begin (inside the path when some come before it)
+            int k = before == 0 ? 0 : points.FindIndex(p => (p - chain[before].StartPoint).Magnitude < 1e-7);
+            Direction z0 = dirs[k];
+            // the section is the profile seen along the path's own tangent (an arc's first chord turns a little from it)
+            Direction t0 = chain[before].Geometry.Evaluate(chain[before].Bounds.Start).Tangent;
+            if (Vector.Dot(t0, z0) < 0.9)
+                t0 = z0;
+            Direction x0 = Direction.Create(plane.Frame.DirX.UnitVector - t0.UnitVector * Vector.Dot(plane.Frame.DirX, t0));
             if (x0.IsZero)
-                x0 = z0.ArbitraryPerpendicular;
-            var frame = Frame.Create(points[0], x0, Direction.Cross(z0, x0));
+                x0 = t0.ArbitraryPerpendicular;
+            var frame = Frame.Create(points[k], x0, Direction.Cross(t0, x0));
             var loops = BuildLoops(profile.Boundary, frame);
+            Vector chord = Vector.Cross(t0, z0);
+            if (chord.Magnitude > 1e-12)
+                frame = Matrix.CreateRotation(Line.Create(points[k], chord.Direction), Math.Atan2(chord.Magnitude, Vector.Dot(t0, z0))) * frame;
             var startCap = Plane.Create(Frame.Create(plane.Frame.Origin, Vector.Dot(plane.Frame.DirZ, z0) < 0 ? plane.Frame.DirZ : -plane.Frame.DirZ));
+            for (int i = k; i > 0; i--)
+            {
+                // carry the section back over each joint to the path's start, where the cap is square
+                Vector axis = Vector.Cross(dirs[i - 1], dirs[i]);
+                Matrix back = axis.Magnitude < 1e-12 ? Matrix.Identity
+                    : Matrix.CreateRotation(Line.Create(points[i], axis.Direction), -Math.Atan2(axis.Magnitude, Vector.Dot(dirs[i - 1], dirs[i])));
+                frame = Matrix.CreateTranslation(points[i - 1] - points[i]) * (back * frame);
+                startCap = Plane.Create(Frame.Create(points[0], -dirs[0]));
+            }
             var piece = new Piece();
             Frame f = frame;
             Plane start = startCap;
@@ -294,7 +316,9 @@ namespace SpaceClaim.Api.V22.Modeler
             return body;
         }
 
-        static List<ITrimmedCurve> OrderPath(List<ITrimmedCurve> curves, Point near)
+        /// <summary>The curves joined end to end, from the one nearest the profile on; <paramref name="before"/> curves
+        /// that lead up to the profile's end of it come first.</summary>
+        static List<ITrimmedCurve> OrderPath(List<ITrimmedCurve> curves, Point near, out int before)
         {
             var left = curves.ToList();
             var chain = new List<ITrimmedCurve>();
@@ -312,6 +336,15 @@ namespace SpaceClaim.Api.V22.Modeler
                     break;
                 left.Remove(next);
                 chain.Add((next.StartPoint - end).Magnitude < 1e-6 ? next : next.CreateReversedCopy());
+            }
+            for (before = 0; left.Count > 0; before++)
+            {
+                Point start = chain[0].StartPoint;
+                var previous = left.FirstOrDefault(c => (c.StartPoint - start).Magnitude < 1e-6 || (c.EndPoint - start).Magnitude < 1e-6);
+                if (previous == null)
+                    break;
+                left.Remove(previous);
+                chain.Insert(0, (previous.EndPoint - start).Magnitude < 1e-6 ? previous : previous.CreateReversedCopy());
             }
             return chain;
         }

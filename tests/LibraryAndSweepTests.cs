@@ -1,0 +1,345 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Host;
+using Xunit;
+
+namespace Weldments.Tests
+{
+    /// <summary>Single sweeps along chains of curves, bent and notched tubes, and profiles read from the library (F2, F3).</summary>
+    public class LibraryAndSweepTests
+    {
+        const string Square = "Weldments_v25r1.InsertSquareDrawType";
+
+        #region Helpers
+
+        /// <summary>Section of a square or rectangle tube as the add-in draws it: outer corners of radius 2t, inner ones of t.</summary>
+        static double TubeArea(double h, double w, double t) => h * w - (h - 2 * t) * (w - 2 * t) - 3 * (4 - Math.PI) * t * t;
+
+        static DesignCurve Arc(double cx, double cy, double sx, double sy, double ex, double ey) =>
+            DesignCurve.Create(Host.MainPart, CurveSegment.CreateArc(Point.Create(cx, cy, 0), Point.Create(sx, sy, 0), Point.Create(ex, ey, 0), Direction.DirZ));
+
+        static void AssertNear(double expected, double actual, double relative = 0.01) =>
+            Assert.True(Math.Abs(actual - expected) <= relative * Math.Abs(expected), $"expected {expected}, got {actual}");
+
+        /// <summary>Sets a combo, spin or text box for the test; disposing puts the old state back (commands are shared).</summary>
+        static IDisposable Setting(string command, string text)
+        {
+            var c = Command.GetCommand(command);
+            var state = c.ControlState;
+            string old = c.Text;
+            if (state is SpinBoxState spin)
+                c.ControlState = SpinBoxState.Create(double.Parse(text), spin.MinimumValue, spin.MaximumValue);
+            else
+                Host.Set(command, text);
+            return new Undo(() => { c.ControlState = state; c.Text = old; });
+        }
+
+        /// <summary>Points the library folder setting at a temporary folder holding one placeholder file.</summary>
+        static IDisposable Library(string relativeFile, out string file)
+        {
+            var settings = (ApplicationSettingsBase)Type.GetType("SpaceClaim.Api.V22.Examples.Properties.Settings, Weldments_v25r1").GetProperty("Default").GetValue(null);
+            string old = (string)settings["folderPerso"];
+            string dir = Path.Combine(Path.GetTempPath(), "weldments-library-" + Guid.NewGuid().ToString("N"));
+            file = Path.Combine(dir, relativeFile);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "placeholder: not a model");
+            settings["folderPerso"] = dir;
+            return new Undo(() => { settings["folderPerso"] = old; Directory.Delete(dir, true); });
+        }
+
+        sealed class Undo : IDisposable
+        {
+            readonly Action action;
+            public Undo(Action action) { this.action = action; }
+            public void Dispose() => action();
+        }
+
+        /// <summary>Runs a tool command and returns the buttons of the tool guide it sets.</summary>
+        static ICollection<Command> ToolGuide(string toolCommand)
+        {
+            Host.Execute(toolCommand);
+            return Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands;
+        }
+
+        static IDesignBody OnlyBody(IComponent component) => Assert.Single(component.Content.Bodies);
+
+        #endregion
+
+        #region F3: one sweep along a chain
+
+        [Fact]
+        public void SquareTubeSweepIsOneBodyAlongTheWholeChainWhateverTheSelectionOrder()
+        {
+            Host.NewWindow();
+            var a = Host.Line(0, 0, 0, 1, 0, 0);
+            var b = Host.Line(1, 0, 0, 1, 0.5, 0);
+            var c = Arc(0.8, 0.5, 1, 0.5, 0.8, 0.7);   // turns left at the end of b
+            c.Shape = c.Shape.CreateReversedCopy();  // drawn backwards
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareDrawBalayageValidate"), ToolGuide("Weldments_v25r1.InsertSquareDrawBalayage"));
+            Host.Select(b, c, a);
+            using (Setting(Square, "40x40x3"))
+                Host.Execute("Weldments_v25r1.InsertSquareDrawBalayageValidate");
+
+            var tube = Assert.Single(Host.Components);
+            Assert.Equal("Tube carré_40x40x3", tube.Content.Name);
+            var body = OnlyBody(tube);
+            Assert.Equal("solid", body.Name);
+            Assert.Equal("tube", body.Layer.Name);
+            AssertNear(TubeArea(0.04, 0.04, 0.003) * (1.5 + Math.PI * 0.1), body.Shape.Volume);
+            Assert.Empty(Window.ActiveWindow.ActiveContext.Selection);
+            Assert.Equal(3, Host.MainPart.Curves.Count); // the section's curves are gone
+        }
+
+        [Fact]
+        public void RectangleTubeSweepIsOneComponentSelectedWithItsCurvesSecond()
+        {
+            Host.NewWindow();
+            var a = Host.Line(0, 0, 0, 0, 0, 1);
+            var b = Host.Line(0, 0, 1, 0.8, 0, 1);
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertRectangleDrawBalayageValidate"), ToolGuide("Weldments_v25r1.InsertRectangleDrawBalayage"));
+            Host.Select(a, b);
+            using (Setting("Weldments_v25r1.InsertRectangleProfilType", "50x30x3"))
+                Host.Execute("Weldments_v25r1.InsertRectangleDrawBalayageValidate");
+
+            var tube = Assert.Single(Host.Components);
+            Assert.Equal("Tube rectangle_50x30x3", tube.Content.Name);
+            AssertNear(TubeArea(0.05, 0.03, 0.003) * 1.8, OnlyBody(tube).Shape.Volume);
+            Assert.Equal(new IDocObject[] { tube }, Window.ActiveWindow.ActiveContext.Selection);
+            Assert.Equal(new IDocObject[] { a, b }, Window.ActiveWindow.ActiveContext.SecondarySelection);
+        }
+
+        [Fact]
+        public void RoundTubeSweepStartsOnAnArcTangentAndFollowsTheLineAfterIt()
+        {
+            Host.NewWindow();
+            var arc = Arc(0, 0.5, 0, 0, 0.5, 0.5);     // a quarter turn, then straight on
+            var line = Host.Line(0.5, 0.5, 0, 0.5, 1.5, 0);
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertTubeDrawBalayageValidate"), ToolGuide("Weldments_v25r1.InsertTubeDrawBalayage"));
+            Host.Select(arc, line);
+            using (Setting("Weldments_v25r1.InsertTubeProfilType", "26.9x2.3"))
+                Host.Execute("Weldments_v25r1.InsertTubeDrawBalayageValidate");
+
+            var tube = Assert.Single(Host.Components);
+            Assert.Equal("26.9x2.3", tube.Content.Name);
+            var body = OnlyBody(tube);
+            Assert.Equal("tube", body.Layer.Name);
+            AssertNear(Math.PI / 4 * (Math.Pow(0.0269, 2) - Math.Pow(0.0223, 2)) * (Math.PI / 4 + 1), body.Shape.Volume);
+            Assert.Equal(2, body.Shape.Faces.Count(f => !(f.Geometry is Cylinder))); // round all along: only the ends are flat
+        }
+
+        [Theory]
+        [InlineData("Weldments_v25r1.InsertCorniereSquareDrawValidate", "Weldments_v25r1.InsertCorniereBalayage")]
+        [InlineData("Weldments_v25r1.InsertCorniereRectangleDrawValidate", "Weldments_v25r1.InsertCorniereRectangleBalayage")]
+        [InlineData("Weldments_v25r1.InsertHEADrawValidate", "Weldments_v25r1.InsertHEABalayage")]
+        [InlineData("Weldments_v25r1.InsertHEBDrawValidate", "Weldments_v25r1.InsertHEBBalayage")]
+        [InlineData("Weldments_v25r1.InsertIPEDrawValidate", "Weldments_v25r1.InsertIPEBalayage")]
+        [InlineData("Weldments_v25r1.InserTDrawValidate", "Weldments_v25r1.InsertTBalayage")]
+        [InlineData("Weldments_v25r1.InsertUPEDrawValidate", "Weldments_v25r1.InsertUPEBalayage")]
+        [InlineData("Weldments_v25r1.InsertUPNDrawValidate", "Weldments_v25r1.InsertUPNBalayage")]
+        public void BalayageOuiSweepsOneBodyAlongAllSelectedCurvesWhereNonGivesOneEach(string validate, string balayage)
+        {
+            double Run(string choice, int components)
+            {
+                Host.NewWindow();
+                Host.Select(Host.Line(0, 0, 0, 1, 0, 0), Host.Line(1, 0, 0, 1, 0, 0.5));
+                using (Setting(balayage, choice))
+                    Host.Execute(validate);
+                Assert.Equal(components, Host.Components.Length);
+                return Host.Components.Sum(c => OnlyBody(c).Shape.Volume);
+            }
+
+            double one = Run("Oui", 1), each = Run("Non", 2);
+            Assert.True(each > 0);
+            AssertNear(each, one, 0.1); // the mitred joint adds or takes a little, by where the section lies
+        }
+
+        #endregion
+
+        #region F3: bent and notched tubes
+
+        [Fact]
+        public void BentSquareTubeFollowsTheChordsOfTheArcWithANotchCutterAtEachJoint()
+        {
+            Host.NewWindow();
+            var arc = Arc(0, 0, 1, 0, 0, 1);
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareDrawBendValidate"), ToolGuide("Weldments_v25r1.InsertSquareDrawBend"));
+            Host.Select(arc);
+            using (Setting(Square, "40x40x3"))
+            using (Setting("Weldments_v25r1.CroquageNBSpinBox", "4"))
+            using (Setting("Weldments_v25r1.CroquageGapTextBox", "20"))
+                Host.Execute("Weldments_v25r1.InsertSquareDrawBendValidate");
+
+            var tube = Assert.Single(Host.Components);
+            Assert.Equal("Tube_carré_40x40x3", tube.Content.Name);
+            Assert.Equal("Tube carré", tube.Content.Master.CustomProperties["ProfilName"].Value);
+            Assert.Equal("tube", tube.Content.Master.CustomProperties["classification"].Value);
+            AssertNear(TubeArea(0.04, 0.04, 0.003) * 4 * 2 * Math.Sin(Math.PI / 16), OnlyBody(tube).Shape.Volume);
+            // cutters at each chord's end: 2 x 20 x 0.1 mm deep, the tube's size plus 1 mm, and its inside less a wall
+            Assert.Equal(4, Host.MainPart.Bodies.Count(b => b.Name == "large"));
+            Assert.All(Host.MainPart.Bodies.Where(b => b.Name == "large"), b => AssertNear(0.041 * 0.041 * 0.004, b.Shape.Volume));
+            Assert.All(Host.MainPart.Bodies.Where(b => b.Name == "small"), b => AssertNear(0.034 * 0.028 * 0.004, b.Shape.Volume));
+            Assert.False(arc.IsVisible);
+            Assert.Equal(1 + 4 + 4, Host.MainPart.Curves.Count); // the arc, its pieces and their chords
+        }
+
+        [Fact]
+        public void BentSquareTubeSweepTakesTheLinesAsTheyAreAndTheArcsAsChordsInOneBody()
+        {
+            Host.NewWindow();
+            var line = Host.Line(1, -1, 0, 1, 0, 0);
+            var arc = Arc(0, 0, 1, 0, 0, 1);
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareDrawBendBalayageValidate"), ToolGuide("Weldments_v25r1.InsertSquareDrawBendBalayage"));
+            Host.Select(line, arc);
+            List<string> messages;
+            using (Setting(Square, "40x40x3"))
+            using (Setting("Weldments_v25r1.CroquageNBSpinBox", "3"))
+                messages = Host.Execute("Weldments_v25r1.InsertSquareDrawBendBalayageValidate");
+
+            Assert.Equal(new[] { "4" }, messages); // the cut points: the arc's start and its 3 chords' ends
+            var tube = Assert.Single(Host.Components);
+            Assert.Equal("Tube_carré_40x40x3", tube.Content.Name);
+            var body = OnlyBody(tube);
+            AssertNear(TubeArea(0.04, 0.04, 0.003) * (1 + 3 * 2 * Math.Sin(Math.PI / 12)), body.Shape.Volume);
+            Assert.Contains("Subtract", body.Master.Shape.Calls); // the notches: a boolean, recorded
+        }
+
+        [Fact]
+        public void CroquageSplitsTheSelectedArcIntoChordsBetweenGapsThenTheSquareToolMakesATubeOnEach()
+        {
+            Host.NewWindow();
+            var arc = Arc(0, 0, 1, 0, 0, 1);
+            var other = Host.Line(2, 0, 0, 3, 0, 0);
+            var validate = Command.GetCommand("Weldments_v25r1.CroquageValidate");
+            Assert.Contains(validate, ToolGuide("Weldments_v25r1.Croquage"));
+            Host.Select(arc, other);
+            validate.Update();
+            Assert.False(validate.IsEnabled); // one curve only
+            Host.Select(arc);
+            validate.Update();
+            Assert.True(validate.IsEnabled);
+            using (Setting("Weldments_v25r1.CroquageNBSpinBox", "3"))
+                Host.Execute("Weldments_v25r1.CroquageValidate");
+
+            // 4 gaps (red arcs) and 3 pieces alternate, each gap an eighth, each piece a sixth of the arc
+            Assert.False(arc.IsVisible);
+            Assert.Equal(4, Host.MainPart.Curves.Count(c => c.GetColor(null) == System.Drawing.Color.Red));
+            var chords = Window.ActiveWindow.ActiveContext.Selection.Cast<DesignCurve>().ToList();
+            Assert.Equal(3, chords.Count);
+            Assert.All(chords, c => AssertNear(2 * Math.Sin(Math.PI / 24), c.Shape.Length));
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareDrawValidate"), Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands);
+
+            using (Setting(Square, "40x40x3"))
+                Host.Execute("Weldments_v25r1.InsertSquareDrawValidate");
+            Assert.Equal(3, Host.Components.Length);
+            Assert.All(Host.Components, c => AssertNear(TubeArea(0.04, 0.04, 0.003) * 2 * Math.Sin(Math.PI / 24), OnlyBody(c).Shape.Volume));
+        }
+
+        [Fact]
+        public void Croquage1ReplacesTheArcByEqualChordsEndToEnd()
+        {
+            Host.NewWindow();
+            var arc = Arc(0, 0, 1, 0, 0, 1);
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.Croquage1Validate"), ToolGuide("Weldments_v25r1.Croquage1"));
+            Host.Select(arc);
+            using (Setting("Weldments_v25r1.CroquageNBSpinBox", "4"))
+                Host.Execute("Weldments_v25r1.Croquage1Validate");
+
+            var chords = Window.ActiveWindow.ActiveContext.Selection.Cast<DesignCurve>().ToList();
+            Assert.Equal(4, chords.Count);
+            Assert.Equal(Point.Create(1, 0, 0), chords[0].Shape.StartPoint);
+            Assert.Equal(Point.Create(0, 1, 0), chords[3].Shape.EndPoint);
+            Assert.All(chords.Skip(1), (c, i) => Assert.Equal(chords[i].Shape.EndPoint, c.Shape.StartPoint));
+            Assert.Equal(1 + 4, Host.MainPart.Curves.Count); // the hidden arc and the chords
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareDrawValidate"), Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands);
+        }
+
+        [Fact]
+        public void Croquage2ShortensEachChordByTheGapAndDrawsItsPlaneAndRadius()
+        {
+            Host.NewWindow();
+            var arc = Arc(0, 0, 1, 0, 0, 1);
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.Croquage2Validate"), ToolGuide("Weldments_v25r1.Croquage2"));
+            Host.Select(arc);
+            List<string> messages;
+            using (Setting("Weldments_v25r1.CroquageNBSpinBox", "4"))
+            using (Setting("Weldments_v25r1.CroquageGapTextBox", "20"))
+                messages = Host.Execute("Weldments_v25r1.Croquage2Validate");
+
+            Assert.Equal(new[] { "7" }, messages);
+            // each piece runs from 2 % past its quarter's start to 2 % before its end (the gap, read as a fraction)
+            var chords = Window.ActiveWindow.ActiveContext.Selection.Cast<DesignCurve>().ToList();
+            Assert.Equal(4, chords.Count);
+            Assert.All(chords, c => AssertNear(2 * Math.Sin(Math.PI / 2 * (0.25 - 0.04) / 2), c.Shape.Length));
+            Assert.Equal(4, Host.MainPart.DatumPlanes.Count);
+            Assert.Equal(4, Host.MainPart.Curves.Count(c => c.Shape.StartPoint == Point.Origin));
+        }
+
+        #endregion
+
+        #region F2: profiles from the library
+
+        [Theory]
+        [InlineData("Weldments_v25r1.InsertSquareProfil", "tube_carre", Square)]
+        [InlineData("Weldments_v25r1.InsertRectangleProfil", "tube_rectangle", "Weldments_v25r1.InsertRectangleProfilType")]
+        [InlineData("Weldments_v25r1.InsertTubeProfil", "tube_rond", "Weldments_v25r1.InsertTubeProfilType")]
+        [InlineData("Weldments_v25r1.InsertCorniereProfil", "corniere", "Weldments_v25r1.InsertCorniereProfilType")]
+        [InlineData("Weldments_v25r1.InsertCorniereRectangleProfil", "corniere_rectangle", "Weldments_v25r1.InsertCorniereRectangleProfilType")]
+        [InlineData("Weldments_v25r1.InsertHEAProfil", "HEA", "Weldments_v25r1.InsertHEAProfilType")]
+        [InlineData("Weldments_v25r1.InsertHEBProfil", "HEB", "Weldments_v25r1.InsertHEBProfilType")]
+        [InlineData("Weldments_v25r1.InsertIPEProfil", "IPE", "Weldments_v25r1.InsertIPEProfilType")]
+        [InlineData("Weldments_v25r1.InsertIPNProfil", "IPN", "Weldments_v25r1.InsertIPNProfilType")]
+        [InlineData("Weldments_v25r1.InsertUPNProfil", "UPN", "Weldments_v25r1.InsertUPNProfilType")]
+        public void LibraryProfileImportsItsStepFileAtTheCurveThenFindsNoSectionInTheEmptyPart(string tool, string folder, string sizes)
+        {
+            Host.NewWindow();
+            var line = Host.Line(0, 1, 0, 1, 1, 0);
+            string size = Command.GetCommand(sizes).Text;
+            var validate = Command.GetCommand(tool + "Validate");
+            Assert.Contains(validate, ToolGuide(tool));
+            Host.Select(line);
+            using (Library(Path.Combine("profil_standard", folder, size + ".stp"), out string file))
+            {
+                // the importer stand-in records the file and gives an empty part (its origin only): no body, so no edges
+                Assert.Throws<NullReferenceException>(() => Host.Execute(validate.Name));
+                Assert.Equal("Import " + file, Document.Journal.Last());
+            }
+            var imported = Assert.Single(Host.Components);
+            Assert.Equal(size, imported.Content.Name);
+            Assert.Equal("tube", imported.Content.Master.CustomProperties["classification"].Value);
+            Assert.Equal(Point.Create(0, 1, 0), imported.Placement * Point.Origin); // moved to the curve's start
+            Assert.Empty(imported.Content.Bodies);
+        }
+
+        [Fact]
+        public void ScdocSquareProfileLoadsTheDocumentFindsNoCurvesAndHasNothingToSweep()
+        {
+            Host.NewWindow();
+            var line = Host.Line(0, 0, 0, 1, 0, 0);
+            string size = Command.GetCommand(Square).Text;
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareProfilSCDOCValidate"), ToolGuide("Weldments_v25r1.InsertSquareProfilSCDOC"));
+            using (Library(Path.Combine("profil_standard", "tube_carre", size + ".scdoc"), out string file))
+            {
+                // the tool guide's tool: a click on the curve runs the validate, whose loaded document is empty
+                Host.Execute("Weldments_v25r1.InsertSquareProfilToolGuide");
+                var e = Assert.Throws<ArgumentException>(() => Window.ActiveWindow.ActiveTool.Click(line, Point.Create(0.5, 0, 0)));
+                Assert.Contains("no curves", e.Message);
+                Assert.Equal("Load " + file, Document.Journal.Last());
+                Assert.Equal(size, Assert.Single(Host.Components).Content.Name);
+                Assert.Empty(Host.Components[0].Content.Bodies);
+
+                // the tool guide's own validate shows the selection count, then finds no datum plane in the document
+                Host.Select(line);
+                var messages = new List<string>();
+                Assert.Throws<IndexOutOfRangeException>(() => HostProgram.AnsweringDialogs<object>(() => { Command.Execute("Weldments_v25r1.InsertSquareProfilToolGuideValidate"); return null; }, messages.Add));
+                Assert.Equal(new[] { "1" }, messages);
+            }
+        }
+
+        #endregion
+    }
+}
