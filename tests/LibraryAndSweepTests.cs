@@ -66,7 +66,36 @@ namespace Weldments.Tests
             return Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands;
         }
 
+        /// <summary>Runs a tool, selects the curves and clicks its tool guide's validate with the size chosen; returns the one component made.</summary>
+        static IComponent Sweep(string tool, string sizes, string size, params IDocObject[] curves)
+        {
+            var validate = Command.GetCommand(tool + "Validate");
+            Assert.Contains(validate, ToolGuide(tool));
+            Host.Select(curves);
+            using (Setting(sizes, size))
+                Host.Execute(validate.Name);
+            return Assert.Single(Host.Components);
+        }
+
         static IDesignBody OnlyBody(IComponent component) => Assert.Single(component.Content.Bodies);
+
+        /// <summary>Runs a Croquage tool on the arc with the pieces and gap chosen; checks it hands over to the square tube tool
+        /// with the chords selected, and returns its messages.</summary>
+        static List<string> Croquage(string tool, DesignCurve arc, string pieces, string gap)
+        {
+            var validate = Command.GetCommand(tool + "Validate");
+            Assert.Contains(validate, ToolGuide(tool));
+            Host.Select(arc);
+            List<string> messages;
+            using (Setting("Weldments_v25r1.CroquageNBSpinBox", pieces))
+            using (Setting("Weldments_v25r1.CroquageGapTextBox", gap))
+                messages = Host.Execute(validate.Name);
+            Assert.False(arc.IsVisible);
+            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareDrawValidate"), Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands);
+            return messages;
+        }
+
+        static List<DesignCurve> Chords => Window.ActiveWindow.ActiveContext.Selection.Cast<DesignCurve>().ToList();
 
         #endregion
 
@@ -80,12 +109,7 @@ namespace Weldments.Tests
             var b = Host.Line(1, 0, 0, 1, 0.5, 0);
             var c = Arc(0.8, 0.5, 1, 0.5, 0.8, 0.7);   // turns left at the end of b
             c.Shape = c.Shape.CreateReversedCopy();  // drawn backwards
-            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareDrawBalayageValidate"), ToolGuide("Weldments_v25r1.InsertSquareDrawBalayage"));
-            Host.Select(b, c, a);
-            using (Setting(Square, "40x40x3"))
-                Host.Execute("Weldments_v25r1.InsertSquareDrawBalayageValidate");
-
-            var tube = Assert.Single(Host.Components);
+            var tube = Sweep("Weldments_v25r1.InsertSquareDrawBalayage", Square, "40x40x3", b, c, a);
             Assert.Equal("Tube carré_40x40x3", tube.Content.Name);
             var body = OnlyBody(tube);
             Assert.Equal("solid", body.Name);
@@ -101,12 +125,7 @@ namespace Weldments.Tests
             Host.NewWindow();
             var a = Host.Line(0, 0, 0, 0, 0, 1);
             var b = Host.Line(0, 0, 1, 0.8, 0, 1);
-            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertRectangleDrawBalayageValidate"), ToolGuide("Weldments_v25r1.InsertRectangleDrawBalayage"));
-            Host.Select(a, b);
-            using (Setting("Weldments_v25r1.InsertRectangleProfilType", "50x30x3"))
-                Host.Execute("Weldments_v25r1.InsertRectangleDrawBalayageValidate");
-
-            var tube = Assert.Single(Host.Components);
+            var tube = Sweep("Weldments_v25r1.InsertRectangleDrawBalayage", "Weldments_v25r1.InsertRectangleProfilType", "50x30x3", a, b);
             Assert.Equal("Tube rectangle_50x30x3", tube.Content.Name);
             AssertNear(TubeArea(0.05, 0.03, 0.003) * 1.8, OnlyBody(tube).Shape.Volume);
             Assert.Equal(new IDocObject[] { tube }, Window.ActiveWindow.ActiveContext.Selection);
@@ -119,12 +138,7 @@ namespace Weldments.Tests
             Host.NewWindow();
             var arc = Arc(0, 0.5, 0, 0, 0.5, 0.5);     // a quarter turn, then straight on
             var line = Host.Line(0.5, 0.5, 0, 0.5, 1.5, 0);
-            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertTubeDrawBalayageValidate"), ToolGuide("Weldments_v25r1.InsertTubeDrawBalayage"));
-            Host.Select(arc, line);
-            using (Setting("Weldments_v25r1.InsertTubeProfilType", "26.9x2.3"))
-                Host.Execute("Weldments_v25r1.InsertTubeDrawBalayageValidate");
-
-            var tube = Assert.Single(Host.Components);
+            var tube = Sweep("Weldments_v25r1.InsertTubeDrawBalayage", "Weldments_v25r1.InsertTubeProfilType", "26.9x2.3", arc, line);
             Assert.Equal("26.9x2.3", tube.Content.Name);
             var body = OnlyBody(tube);
             Assert.Equal("tube", body.Layer.Name);
@@ -167,14 +181,10 @@ namespace Weldments.Tests
         {
             Host.NewWindow();
             var arc = Arc(0, 0, 1, 0, 0, 1);
-            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareDrawBendValidate"), ToolGuide("Weldments_v25r1.InsertSquareDrawBend"));
-            Host.Select(arc);
-            using (Setting(Square, "40x40x3"))
+            IComponent tube;
             using (Setting("Weldments_v25r1.CroquageNBSpinBox", "4"))
             using (Setting("Weldments_v25r1.CroquageGapTextBox", "20"))
-                Host.Execute("Weldments_v25r1.InsertSquareDrawBendValidate");
-
-            var tube = Assert.Single(Host.Components);
+                tube = Sweep("Weldments_v25r1.InsertSquareDrawBend", Square, "40x40x3", arc);
             Assert.Equal("Tube_carré_40x40x3", tube.Content.Name);
             Assert.Equal("Tube carré", tube.Content.Master.CustomProperties["ProfilName"].Value);
             Assert.Equal("tube", tube.Content.Master.CustomProperties["classification"].Value);
@@ -215,23 +225,18 @@ namespace Weldments.Tests
             var arc = Arc(0, 0, 1, 0, 0, 1);
             var other = Host.Line(2, 0, 0, 3, 0, 0);
             var validate = Command.GetCommand("Weldments_v25r1.CroquageValidate");
-            Assert.Contains(validate, ToolGuide("Weldments_v25r1.Croquage"));
             Host.Select(arc, other);
             validate.Update();
             Assert.False(validate.IsEnabled); // one curve only
             Host.Select(arc);
             validate.Update();
             Assert.True(validate.IsEnabled);
-            using (Setting("Weldments_v25r1.CroquageNBSpinBox", "3"))
-                Host.Execute("Weldments_v25r1.CroquageValidate");
+            Croquage("Weldments_v25r1.Croquage", arc, "3", "10");
 
             // 4 gaps (red arcs) and 3 pieces alternate, each gap an eighth, each piece a sixth of the arc
-            Assert.False(arc.IsVisible);
             Assert.Equal(4, Host.MainPart.Curves.Count(c => c.GetColor(null) == System.Drawing.Color.Red));
-            var chords = Window.ActiveWindow.ActiveContext.Selection.Cast<DesignCurve>().ToList();
-            Assert.Equal(3, chords.Count);
-            Assert.All(chords, c => AssertNear(2 * Math.Sin(Math.PI / 24), c.Shape.Length));
-            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareDrawValidate"), Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands);
+            Assert.Equal(3, Chords.Count);
+            Assert.All(Chords, c => AssertNear(2 * Math.Sin(Math.PI / 24), c.Shape.Length));
 
             using (Setting(Square, "40x40x3"))
                 Host.Execute("Weldments_v25r1.InsertSquareDrawValidate");
@@ -244,18 +249,14 @@ namespace Weldments.Tests
         {
             Host.NewWindow();
             var arc = Arc(0, 0, 1, 0, 0, 1);
-            Assert.Contains(Command.GetCommand("Weldments_v25r1.Croquage1Validate"), ToolGuide("Weldments_v25r1.Croquage1"));
-            Host.Select(arc);
-            using (Setting("Weldments_v25r1.CroquageNBSpinBox", "4"))
-                Host.Execute("Weldments_v25r1.Croquage1Validate");
+            Croquage("Weldments_v25r1.Croquage1", arc, "4", "10");
 
-            var chords = Window.ActiveWindow.ActiveContext.Selection.Cast<DesignCurve>().ToList();
+            var chords = Chords;
             Assert.Equal(4, chords.Count);
             Assert.Equal(Point.Create(1, 0, 0), chords[0].Shape.StartPoint);
             Assert.Equal(Point.Create(0, 1, 0), chords[3].Shape.EndPoint);
             Assert.All(chords.Skip(1), (c, i) => Assert.Equal(chords[i].Shape.EndPoint, c.Shape.StartPoint));
             Assert.Equal(1 + 4, Host.MainPart.Curves.Count); // the hidden arc and the chords
-            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareDrawValidate"), Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands);
         }
 
         [Fact]
@@ -263,18 +264,11 @@ namespace Weldments.Tests
         {
             Host.NewWindow();
             var arc = Arc(0, 0, 1, 0, 0, 1);
-            Assert.Contains(Command.GetCommand("Weldments_v25r1.Croquage2Validate"), ToolGuide("Weldments_v25r1.Croquage2"));
-            Host.Select(arc);
-            List<string> messages;
-            using (Setting("Weldments_v25r1.CroquageNBSpinBox", "4"))
-            using (Setting("Weldments_v25r1.CroquageGapTextBox", "20"))
-                messages = Host.Execute("Weldments_v25r1.Croquage2Validate");
+            Assert.Equal(new[] { "7" }, Croquage("Weldments_v25r1.Croquage2", arc, "4", "20"));
 
-            Assert.Equal(new[] { "7" }, messages);
             // each piece runs from 2 % past its quarter's start to 2 % before its end (the gap, read as a fraction)
-            var chords = Window.ActiveWindow.ActiveContext.Selection.Cast<DesignCurve>().ToList();
-            Assert.Equal(4, chords.Count);
-            Assert.All(chords, c => AssertNear(2 * Math.Sin(Math.PI / 2 * (0.25 - 0.04) / 2), c.Shape.Length));
+            Assert.Equal(4, Chords.Count);
+            Assert.All(Chords, c => AssertNear(2 * Math.Sin(Math.PI / 2 * (0.25 - 0.04) / 2), c.Shape.Length));
             Assert.Equal(4, Host.MainPart.DatumPlanes.Count);
             Assert.Equal(4, Host.MainPart.Curves.Count(c => c.Shape.StartPoint == Point.Origin));
         }
