@@ -214,7 +214,7 @@ namespace SpaceClaim.Api.V22.Modeler
 
             Plane plane = profile.Plane;
             // the profile lies where the curves after it begin (inside the path when some come before it)
-            int k = before == 0 ? 0 : points.FindIndex(p => (p - chain[before].StartPoint).Magnitude < 1e-7);
+            int k = before == 0 ? 0 : points.FindIndex(p => (p - chain[before].StartPoint).Magnitude < 1e-6);
             Direction z0 = dirs[k];
             // the section is the profile seen along the path's own tangent (an arc's first chord turns a little from it)
             Direction t0 = chain[before].Geometry.Evaluate(chain[before].Bounds.Start).Tangent;
@@ -236,8 +236,9 @@ namespace SpaceClaim.Api.V22.Modeler
                 Matrix back = axis.Magnitude < 1e-12 ? Matrix.Identity
                     : Matrix.CreateRotation(Line.Create(points[i], axis.Direction), -Math.Atan2(axis.Magnitude, Vector.Dot(dirs[i - 1], dirs[i])));
                 frame = Matrix.CreateTranslation(points[i - 1] - points[i]) * (back * frame);
-                startCap = Plane.Create(Frame.Create(points[0], -dirs[0]));
             }
+            if (k > 0)
+                startCap = Plane.Create(Frame.Create(points[0], -dirs[0]));
             var piece = new Piece();
             Frame f = frame;
             Plane start = startCap;
