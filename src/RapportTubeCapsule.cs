@@ -72,7 +72,7 @@ namespace SpaceClaim.Api.V22.Examples
 				{
 					comp1.Content.Master.CustomProperties["infos"].Delete();
 				}
-				if (comp1.Content.Master.CustomProperties.ContainsKey("classification") == false)
+				if (comp1.Content.Master.CustomProperties.ContainsKey("classification") == false || comp1.Content.Master.CustomProperties.ContainsKey("Occ"))
 				{
 					continue;
 				}

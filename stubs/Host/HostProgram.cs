@@ -108,6 +108,8 @@ namespace SpaceClaim.Host
                     break;
                 case "select":
                     ctx.Selection = w.Skip(1).Select(Get).ToList();
+                    foreach (var o in ctx.Selection)
+                        ctx.SetSelectionPoint(o, PointOn(o));   // where the user clicks it
                     output.WriteLine("selected: " + string.Join(", ", ctx.Selection.Select(Describe)));
                     break;
                 case "select2":
@@ -228,12 +230,18 @@ namespace SpaceClaim.Host
         void Pick(IDocObject target)
         {
             Tool tool = Window.ActiveWindow.ActiveTool ?? throw new InvalidOperationException("no tool is active");
+            Point at = PointOn(target);
+            WithDialogs<object>(() => { tool.Click(target, at); return null; });
+            output.WriteLine("picked " + Describe(target));
+        }
+
+        /// <summary>The point a user clicks on an object: the middle of its box, on the face for a face.</summary>
+        static Point PointOn(IDocObject target)
+        {
             Box box = target is IHasTrimmedCurve hc ? hc.Shape.GetBoundingBox(Matrix.Identity)
                 : target is IHasTrimmedSurface hs ? hs.Shape.GetBoundingBox(Matrix.Identity)
                 : target is IDesignBody db ? db.Shape.GetBoundingBox(Matrix.Identity) : default(Box);
-            Point at = target is IHasTrimmedSurface s ? s.Shape.ProjectPoint(box.Center).Point : box.Center;
-            WithDialogs<object>(() => { tool.Click(target, at); return null; });
-            output.WriteLine("picked " + Describe(target));
+            return target is IHasTrimmedSurface s ? s.Shape.ProjectPoint(box.Center).Point : box.Center;
         }
 
         void PrintTool()
@@ -322,12 +330,19 @@ namespace SpaceClaim.Host
                         output.WriteLine($"{i2}{Describe(b)} layer {b.Master.Layer?.Name} volume {shape.Volume * 1e9:0.#} mm3, {shape.Faces.Count} faces, box {Size(shape.GetBoundingBox(Matrix.Identity))}{Attributes(b)}{Colour(b.GetColor(null))}");
                         foreach (var f in b.Faces.Where(f => ((DocObject)f.Master).TextAttributes.Count > 0 || f.Master.GetColor(null) != null))
                             output.WriteLine($"{i2}  {Describe(f)} {f.Shape.Geometry.GetType().Name}, {f.Shape.Edges.Count} edges, area {f.Shape.Area * 1e6:0.#} mm2{Attributes(f)}{Colour(f.GetColor(null))}");
+                        foreach (var form in b.GetChildren<ISheetMetalForm>())
+                            output.WriteLine($"{i2}  {Describe(form)}");
+                        break;
+                    case ICylindricalBend bend:
+                        output.WriteLine($"{i2}{Describe(bend)} inner radius {bend.InnerRadius * 1000:0.##} mm");
                         break;
                     case IDesignCurve c:
                         output.WriteLine($"{i2}{Describe(c)} {c.Shape.Geometry.GetType().Name} {Mm(c.Shape.StartPoint)} -> {Mm(c.Shape.EndPoint)} layer {c.Layer?.Name}{Colour(c.GetColor(null))}");
                         break;
                     case DatumPlane d:
                         output.WriteLine($"{i2}{Describe(d)} {d.Name} origin {Mm(d.Shape.Geometry.Frame.Origin)}");
+                        foreach (Table t in d.GetChildren<Table>())
+                            PrintTable(t, i2 + "  ");
                         break;
                     case DatumLine d:
                         output.WriteLine($"{i2}{Describe(d)} {d.Name}");
@@ -336,15 +351,20 @@ namespace SpaceClaim.Host
                         output.WriteLine($"{i2}{Describe(cs)} origin {Mm(cs.Frame.Origin)}");
                         break;
                     case Table t:
-                        output.WriteLine($"{i2}{Describe(t)} {t.RowCount}x{t.ColumnCount}");
-                        for (int r = 0; r < t.RowCount; r++)
-                            output.WriteLine($"{i2}  | " + string.Join(" | ", Enumerable.Range(0, t.ColumnCount).Select(k => t[r, k])));
+                        PrintTable(t, i2);
                         break;
                     default:
                         output.WriteLine($"{i2}{Describe(o)}");
                         break;
                 }
             }
+        }
+
+        void PrintTable(Table t, string indent)
+        {
+            output.WriteLine($"{indent}{Describe(t)} {t.RowCount}x{t.ColumnCount}");
+            for (int r = 0; r < t.RowCount; r++)
+                output.WriteLine($"{indent}  | " + string.Join(" | ", Enumerable.Range(0, t.ColumnCount).Select(k => t[r, k])));
         }
 
         static string Attributes(IDocObject o) =>

@@ -1,8 +1,9 @@
 // Stand-in for the CAD host's document tree (SpaceClaim.Api.V22), written from the add-in's call
 // sites: documents, parts, components with placement and occurrences, design bodies, faces, edges,
 // curves, datum planes and lines, coordinate systems, layers, custom properties, text attributes,
-// colours and visibility. Objects seen through a component are occurrences (the *General classes):
-// their shapes are copies of the master's, placed by the components' placements.
+// colours and visibility, sheet-metal parts (thickness and bends read off their bodies' faces, forms).
+// Objects seen through a component are occurrences (the *General classes): their shapes are copies
+// of the master's, placed by the components' placements.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -319,6 +320,8 @@ namespace SpaceClaim.Api.V22
     {
         readonly Document document;
         internal string name;
+        bool isSheetMetal;
+        internal readonly Dictionary<DesignFace, CylindricalBend> bends = new Dictionary<DesignFace, CylindricalBend>();
 
         internal Part(Document doc, string name) : base(null)
         {
@@ -328,13 +331,13 @@ namespace SpaceClaim.Api.V22
         }
 
         public static Part Create(Document doc, string name) => new Part(doc, name);
-        public static Part CreateSheetMetal(Document doc, string name) => new Part(doc, name);
+        public static Part CreateSheetMetal(Document doc, string name) => new Part(doc, name) { isSheetMetal = true };
 
         public override Document Document => document;
         public new Part Master => this;
         public string Name { get => name; set => name = value; }
         public string DisplayName => name;
-        public PartType Type => children.Any(c => c is Component) ? PartType.Assembly : children.Any(c => c is DesignBody || c is DesignCurve) ? PartType.Rigid : PartType.Empty;
+        public PartType Type => children.Any(c => c is Component) ? PartType.Assembly : children.Any(c => c is DesignBody || c is DesignCurve) ? PartType.Body : PartType.Empty;
         public ICollection<DesignBody> Bodies => children.OfType<DesignBody>().ToList();
         public ICollection<Component> Components => children.OfType<Component>().ToList();
         public ICollection<DesignCurve> Curves => children.OfType<DesignCurve>().ToList();
@@ -344,8 +347,10 @@ namespace SpaceClaim.Api.V22
         public ICollection<Note> Notes => children.OfType<Note>().ToList();
         public ICollection<Table> Tables => children.OfType<Table>().ToList();
         public IDictionary<string, CustomPartProperty> CustomProperties { get; } = new Dictionary<string, CustomPartProperty>();
-        public SheetMetalAspect SheetMetal => null;
+        /// <summary>The sheet-metal aspect of a part created as sheet metal, else null.</summary>
+        public SheetMetalAspect SheetMetal => isSheetMetal ? new SheetMetalAspect(this) : null;
         public IInstance Instance => null;
+        internal override IEnumerable<IDocObject> ChildObjects => isSheetMetal ? base.ChildObjects.Concat(SheetMetal.Bends) : base.ChildObjects;
 
         ICollection<IDesignBody> IPart.Bodies => Bodies.Cast<IDesignBody>().ToList();
         ICollection<IComponent> IPart.Components => Components.Cast<IComponent>().ToList();
@@ -364,11 +369,73 @@ namespace SpaceClaim.Api.V22
         public override string ToString() => name;
     }
 
+    /// <summary>What a sheet-metal part knows of its sheets, read off its bodies' faces.</summary>
     public class SheetMetalAspect
     {
-        public double Thickness => 0;
-        public ICollection<ICylindricalBend> Bends => new ICylindricalBend[0];
-        public ICollection<Extensibility.SheetMetalForm> Forms => new Extensibility.SheetMetalForm[0];
+        readonly Part part;
+        internal SheetMetalAspect(Part part) { this.part = part; }
+
+        /// <summary>The smallest gap between two parallel plane faces of a body: the sheet's thickness.</summary>
+        public double Thickness
+        {
+            get
+            {
+                double min = double.PositiveInfinity;
+                foreach (var body in part.Bodies)
+                {
+                    var planes = body.Shape.Faces.Select(f => f.Geometry).OfType<Plane>().ToList();
+                    for (int i = 0; i < planes.Count; i++)
+                        for (int j = i + 1; j < planes.Count; j++)
+                            if (planes[i].Frame.DirZ.IsParallel(planes[j].Frame.DirZ))
+                            {
+                                double gap = Math.Abs(Vector.Dot(planes[j].Frame.Origin - planes[i].Frame.Origin, planes[i].Frame.DirZ));
+                                if (gap > 1e-9)
+                                    min = Math.Min(min, gap);
+                            }
+                }
+                return double.IsInfinity(min) ? 0 : min;
+            }
+        }
+
+        /// <summary>A bend per pair of coaxial cylindrical faces of a body: the smaller one is its inner face.</summary>
+        public ICollection<ICylindricalBend> Bends
+        {
+            get
+            {
+                var list = new List<ICylindricalBend>();
+                foreach (var body in part.Bodies)
+                {
+                    var cylinders = body.Faces.Where(f => f.Shape.Geometry is Cylinder).ToList();
+                    foreach (var inner in cylinders)
+                    {
+                        Cylinder c = (Cylinder)inner.Shape.Geometry;
+                        if (cylinders.Any(o => o.Shape.Geometry is Cylinder oc && oc.Axis.IsCoincident(c.Axis) && oc.Radius > c.Radius + 1e-9))
+                        {
+                            if (!part.bends.TryGetValue(inner, out var bend))
+                                part.bends[inner] = bend = new CylindricalBend(part, inner);
+                            list.Add(bend);
+                        }
+                    }
+                }
+                return list;
+            }
+        }
+
+        public ICollection<Extensibility.SheetMetalForm> Forms => part.Bodies.SelectMany(b => b.children.OfType<Extensibility.SheetMetalForm>()).ToList();
+    }
+
+    /// <summary>A bend of a sheet-metal part, known by its inner cylindrical face.</summary>
+    public class CylindricalBend : DocObject, ICylindricalBend
+    {
+        internal CylindricalBend(Part part, DesignFace inner) : base(null)
+        {
+            parent = part;
+            Inner = inner;
+        }
+
+        public DesignFace Inner { get; }
+        public double InnerRadius => ((Cylinder)Inner.Shape.Geometry).Radius;
+        public override string ToString() => "CylindricalBend R" + InnerRadius;
     }
 
     public class CustomPartProperty
@@ -471,7 +538,7 @@ namespace SpaceClaim.Api.V22
         public string Name { get; set; }
         public Layer Layer { get; set; }
         public bool IsVisible { get; private set; } = true;
-        public UpdateState UpdateState => new UpdateState();
+        public UpdateState UpdateState => new UpdateState(shape);
         public Body Shape { get => shape; set { shape = value; faceMap.Clear(); edgeMap.Clear(); } }
         ITrimmedSpace IHasTrimmedSpace.Shape => shape;
         public MassProperties MassProperties => shape.MassProperties;
@@ -481,7 +548,7 @@ namespace SpaceClaim.Api.V22
         public ICollection<DesignEdge> Edges => shape.Edges.Select(GetDesignEdge).ToList();
         ICollection<IDesignFace> IDesignBody.Faces => Faces.Cast<IDesignFace>().ToList();
         ICollection<IDesignEdge> IDesignBody.Edges => Edges.Cast<IDesignEdge>().ToList();
-        internal override IEnumerable<IDocObject> ChildObjects => Faces.Cast<IDocObject>().Concat(Edges);
+        internal override IEnumerable<IDocObject> ChildObjects => Faces.Cast<IDocObject>().Concat(Edges).Concat(base.ChildObjects);
 
         public DesignFace GetDesignFace(Face face)
         {
@@ -515,7 +582,17 @@ namespace SpaceClaim.Api.V22
         public override string ToString() => "DesignBody " + Name;
     }
 
-    public class UpdateState { }
+    /// <summary>The state of a body's shape: it changes when the shape is changed or a modelling call is made on it.</summary>
+    public class UpdateState
+    {
+        readonly Body shape;
+        readonly int version, calls;
+        internal UpdateState(Body shape) { this.shape = shape; version = shape.Version; calls = shape.Calls.Count; }
+        public override bool Equals(object obj) => obj is UpdateState u && u.shape == shape && u.version == version && u.calls == calls;
+        public override int GetHashCode() => version ^ calls;
+        public static bool operator ==(UpdateState a, UpdateState b) => Equals(a, b);
+        public static bool operator !=(UpdateState a, UpdateState b) => !Equals(a, b);
+    }
 
     /// <summary>A vector of unit length, as some files name it.</summary>
     public struct UnitVector
@@ -543,7 +620,7 @@ namespace SpaceClaim.Api.V22
         public new DesignBody Parent => (DesignBody)parent;
         IDesignBody IDesignFace.Parent => Parent;
         public new Matrix TransformToMaster => Matrix.Identity;
-        public UpdateState UpdateState => new UpdateState();
+        public UpdateState UpdateState => Parent.UpdateState;
         public ICollection<DesignEdge> Edges => Shape.Edges.Select(Parent.GetDesignEdge).ToList();
         ICollection<IDesignEdge> IDesignFace.Edges => Edges.Cast<IDesignEdge>().ToList();
         public ICollection<IDesignFace> AdjacentFaces => Shape.AdjacentFaces.Select(f => (IDesignFace)Parent.GetDesignFace(f)).ToList();
@@ -702,6 +779,8 @@ namespace SpaceClaim.Api.V22
                 case DesignCurve c: return Get<DesignCurveGeneral>(through, c);
                 case CoordinateSystem cs: return Get<CoordinateSystemGeneral>(through, cs);
                 case DatumPlane dp: return Get<DatumPlaneGeneral>(through, dp);
+                case CylindricalBend cb: return Get<CylindricalBendGeneral>(through, cb);
+                case Extensibility.SheetMetalForm sf: return Get<SheetMetalFormGeneral>(through, sf);
                 default: return Get<DocObjectGeneral>(through, master);
             }
         }
@@ -854,6 +933,13 @@ namespace SpaceClaim.Api.V22
         public CoordinateSystem Master => (CoordinateSystem)MasterObject;
         public Frame Frame => TransformToMaster.Inverse * Master.Frame;
     }
+
+    public class CylindricalBendGeneral : Occurrence, ICylindricalBend
+    {
+        public double InnerRadius => ((CylindricalBend)MasterObject).InnerRadius;
+    }
+
+    public class SheetMetalFormGeneral : Occurrence, ISheetMetalForm { }
 
     public class DatumPlaneGeneral : Occurrence, IDatumPlane
     {
