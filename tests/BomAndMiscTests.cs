@@ -129,15 +129,17 @@ namespace Weldments.Tests
         static string[] Rows(Table t) =>
             Enumerable.Range(0, t.RowCount).Select(r => string.Join("|", Enumerable.Range(0, t.ColumnCount).Select(c => t[r, c]))).ToArray();
 
-        static string Row(Excel.Worksheet sheet, int row, int columns) =>
-            string.Join("|", Enumerable.Range(2, columns).Select(c => Convert.ToString(sheet.ValueAt(row, c))));
-
-        static Excel.Worksheet LastSheet(int started)
+        /// <summary>Checks the rows (from the 6th, the header, then an empty one) that the one spreadsheet
+        /// started since shows, from its 2nd column.</summary>
+        static void AssertSheet(int started, params string[] rows)
         {
             Assert.Equal(started + 1, Excel.Application.Started.Count);
             Excel.Application app = Excel.Application.Started.Last();
             Assert.True(app.Visible);
-            return app.Workbooks[1].Worksheets[1];
+            Excel.Worksheet sheet = app.Workbooks[1].Worksheets[1];
+            int columns = rows[0].Split('|').Length;
+            var shown = Enumerable.Range(6, rows.Length + 1).Select(r => string.Join("|", Enumerable.Range(2, columns).Select(c => Convert.ToString(sheet.ValueAt(r, c)))));
+            Assert.Equal(rows.Concat(new[] { new string('|', columns - 1) }), shown);
         }
 
         static string LastScript => ScriptEnvironment.Commands.Last();
@@ -189,6 +191,7 @@ namespace Weldments.Tests
             Host.Select(top);
             Assert.Empty(Run("CreateTableQty"));
             Assert.Equal(new[] { "Nom|Qté|Longueur|Angle1|Angle2", "Tube carré_40x40x3_L1000|2|1000|90|90", "Tube carré_40x40x3_L600|1|600|90|90" }, Rows(Table()));
+            Assert.Equal(new[] { 1, 0.2, 0.3, 0.25, 0.25 }, Table().Columns.Select(c => c.Width));
             Plane plane = Host.MainPart.DatumPlanes.Single().Shape.Geometry;   // the previous plane is replaced, on the selected face
             Assert.Equal(0.02, plane.Frame.Origin.Z, 9);
             Assert.True(plane.Frame.DirZ.IsParallel(Direction.DirZ));
@@ -216,11 +219,7 @@ namespace Weldments.Tests
             SquareTubes(1, 1, 0.6);
             Run("BomAll");
             Assert.Empty(Run("ExportExcelSimple"));
-            Excel.Worksheet sheet = LastSheet(started);
-            Assert.Equal("Rep|Designation|Qté|Longueur|Angle1|Angle2", Row(sheet, 6, 6));
-            Assert.Equal("1|Tube carré_40x40x3_L1000|2|1000|90|90", Row(sheet, 7, 6));
-            Assert.Equal("3|Tube carré_40x40x3_L600|1|600|90|90", Row(sheet, 8, 6));
-            Assert.Equal("|||||", Row(sheet, 9, 6));
+            AssertSheet(started, "Rep|Designation|Qté|Longueur|Angle1|Angle2", "1|Tube carré_40x40x3_L1000|2|1000|90|90", "3|Tube carré_40x40x3_L600|1|600|90|90");
         }
 
         [Fact]
@@ -245,10 +244,7 @@ namespace Weldments.Tests
                 System.Environment.SetEnvironmentVariable("ProgramFiles", old);
                 Directory.Delete(programFiles, true);
             }
-            Excel.Worksheet sheet = LastSheet(started);
-            Assert.Equal("Rep|Designation|Qté|Longueur|Angle1|Angle2", Row(sheet, 6, 6));
-            Assert.Equal("1|Tube carré_40x40x3_L1000|2|1000|90|90", Row(sheet, 7, 6));
-            Assert.Equal("3|Tube carré_40x40x3_L600|1|600|90|90", Row(sheet, 8, 6));
+            AssertSheet(started, "Rep|Designation|Qté|Longueur|Angle1|Angle2", "1|Tube carré_40x40x3_L1000|2|1000|90|90", "3|Tube carré_40x40x3_L600|1|600|90|90");
         }
 
         [Fact]
@@ -284,10 +280,7 @@ namespace Weldments.Tests
             }
             int started = Excel.Application.Started.Count;
             Assert.Empty(Export());
-            Excel.Worksheet sheet = LastSheet(started);
-            Assert.Equal("Rep|Designation|Qté|Epaisseur|Nb plis|Format|Perimètre|Decoupe", Row(sheet, 6, 8));
-            Assert.Equal("1|Equerre|2|3|1|200x110|620|laser", Row(sheet, 7, 8));
-            Assert.Equal("2|Equerre bis|2|3|1|200x110|620|laser", Row(sheet, 8, 8));
+            AssertSheet(started, "Rep|Designation|Qté|Epaisseur|Nb plis|Format|Perimètre|Decoupe", "1|Equerre|2|3|1|200x110|620|laser", "2|Equerre bis|2|3|1|200x110|620|laser");
         }
 
         [Fact]

@@ -1,6 +1,6 @@
 // Stand-in for the CAD host's importers and annotations (SpaceClaim.Api.V22), written from the
 // add-in's call sites. The importers are not rebuilt: a file is recorded and gives an empty part
-// named after it. A table keeps its cells.
+// named after it. A table keeps its cells and its columns' widths.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -60,8 +60,14 @@ namespace SpaceClaim.Api.V22
             Columns = Enumerable.Range(0, cells.GetLength(1)).Select(i => new TableColumn()).ToList();
         }
 
-        public static Table Create(DocObject parent, PointUV position, LocationPoint anchor, double rowHeight, double columnWidth, double textHeight, string[,] cells) =>
-            new Table(parent, position, anchor, cells);
+        /// <summary>A table of the cells, each column of the given width.</summary>
+        public static Table Create(DocObject parent, PointUV position, LocationPoint anchor, double rowHeight, double columnWidth, double textHeight, string[,] cells)
+        {
+            var table = new Table(parent, position, anchor, cells);
+            foreach (TableColumn column in table.Columns)
+                column.Width = columnWidth;
+            return table;
+        }
 
         public PointUV Position { get; }
         public LocationPoint Anchor { get; }
