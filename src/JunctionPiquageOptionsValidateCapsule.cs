@@ -62,7 +62,7 @@ namespace SpaceClaim.Api.V22.Examples
                 var window = Window.ActiveWindow;
                 var part = window.Document.MainPart;
                 double JunctionPiquageLength = JunctionPiquageLengthSpinBox.Value/1000;
-                int JunctionPiquageQty = 2;
+                int JunctionPiquageQty = JunctionPiquageQtySpinBox.Value;
                 double JunctionPiquageGap = double.Parse(JunctionPiquageGapTextBox.Command.Text)/1000;
 
                 var Select = window.ActiveContext.Selection;

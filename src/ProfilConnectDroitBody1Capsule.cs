@@ -598,11 +598,11 @@ namespace SpaceClaim.Api.V22.Examples
                     {
                         string text1 = "No junction";
                         // check if an attribute with the given name exists
-                        if (!edgeface11.Master.TryGetTextAttribute("coupe", out text1))
+                        if (!edgeface11.Master.TryGetTextAttribute("coupe", out text1) || text1 == "null")
                         {
                             edgeface11.Master.SetTextAttribute("coupe", "DroiteLong");
                         }
-                        if (!edgeface22.Master.TryGetTextAttribute("coupe", out text1))
+                        if (!edgeface22.Master.TryGetTextAttribute("coupe", out text1) || text1 == "null")
                         {
                             edgeface22.Master.SetTextAttribute("coupe", "DroiteCourt");
 

@@ -411,12 +411,12 @@ namespace SpaceClaim.Api.V22.Examples
                     }
 
                     #region
-                    if (!selectedface_body1.Master.TryGetTextAttribute("coupe", out var coupeUn))
+                    if (!selectedface_body1.Master.TryGetTextAttribute("coupe", out var coupeUn) || coupeUn == "null")
                     {
                         selectedface_body1.Master.SetTextAttribute("coupe", "DroiteLong");
                     }
 
-                    if (!selectedface_body2.Master.TryGetTextAttribute("coupe", out var coupeDeux))
+                    if (!selectedface_body2.Master.TryGetTextAttribute("coupe", out var coupeDeux) || coupeDeux == "null")
                     {
                         selectedface_body2.Master.SetTextAttribute("coupe", "DroiteCourt");
                     }

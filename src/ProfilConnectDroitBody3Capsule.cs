@@ -717,12 +717,12 @@ namespace SpaceClaim.Api.V22.Examples
 
                     distanceSuivant = distances[0];
 
-                    if (!faceCampsInRetenue.Master.TryGetTextAttribute("coupe", out retour2))
+                    if (!faceCampsInRetenue.Master.TryGetTextAttribute("coupe", out retour2) || retour2 == "null")
                     {
                         faceCampsInRetenue.Master.SetTextAttribute("coupe", "DroiteLong");
                     }
 
-                    if (!faceCampsOutRetenue.Master.TryGetTextAttribute("coupe", out retour2))
+                    if (!faceCampsOutRetenue.Master.TryGetTextAttribute("coupe", out retour2) || retour2 == "null")
                     {
                         faceCampsOutRetenue.Master.SetTextAttribute("coupe", "DroiteCourt");
                     }

@@ -24,7 +24,7 @@ namespace SpaceClaim.Host
         const string Usage = @"actions, one a line (lengths in mm):
   line x1 y1 z1 x2 y2 z2          draw a line
   arc cx cy cz sx sy sz ex ey ez   draw an arc about Z from s to e
-  select [id ...]                  select objects by their number in the tree (none: clear)
+  select [id[@x,y,z] ...]          select objects by their number in the tree (none: clear), clicked at x,y,z
   select2 [id ...]                 secondary selection
   set <command> <value>            type into a combo, spin or text box, or tick a check box (true/false)
   click <command>                  click a ribbon or tool guide button
@@ -107,7 +107,9 @@ namespace SpaceClaim.Host
                     Report(DesignCurve.Create(Window.ActiveWindow.Document.MainPart, CurveSegment.CreateArc(Pt(w, 1), Pt(w, 4), Pt(w, 7), Direction.DirZ)));
                     break;
                 case "select":
-                    ctx.Selection = w.Skip(1).Select(Get).ToList();
+                    ctx.Selection = w.Skip(1).Select(id => Get(id.Split('@')[0])).ToList();
+                    foreach (string id in w.Skip(1).Where(id => id.Contains("@")))
+                        ctx.SetSelectionPoint(Get(id.Split('@')[0]), Pt(id.Split('@', ','), 1));
                     output.WriteLine("selected: " + string.Join(", ", ctx.Selection.Select(Describe)));
                     break;
                 case "select2":

@@ -1,6 +1,8 @@
 // Stand-in for the CAD host's add-in API (SpaceClaim.Api.V22.Extensibility), written from the
 // add-in's call sites: the add-in interfaces the host program calls, command capsules, options
-// pages, property displays, selection handlers, file and sheet-metal form handlers.
+// pages, property displays, selection handlers, file and sheet-metal form handlers; and the host's
+// script engine, which records what it is handed and does the few commands the add-in runs on the
+// selected faces (datum plane between two faces, offset faces, extrude a face up to a plane).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -166,7 +168,9 @@ namespace SpaceClaim.Api.V22.Unsupported
         public static void RecordAutoLoadAddIn(string name, string manifest) => AutoLoaded.Add(name);
     }
 
-    /// <summary>The host's script engine is not rebuilt: it records each command it is handed.</summary>
+    /// <summary>The host's script engine is not rebuilt: it records each command it is handed. Three
+    /// commands on the selected faces change the model: a datum plane between two planar faces, an
+    /// offset of faces and a face extruded up to a datum plane.</summary>
     public class ScriptEnvironment
     {
         static ScriptEnvironment instance;
@@ -175,6 +179,7 @@ namespace SpaceClaim.Api.V22.Unsupported
         public bool RunCommand(string command)
         {
             Commands.Add(command);
+            RunOnSelection(command);
             return true;
         }
         public bool RunScript(string path)
@@ -182,5 +187,48 @@ namespace SpaceClaim.Api.V22.Unsupported
             Commands.Add("RunScript " + path);
             return true;
         }
+
+        #region Commands on the selection
+
+        /// <summary>Does what the command does to the selected objects (Selection[i] in the command is the i-th selected object).</summary>
+        static void RunOnSelection(string command)
+        {
+            var window = Window.ActiveWindow;
+            if (window == null)
+                return;
+            var selection = window.ActiveContext.Selection.ToList();
+            var index = System.Text.RegularExpressions.Regex.Matches(command, @"Selection\[(\d+)\]").Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => int.Parse(m.Groups[1].Value)).Where(i => i < selection.Count).ToList();
+            var faces = index.Select(i => selection[i]).OfType<IDesignFace>().Distinct().ToList();
+            if (command.Contains("DatumPlaneCreator.Create(") && faces.Count == 2 && faces.All(f => f.Shape.Geometry is Plane))
+                DatumPlane.Create(window.Document.MainPart, "Plane", MidPlane(faces[0].Shape, faces[1].Shape));
+            else if (command.Contains("OffsetFaces.Execute(") && TryMillimetres(command, out double distance))
+                foreach (IDesignFace f in faces)
+                    f.Master.Shape.Body.OffsetFaces(new[] { f.Master.Shape }, distance);
+            else if (command.Contains("ExtrudeFaces.UpTo(") && index.Count > 1 && selection[index[0]] is IDesignFace face && selection[index.Last()] is IDatumPlane upTo)
+                face.Master.Shape.Body.ExtrudeUpTo(face.Master.Shape, face.TransformToMaster * upTo.Shape.Geometry);
+        }
+
+        /// <summary>The plane of the points at the same signed distance from both faces' planes (their bisector, or the middle plane of parallel faces).</summary>
+        static Plane MidPlane(Modeler.Face a, Modeler.Face b)
+        {
+            Plane pa = (Plane)a.Geometry, pb = (Plane)b.Geometry;
+            Vector na = (a.IsReversed ? -pa.Frame.DirZ : pa.Frame.DirZ).UnitVector, nb = (b.IsReversed ? -pb.Frame.DirZ : pb.Frame.DirZ).UnitVector;
+            double s = (na - nb).Magnitude > 1e-9 ? -1 : 1;
+            Vector normal = na + nb * s;
+            double k = Vector.Dot(na, pa.Frame.Origin.Vector) + s * Vector.Dot(nb, pb.Frame.Origin.Vector);
+            Geometry.Point centre = a.GetBoundingBox(Matrix.Identity).Center + (b.GetBoundingBox(Matrix.Identity).Center - a.GetBoundingBox(Matrix.Identity).Center) / 2;
+            Geometry.Point origin = centre + normal * ((k - Vector.Dot(normal, centre.Vector)) / normal.MagnitudeSquared);
+            return Plane.Create(Frame.Create(origin, normal.Direction));
+        }
+
+        static bool TryMillimetres(string command, out double metres)
+        {
+            var m = System.Text.RegularExpressions.Regex.Match(command, @"MM\((-?[\d.]+)\)");
+            metres = m.Success ? double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) / 1000 : 0;
+            return m.Success;
+        }
+
+        #endregion
     }
 }

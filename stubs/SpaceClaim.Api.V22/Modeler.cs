@@ -6,7 +6,8 @@
 // joints lie on bisecting planes. Faces are real: a plane per line segment of the section, a
 // cylinder per arc, two planar end faces whose edges are the section's loops. Volume, areas,
 // bounding boxes and mass properties are integrated from the section. Offsetting or tapering an end
-// face moves or tilts that cap; splitting by a plane that crosses the axis cuts a prism in two.
+// face moves or tilts that cap (or carries it up to a plane); splitting by a plane that crosses the
+// axis cuts a prism in two.
 // Booleans, rounds and anything else that needs a kernel are plain: the target keeps its shape and
 // the call is recorded in Body.Calls.
 using System;
@@ -460,8 +461,9 @@ namespace SpaceClaim.Api.V22.Modeler
                         {
                             var seg = loop[si];
                             Face side = sides[(ci, li, si)], prev = sides[(ci, li, (si + loop.Count - 1) % loop.Count)];
-                            // the edge along the axis where this segment meets the previous one
-                            AddEdge(CurveSegment.Create(prism.OnCap(prism.Start, seg.X0, seg.Y0), prism.OnCap(prism.End, seg.X0, seg.Y0)), prev, side);
+                            // the edge along the axis where this segment meets the previous one (a loop of one closed segment, a full round, has no seam)
+                            if (prev != side)
+                                AddEdge(CurveSegment.Create(prism.OnCap(prism.Start, seg.X0, seg.Y0), prism.OnCap(prism.End, seg.X0, seg.Y0)), prev, side);
                             if (ci == 0)
                                 AddEdge(CapCurve(prism, prism.Start, seg), side, startFace);
                             AddEdge(CapCurve(prism, prism.End, seg), side, ci + 1 < piece.Prisms.Count ? sides[(ci + 1, li, si)] : endFace);
@@ -697,6 +699,24 @@ namespace SpaceClaim.Api.V22.Modeler
                 else
                     prism.End = tilted;
             }
+            Invalidate();
+        }
+
+        /// <summary>Carries an end face along its normal up to a plane: its cap becomes that plane (the script command ExtrudeFaces.UpTo).</summary>
+        internal void ExtrudeUpTo(Face face, Plane upTo)
+        {
+            if (face.Body != this || (face.Role != FaceRole.Start && face.Role != FaceRole.End))
+            {
+                Calls.Add("ExtrudeUpTo(side face)");
+                return;
+            }
+            var prism = face.Prism;
+            Plane cap = face.Role == FaceRole.Start ? prism.Start : prism.End;
+            var moved = Plane.Create(Frame.Create(upTo.Frame.Origin, Vector.Dot(upTo.Frame.DirZ, cap.Frame.DirZ) >= 0 ? upTo.Frame.DirZ : -upTo.Frame.DirZ));
+            if (face.Role == FaceRole.Start)
+                prism.Start = moved;
+            else
+                prism.End = moved;
             Invalidate();
         }
 
@@ -1004,7 +1024,8 @@ namespace SpaceClaim.Api.V22.Modeler
             Compute();
             var pts = loops.SelectMany(l => l).ToList();
             var box = Box.Create(pts);
-            pts.Add(box.Center);
+            if (Geometry is Plane && ContainsInPlane(box.Center))   // the centre of a round face or of a ring is not on it
+                pts.Add(box.Center);
             if (Geometry is Plane pl)
             {
                 var uv = pts.Select(pl.ParamOf).ToList();
