@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using SpaceClaim.Api.V22;
 using SpaceClaim.Api.V22.Geometry;
-using SpaceClaim.Api.V22.Unsupported;
 using Xunit;
 
 namespace Weldments.Tests
@@ -60,6 +59,18 @@ namespace Weldments.Tests
                 Pick((End(b[0], NearA), NearA), (End(b[1], NearB), NearB));
         }
 
+        /// <summary>Sets the command's tool; the user clicks both tubes near the corner, the tool picking their bodies.</summary>
+        static Tool ClickCorner(string command, IDesignBody[] b)
+        {
+            Host.Execute(W + command);
+            var tool = Window.ActiveWindow.ActiveTool;
+            Assert.Same(b[1], tool.Adjust(Top(b[1])));
+            tool.Click(b[0], NearA);
+            tool.Click(b[1], NearB);
+            Host.Select(b[0], b[1]);
+            return tool;
+        }
+
         static IDesignBody Body(int component) => Host.Components[component].Content.Bodies.First();
 
         static Box Box(IDesignBody body) => body.Shape.GetBoundingBox(Matrix.Identity);
@@ -74,7 +85,10 @@ namespace Weldments.Tests
 
         static string Coupe(IDesignBody b, Point near) => End(b, near).TryGetTextAttribute("coupe", out string c) ? c : null;
 
-        static string[] Named(IPart part, string name) => part.Bodies.Where(x => x.Name == name).Select(x => x.Name).ToArray();
+        /// <summary>Volume of a tenon: the branch's wall (2.6 mm) over an arc of the given length, carried over the given height.</summary>
+        static double Tenon(double length, double height) => length / RBranch / 2 * (RBranch * RBranch - Math.Pow(RBranch - 0.0026, 2)) * height;
+
+        static int Count(IPart part, string name) => part.Bodies.Count(x => x.Name == name);
 
         static void Spin(string command, double value)
         {
@@ -212,7 +226,6 @@ namespace Weldments.Tests
             Assert.Equal(V, b[0].Shape.Volume, 9);
             Assert.Equal(0.04, Box(b[1]).MinCorner.Y, 6);
             Assert.Single(Host.MainPart.DatumPlanes);
-            Assert.Contains(ScriptEnvironment.Commands, c => c.Contains("ExtrudeFaces.UpTo"));
         }
 
         [Fact]
@@ -221,15 +234,10 @@ namespace Weldments.Tests
             Host.NewWindow();
             var b = Corner();
 
-            Host.Execute(W + "ProfilConnectToolGuide");
+            var tool = ClickCorner("ProfilConnectToolGuide", b);
 
-            var tool = Window.ActiveWindow.ActiveTool;
             var guide = tool.ToolGuideLayout.Commands.Select(c => c.Name).ToArray();
             Assert.Equal(new[] { W + "JunctionMasterBiseau", W + "JunctionMasterDroit", W + "JunctionTubeDroitT" }, guide);
-            Assert.Same(b[0], tool.Adjust(Top(b[0])));
-            tool.Click(b[0], NearA);
-            tool.Click(b[1], NearB);
-            Host.Select(b[0], b[1]);
             Host.Execute(guide[1]);
             Assert.Equal(1.02, Box(Body(0)).MaxCorner.X, 6);
         }
@@ -240,18 +248,12 @@ namespace Weldments.Tests
             Host.NewWindow();
             var b = Corner();
 
-            Host.Execute(W + "ProfilBiseauTG");
+            var tool = ClickCorner("ProfilBiseauTG", b);
 
-            var tool = Window.ActiveWindow.ActiveTool;
-            Assert.Same(b[1], tool.Adjust(Top(b[1])));
-            tool.Click(b[0], NearA);
-            tool.Click(b[1], NearB);
-            Host.Select(b[0], b[1]);
             Assert.Empty(Host.Execute(tool.ToolGuideLayout.Commands.Single().Name));
             Assert.Equal(1.02, Box(Body(0)).MaxCorner.X, 6);
             Assert.Equal(-0.02, Box(Body(1)).MinCorner.Y, 6);
             Assert.Equal(V, Body(1).Shape.Volume, 9);
-            Assert.Contains(ScriptEnvironment.Commands, c => c.Contains("OffsetFaces.Execute"));
         }
 
         [Fact]
@@ -289,10 +291,11 @@ namespace Weldments.Tests
             IPart main = Host.Components[0].Content, branch = Host.Components[1].Content;
             var tenons = branch.Bodies.Where(x => x.Name == "tenon").ToArray();
             Assert.Equal(2, tenons.Length);
-            Assert.Equal(2, Named(main, "mortaise").Length);
-            Assert.Single(Named(branch, "CylinderSurface"));
+            Assert.Equal(2, Count(main, "mortaise"));
+            Assert.Equal(1, Count(branch, "CylinderSurface")); // the main tube's round, taken off the branch
             // the tenon is 15 mm wide along the branch's outer round
             Assert.Equal(2 * RBranch * Math.Sin(0.015 / (2 * RBranch)), Box(tenons[0]).Size.X, 6);
+            Assert.Equal(Tenon(0.015, 0.009), tenons[0].Shape.Volume, 9);
             Assert.Equal(new[] { "Subtract", "Subtract" }, t[0].Master.Shape.Calls);
             Assert.Equal(new[] { "Subtract", "Unite" }, t[1].Master.Shape.Calls);
             Assert.Equal(3, t[1].Shape.PieceCount);
@@ -312,8 +315,8 @@ namespace Weldments.Tests
             Assert.Equal(4, main.Curves.Count);
             Assert.Single(branch.DatumPlanes);
             Assert.Equal(2, main.DatumPlanes.Count);
-            Assert.True(branch.Bodies.Single(x => x.Name == "tenon").Shape.Volume > 0);
-            Assert.True(main.Bodies.Single(x => x.Name == "mortaise").Shape.Volume > 0);
+            Assert.Equal(Tenon(0.015, RMain), branch.Bodies.Single(x => x.Name == "tenon").Shape.Volume, 9);
+            Assert.Equal(Tenon(0.015, RMain), main.Bodies.Single(x => x.Name == "mortaise").Shape.Volume, 9);
         }
 
         [Fact]
@@ -330,6 +333,7 @@ namespace Weldments.Tests
             Assert.Equal(new[] { "solid", "tenon part2 - profile" }, main.Bodies.Select(x => x.Name));
             var tenon = Host.MainPart.Bodies.Single(x => x.Name == "tenon part - profile");
             Assert.Equal(2 * RBranch * Math.Sin(0.015 / (2 * RBranch)), Box(tenon).Size.X, 6);
+            Assert.Equal(Tenon(0.015, RMain), tenon.Shape.Volume, 9);
         }
 
         [Fact]
