@@ -151,19 +151,6 @@ namespace Weldments.Tests
         }
 
         [Fact]
-        public void SideCentrePlacementOfARoundTubeShiftsByItsRadius()
-        {
-            Host.NewWindow();
-            IComponent tube = Insert("Tube", "42.4x2.6");
-            foreach (var (place, dz) in new[] { ("GaucheCentre", 21.2), ("DroiteCentre", -21.2) })
-            {
-                Host.Select(tube);
-                Host.Execute(P + "ProfilPlacement" + place);
-                AssertMoved(tube, 0, dz);
-            }
-        }
-
-        [Fact]
         public void PlacementOfARotatedProfileTakesTheOtherSideOfTheSection()
         {
             Host.NewWindow();

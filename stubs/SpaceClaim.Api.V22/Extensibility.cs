@@ -183,8 +183,7 @@ namespace SpaceClaim.Api.V22.Unsupported
             Commands.Add(command);
             if (command.Contains(".ConvertToFaces()"))
                 SelectFaces(command);
-            else
-                RunOnSelection(command);
+            RunOnSelection(command);
             return true;
         }
 
