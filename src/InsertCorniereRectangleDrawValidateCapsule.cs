@@ -44,7 +44,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             String componentSpecificProfilPath = Properties.Settings.Default.textBoxSpecificProfilPath + "\\" + "profil_Lrectangle" + ".txt";
 
-            String profilcompoName_L = Properties.Settings.Default.profilname_L;
+            String profilcompoName_L = Properties.Settings.Default.profilname_Lrectangle;
 
 
             //Ajout der l'ensemble des edges dans une liste

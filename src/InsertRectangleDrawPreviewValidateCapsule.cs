@@ -47,7 +47,7 @@ namespace SpaceClaim.Api.V22.Examples
             string TypeChoisi = InsertRectangleProfilComboBox.Command.Text;
 
             // Récupération des données longueur largeur épaisseur.
-            int intLongueurDebutProfilCarre = 15;
+            int intLongueurDebutProfilCarre = TypeChoisi.LastIndexOf(' ') + 1; // la taille suit le nom du profil, s'il y en a un
             String nomProfil = TypeChoisi.Substring(intLongueurDebutProfilCarre);
 
             String[] splitDimProfil = nomProfil.Split('x');
@@ -228,7 +228,26 @@ namespace SpaceClaim.Api.V22.Examples
                         // Store it
                         localizedCrvProfil.Add(origCurvProfile.Shape);
                     }
+
+                    // Create a sweep body along this curve, on the tube layer
+                    Body outputBody = Body.SweepProfile(new Profile(Plane.Create(frame), localizedCrvProfil), curvesSelec);
+                    DesignBody newBody = DesignBody.Create(part, "solid", outputBody);
+                    newBody.Layer = layer1;
+
+                    // Reverse the transform
+                    foreach (DesignCurve origCurvProfile in designCurves)
+                    {
+                        origCurvProfile.Transform(backTransform.Inverse);
+                    }
+
+                    selec.Add(component);
                 }
+            }
+
+            // the profile curves were only needed for the sweep
+            foreach (DesignCurve origCurvProfile in designCurves)
+            {
+                origCurvProfile.Delete();
             }
             
             Window.ActiveWindow.ActiveContext.Selection = selec;

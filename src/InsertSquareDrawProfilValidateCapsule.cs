@@ -38,7 +38,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 			Part mystand = window.Document.MainPart;
 			string text = InsertSquareProfilComboBox.Command.Text;
-			int number = 11;
+			int number = text.LastIndexOf(' ') + 1; // la taille suit le nom du profil, s'il y en a un
 			string substring = text.Substring(number);
 
             MessageBox.Show(text);

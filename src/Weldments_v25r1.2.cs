@@ -319,7 +319,7 @@ namespace SpaceClaim.Api.V22.Examples
                 }
                 else 
                 {
-                    if (face.Edges.Count == 12)
+                    if (face.Edges.Count == 8)
                     {
                         face.Master.SetTextAttribute("facetoconnect", "oui");
                         face.Master.SetTextAttribute("profil", "UPN");

@@ -215,6 +215,9 @@ namespace SpaceClaim.Api.V22.Geometry
             cuts.Sort();
             bool closed = Geometry is Circle && Math.Abs(Bounds.Span - 2 * Math.PI) < 1e-9;
             var inner = cuts.Where(t => t > Bounds.Start + 1e-9 && t < Bounds.End - 1e-9).Distinct().ToList();
+            // on a full circle a cut at the seam (a tangent point at parameter 0) counts like any other
+            if (closed && cuts.Count(t => t <= Bounds.Start + 1e-9 || t >= Bounds.End - 1e-9) > 2)
+                inner.Insert(0, Bounds.Start);
             if (closed && inner.Count >= 1)
             {
                 // a full circle: the fragments run between consecutive cut points around it

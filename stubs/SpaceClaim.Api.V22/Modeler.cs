@@ -3,7 +3,8 @@
 // prisms. A prism is a planar section (loops of line and arc segments) carried along a straight
 // axis between two cap planes, which may be tilted. Sweeping a closed profile along lines gives
 // such a chain; an arc of the path is approximated by chords (one prism per 11.25 degrees) whose
-// joints lie on bisecting planes. Faces are real: a plane per line segment of the section, a
+// joints lie on bisecting planes, each carrying the section taken square to the path where it
+// starts. Faces are real: a plane per line segment of the section, a
 // cylinder per arc, two planar end faces whose edges are the section's loops. Volume, areas,
 // bounding boxes and mass properties are integrated from the section. Offsetting or tapering an end
 // face moves or tilts that cap; splitting by a plane that crosses the axis cuts a prism in two.
@@ -210,11 +211,19 @@ namespace SpaceClaim.Api.V22.Modeler
 
             Plane plane = profile.Plane;
             Direction z0 = dirs[0];
-            Direction x0 = Direction.Create(plane.Frame.DirX.UnitVector - z0.UnitVector * Vector.Dot(plane.Frame.DirX, z0));
+            // the section is the profile taken square to the path where it starts (along an arc, that is
+            // not the first chord's direction), then turned onto the first chord
+            Direction t0 = chain[0].Geometry.Evaluate(chain[0].Bounds.Start).Tangent;
+            if (Vector.Dot(t0, z0) < 0)
+                t0 = -t0;
+            Direction x0 = Direction.Create(plane.Frame.DirX.UnitVector - t0.UnitVector * Vector.Dot(plane.Frame.DirX, t0));
             if (x0.IsZero)
-                x0 = z0.ArbitraryPerpendicular;
-            var frame = Frame.Create(points[0], x0, Direction.Cross(z0, x0));
+                x0 = t0.ArbitraryPerpendicular;
+            var frame = Frame.Create(points[0], x0, Direction.Cross(t0, x0));
             var loops = BuildLoops(profile.Boundary, frame);
+            Vector turn = Vector.Cross(t0, z0);
+            if (turn.Magnitude > 1e-12)
+                frame = Matrix.CreateRotation(Line.Create(points[0], turn.Direction), Math.Atan2(turn.Magnitude, Vector.Dot(t0, z0))) * frame;
             var startCap = Plane.Create(Frame.Create(plane.Frame.Origin, Vector.Dot(plane.Frame.DirZ, z0) < 0 ? plane.Frame.DirZ : -plane.Frame.DirZ));
             var piece = new Piece();
             Frame f = frame;

@@ -1,0 +1,309 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Api.V22.Modeler;
+using SpaceClaim.Host;
+using Xunit;
+using Point = SpaceClaim.Api.V22.Geometry.Point;
+
+namespace Weldments.Tests
+{
+    /// <summary>Profiles inserted along selected curves, their section drawn by the add-in's code (family F1).</summary>
+    public class InsertDrawTests
+    {
+        const string W = "Weldments_v25r1.";
+        const string Used = "Un profilé est déjà appliqué sur cette courbe.";
+        const string WrongCurve = "La sélection doit contenir uniquement des lignes ou des arcs de trajectoire.";
+
+        #region Helpers
+
+        /// <summary>Runs the action with the size picked in the combo box (put back after); returns the messages shown.</summary>
+        static List<string> Sized(string combo, string size, Action action)
+        {
+            string before = Command.GetCommand(W + combo).Text;
+            Host.Set(W + combo, size);
+            var messages = new List<string>();
+            try
+            {
+                HostProgram.AnsweringDialogs<object>(() => { action(); return null; }, messages.Add);
+            }
+            finally
+            {
+                Host.Set(W + combo, before);
+            }
+            return messages;
+        }
+
+        /// <summary>Sets the tool of the command, picks the size and clicks the curve with the tool; returns the messages shown.</summary>
+        static List<string> Click(string tool, string combo, string size, DesignCurve curve)
+        {
+            Command.Execute(W + tool);
+            return Sized(combo, size, () => Window.ActiveWindow.ActiveTool.Click(curve, curve.Shape.EndPoint));
+        }
+
+        /// <summary>The quarter arc of radius 0.5 m about the origin, in the XY plane.</summary>
+        static DesignCurve Arc() =>
+            DesignCurve.Create(Host.MainPart, CurveSegment.CreateArc(Point.Origin, Point.Create(0.5, 0, 0), Point.Create(0, 0.5, 0), Direction.DirZ));
+
+        static string Prop(IComponent c, string name) => c.Content.Master.CustomProperties.TryGetValue(name, out var p) ? p.Value.ToString() : null;
+
+        static string Attr(IDesignFace f, string name) => f.TryGetTextAttribute(name, out string v) ? v : null;
+
+        /// <summary>The component made last: its part, properties, body on layer tube of the section (mm2) along the length (m), its end faces tagged.</summary>
+        static IComponent AssertProfile(string part, string profilName, string section, double areaMm2, double length, string profil, int edges, double tolerance = 1e-4)
+        {
+            var c = Host.Components.Last();
+            Assert.Equal(part, c.Content.Master.Name);
+            Assert.Equal(new[] { "tube", profilName, section }, new[] { Prop(c, "classification"), Prop(c, "ProfilName"), Prop(c, "ProfilSection") });
+            var body = Assert.Single(c.Content.Bodies);
+            Assert.Equal("solid", body.Name);
+            Assert.Equal("tube", body.Layer.Name);
+            Assert.Equal(areaMm2 * 1e-6 * length, body.Shape.Volume, areaMm2 * 1e-6 * length * tolerance);
+            var ends = body.Faces.Where(f => Attr(f, "facetoconnect") == "oui").ToList();
+            Assert.Equal(2, ends.Count);
+            Assert.All(ends, f => Assert.Equal(new object[] { true, edges, profil, "null" }, new object[] { f.Shape.Geometry is Plane, f.Edges.Count, Attr(f, "profil"), Attr(f, "coupe") }));
+            return c;
+        }
+
+        /// <summary>A curve that is neither a line nor an arc: an edge copied where a round bar bends.</summary>
+        static DesignCurve Spline()
+        {
+            var path = new ITrimmedCurve[] { CurveSegment.Create(Point.Origin, Point.Create(0.1, 0, 0)), CurveSegment.Create(Point.Create(0.1, 0, 0), Point.Create(0.2, 0.1, 0)) };
+            var bar = Body.SweepProfile(new CircleProfile(Plane.Create(Frame.Create(Point.Origin, Direction.DirX)), 0.01), path);
+            return DesignCurve.Create(Host.MainPart, bar.Edges.First(e => !(e.Geometry is Line) && !(e.Geometry is Circle)));
+        }
+
+        /// <summary>Square or rectangular tube section (mm): outer corner radius 2t, inner t.</summary>
+        static double Tube(double h, double w, double t) => h * w - (4 - Math.PI) * 4 * t * t - ((h - 2 * t) * (w - 2 * t) - (4 - Math.PI) * t * t);
+
+        /// <summary>I or H section (mm) with four root fillets.</summary>
+        static double I(double h, double b, double tw, double tf, double r) => 2 * b * tf + (h - 2 * tf) * tw + (4 - Math.PI) * r * r;
+
+        /// <summary>Angle section (mm): root fillet r1, toe roundings r2.</summary>
+        static double L(double a, double b, double t, double r2, double r1) => t * (a + b - t) + (1 - Math.PI / 4) * (r1 * r1 - 2 * r2 * r2);
+
+        #endregion
+
+        [Fact]
+        public void SquareTubeAlongALineAndAnArcByTheTool()
+        {
+            Host.NewWindow();
+            var line = Host.Line(0, 0, 0, 1, 0, 0);
+            var arc = Arc();
+
+            Assert.Empty(Click("InsertSquareDraw", "InsertSquareDrawType", "50x50x3", line));
+            AssertProfile("Tube carré_50x50x3", "Tube carré", "50x50x3", Tube(50, 50, 3), 1, "square", 16);
+            Assert.Equal(Color.Red, line.GetColor(null));
+
+            Assert.Empty(Click("InsertSquareDraw", "InsertSquareDrawType", "50x50x3", arc));
+            AssertProfile("Tube carré_50x50x3", "Tube carré", "50x50x3", Tube(50, 50, 3), Math.PI / 4, "square", 16, 0.005);
+            Assert.Equal(2, Host.Components.Length);
+            // the profile's construction curves are gone: only the two paths stay
+            Assert.Equal(2, Host.MainPart.Curves.Count);
+        }
+
+        [Fact]
+        public void RectangleTubePlacedBesideTheCurve()
+        {
+            Host.NewWindow();
+            var line = Host.Line(0, 0, 0, 0, 0, 1);
+            Host.Set(W + "ProfilPlacement", "Gauche haut");
+            try
+            {
+                Assert.Empty(Click("InsertRectangleDraw", "InsertRectangleProfilType", "60x40x3", line));
+            }
+            finally
+            {
+                Host.Set(W + "ProfilPlacement", "Centre");
+            }
+            var c = AssertProfile("Tube rectangle_60x40x3", "Tube rectangle", "60x40x3", Tube(60, 40, 3), 1, "rectangle", 16);
+            // moved off the path by half the width and half the height, across it
+            Vector move = c.Placement * Point.Origin - Point.Origin;
+            Assert.Equal(Math.Sqrt(0.03 * 0.03 + 0.02 * 0.02), move.Magnitude, 9);
+            Assert.Equal(0, move.Z, 9);
+        }
+
+        [Fact]
+        public void RectangleTubePreviewToolAndValidate()
+        {
+            Host.NewWindow();
+            var first = Host.Line(0, 0, 0, 1, 0, 0);
+            Assert.Empty(Click("InsertRectangleDrawPreview", "InsertRectangleProfilType", "40x20x2", first));
+            AssertProfile("Tube rectangle_40x20x2", "Tube rectangle", "40x20x2", Tube(40, 20, 2), 1, "rectangle", 16);
+
+            // its own validate: one component per curve, named after the size
+            var second = Host.Line(0, 1, 0, 0, 1, 1);
+            Host.Select(second);
+            Assert.Empty(Host.Execute(W + "InsertRectangleDrawPreviewValidate"));
+            var c = Host.Components.Last();
+            Assert.Equal("40x20x2", c.Content.Master.Name);
+            Assert.Equal("Tube Rectangle", Prop(c, "ProfilName"));
+            var body = Assert.Single(c.Content.Bodies);
+            Assert.Equal("tube", body.Layer.Name);
+            Assert.Equal(Tube(40, 20, 2) * 1e-6, body.Shape.Volume, 1e-9);
+            Assert.Equal(2, Host.MainPart.Curves.Count);
+        }
+
+        [Fact]
+        public void RoundTubesAlongTheSelectedCurvesFromTheToolGuide()
+        {
+            Host.NewWindow();
+            Command.Execute(W + "InsertTubeDraw");
+            Host.Select(Arc(), Host.Line(0, 0, 0, 1, 0, 0));
+            Assert.Empty(Sized("InsertTubeProfilType", "48.3x3.2", () => Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands.First().Execute()));
+            Assert.Equal(2, Host.Components.Length);
+            double area = Math.PI / 4 * (48.3 * 48.3 - 41.9 * 41.9);
+            AssertProfile("Tube_48.3x3.2", "Tube", "48.3x3.2", area, 1, "round", 2);
+            Assert.Equal(area * 1e-6 * Math.PI / 4, Host.Components[0].Content.Bodies.Single().Shape.Volume, area * 4e-9);
+        }
+
+        [Fact]
+        public void EqualAngle()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertCorniereSquareDraw", "InsertCorniereProfilType", "L50x50x5", Host.Line(0, 0, 0, 1, 0, 0)));
+            AssertProfile("Cornière carré_L50x50x5", "Cornière carré", "L50x50x5", L(50, 50, 5, 3.5, 7), 1, "Lsquare", 9);
+        }
+
+        [Fact]
+        public void UnequalAngle()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertCorniereRectangleDraw", "InsertCorniereRectangleProfilType", "L60x40x6", Host.Line(0, 0, 0, 1, 0, 0)));
+            AssertProfile("Cornière rectangle_L60x40x6", "Cornière rectangle", "L60x40x6", L(60, 40, 6, 3, 6), 1, "Lrectangle", 9);
+        }
+
+        [Fact]
+        public void HEA()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertHEADraw", "InsertHEAProfilType", "HEA140", Host.Line(0, 0, 0, 1, 0, 0)));
+            AssertProfile("HEA140", "HEA", "HEA140", I(133, 140, 5.5, 8.5, 12), 1, "HEA", 16);
+        }
+
+        [Fact]
+        public void HEB()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertHEBDraw", "InsertHEBProfilType", "HEB120", Host.Line(0, 0, 0, 1, 0, 0)));
+            AssertProfile("HEB120", "HEB", "HEB120", I(120, 120, 6.5, 11, 12), 1, "HEB", 16);
+        }
+
+        [Fact]
+        public void IPE()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertIPEDraw", "InsertIPEProfilType", "IPE100", Host.Line(0, 0, 0, 1, 0, 0)));
+            AssertProfile("IPE100", "IPE", "IPE100", I(100, 55, 4.1, 5.7, 7), 1, "IPE", 16);
+        }
+
+        [Fact]
+        public void IPNWithTaperedFlangesAndRoundedCorners()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertIPNDraw", "InsertIPNProfilType", "IPN200", Host.Line(0, 0, 0, 1, 0, 0)));
+            // from the code's own table, close to the standard's 33.4 cm2
+            AssertProfile("IPN200", "IPN", "IPN200", 3340, 1, "IPN", 20, 0.01);
+        }
+
+        [Fact]
+        public void UPN()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertUPNDraw", "InsertUPNProfilType", "UPN100", Host.Line(0, 0, 0, 1, 0, 0)));
+            // from the code's own table, close to the standard's 13.5 cm2
+            AssertProfile("UPN100", "UPN", "UPN100", 1350, 1, "UPN", 12, 0.01);
+        }
+
+        [Fact]
+        public void UPE()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertUPEDraw", "InsertUPEProfilType", "UPE100", Host.Line(0, 0, 0, 1, 0, 0)));
+            AssertProfile("UPE100", "UPE", "UPE100", 2 * 55 * 7.5 + (100 - 15) * 4.5 + (2 - Math.PI / 2) * 100, 1, "UPE", 10);
+        }
+
+        [Fact]
+        public void T()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertTDraw", "InsertTProfilType", "T40", Host.Line(0, 0, 0, 1, 0, 0)));
+            AssertProfile("T_T40", "T", "T40", 40 * 5 + 35 * 5 + (2 - Math.PI / 2) * 25, 1, "T", 10);
+        }
+
+        [Fact]
+        public void USChannelFromItsInchCatalogue()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("USprofilCfichierTexte", "USprofilCfichierTexteType", "C4x5.4", Host.Line(0, 0, 0, 1, 0, 0)));
+            var c = Host.Components.Last();
+            Assert.Equal("C4x5.4", c.Content.Master.Name);
+            Assert.Equal("UPN", Prop(c, "ProfilName"));
+            var body = Assert.Single(c.Content.Bodies);
+            Assert.Equal("tube", body.Layer.Name);
+            // d 4.00 in, web 0.184, flange 1.580 x 0.296
+            double area = (2 * 1.580 * 0.296 + (4 - 2 * 0.296) * 0.184) * 25.4 * 25.4;
+            Assert.Equal(area * 1e-6, body.Shape.Volume, 1e-9);
+            Assert.Equal(2, body.Faces.Count(f => Attr(f, "facetoconnect") == "oui" && Attr(f, "profil") == "UPN"));
+        }
+
+        [Fact]
+        public void EachValidateRefusesAUsedCurveAndOneNeitherLineNorArc()
+        {
+            var typeChecked = new[] { "InsertRectangleDrawValidate", "InsertCorniereSquareDrawValidate", "InsertCorniereRectangleDrawValidate", "InsertHEADrawValidate", "InsertHEBDrawValidate",
+                "InsertIPEDrawValidate", "InsertIPNDrawValidate", "InsertUPNDrawValidate", "InsertUPEDrawValidate", "InserTDrawValidate", "USprofilCfichierTexteCValidate" };
+            foreach (var validate in typeChecked.Concat(new[] { "InsertSquareDrawValidate", "InsertTubeDrawValidate" }))
+            {
+                Host.NewWindow();
+                var line = Host.Line(0, 0, 0, 1, 0, 0);
+                Host.Select(line);
+                Assert.Empty(Host.Execute(W + validate));
+                Host.Select(line);
+                Assert.Equal(new[] { Used }, Host.Execute(W + validate));
+                Assert.Single(Host.Components);
+                // the profile's construction curves are deleted on the way out
+                Assert.Single(Host.MainPart.Curves);
+                if (!typeChecked.Contains(validate))
+                    continue;
+                Host.Select(Spline());
+                Assert.Equal(new[] { WrongCurve }, Host.Execute(W + validate));
+                Assert.Single(Host.Components);
+                Assert.Equal(2, Host.MainPart.Curves.Count);
+            }
+        }
+
+        [Fact]
+        public void TimberSquareAndRectangle()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertWoodSquareDraw", "InsertWoodSquareProfilType", "150x150", Host.Line(0, 0, 0, 2, 0, 0)));
+            var c = Host.Components.Last();
+            Assert.Equal("Section carre_150x150", c.Content.Master.Name);
+            Assert.Equal(0.15 * 0.15 * 2, Assert.Single(c.Content.Bodies).Shape.Volume, 1e-9);
+
+            Assert.Empty(Click("InsertWoodRectangleDraw", "InsertWoodRectangleProfilType", "120x25", Host.Line(0, 0, 0, 0, 1, 0)));
+            c = Host.Components.Last();
+            Assert.Equal("Section rectangle_120x25", c.Content.Master.Name);
+            var body = Assert.Single(c.Content.Bodies);
+            Assert.Equal("solid", body.Name);
+            Assert.Equal(0.12 * 0.025, body.Shape.Volume, 1e-9);
+            Assert.NotNull(Window.ActiveWindow.Document.GetLayer("tube"));
+        }
+
+        [Fact]
+        public void SquareBarPrototypeFromItsToolGuide()
+        {
+            Host.NewWindow();
+            Host.Select(Host.Line(0, 0, 0, 1, 0, 0));
+            Command.Execute(W + "InsertSquareDrawProfil");
+            var messages = Sized("InsertSquareDrawType", "60x60x4", () => Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands.Single().Execute());
+            Assert.Equal(new[] { "60x60x4", "60x60x4", "60", "60", "4" }, messages.Take(5));
+            var c = Host.Components.Last();
+            Assert.Equal("mypart", c.Content.Master.Name);
+            Assert.Equal(0.06 * 0.06, Assert.Single(c.Content.Bodies).Shape.Volume, 1e-9);
+        }
+    }
+}
