@@ -52,7 +52,7 @@ namespace Weldments.Tests
 
         static string Attr(IDesignFace f, string name) => f.TryGetTextAttribute(name, out string v) ? v : null;
 
-        /// <summary>The component made last: its part, properties, body on layer tube of the section (mm2) along the length (m), its end faces tagged.</summary>
+        /// <summary>The component made last: its part, properties, body on layer tube of the section (mm2) along the length (m), its end faces tagged, the paths recoloured.</summary>
         static IComponent AssertProfile(string part, string profilName, string section, double areaMm2, double length, string profil, int edges, double tolerance = 1e-4)
         {
             var c = Host.Components.Last();
@@ -65,6 +65,8 @@ namespace Weldments.Tests
             var ends = body.Faces.Where(f => Attr(f, "facetoconnect") == "oui").ToList();
             Assert.Equal(2, ends.Count);
             Assert.All(ends, f => Assert.Equal(new object[] { true, edges, profil, "null" }, new object[] { f.Shape.Geometry is Plane, f.Edges.Count, Attr(f, "profil"), Attr(f, "coupe") }));
+            // the paths are marked used
+            Assert.All(Host.MainPart.Curves, path => Assert.Equal(Color.Red, path.GetColor(null)));
             return c;
         }
 
@@ -91,14 +93,10 @@ namespace Weldments.Tests
         public void SquareTubeAlongALineAndAnArcByTheTool()
         {
             Host.NewWindow();
-            var line = Host.Line(0, 0, 0, 1, 0, 0);
-            var arc = Arc();
-
-            Assert.Empty(Click("InsertSquareDraw", "InsertSquareDrawType", "50x50x3", line));
+            Assert.Empty(Click("InsertSquareDraw", "InsertSquareDrawType", "50x50x3", Host.Line(0, 0, 0, 1, 0, 0)));
             AssertProfile("Tube carré_50x50x3", "Tube carré", "50x50x3", Tube(50, 50, 3), 1, "square", 16);
-            Assert.Equal(Color.Red, line.GetColor(null));
 
-            Assert.Empty(Click("InsertSquareDraw", "InsertSquareDrawType", "50x50x3", arc));
+            Assert.Empty(Click("InsertSquareDraw", "InsertSquareDrawType", "50x50x3", Arc()));
             AssertProfile("Tube carré_50x50x3", "Tube carré", "50x50x3", Tube(50, 50, 3), Math.PI / 4, "square", 16, 0.005);
             Assert.Equal(2, Host.Components.Length);
             // the profile's construction curves are gone: only the two paths stay
@@ -106,24 +104,31 @@ namespace Weldments.Tests
         }
 
         [Fact]
-        public void RectangleTubePlacedBesideTheCurve()
+        public void RectangleTubeAtEachPlacementAboutTheCurve()
         {
             Host.NewWindow();
-            var line = Host.Line(0, 0, 0, 0, 0, 1);
-            Host.Set(W + "ProfilPlacement", "Gauche haut");
+            // the section's frame on a line along Z, as the code builds it
+            Frame frame = Frame.Create(Point.Origin, Direction.DirZ);
+            var placements = new[] { "Centre", "Centre bas", "Centre haut", "Gauche bas", "Gauche centre", "Gauche haut", "Droit bas", "Droit centre", "Droit haut" };
             try
             {
-                Assert.Empty(Click("InsertRectangleDraw", "InsertRectangleProfilType", "60x40x3", line));
+                foreach (string placement in placements)
+                {
+                    Host.Set(W + "ProfilPlacement", placement);
+                    Assert.Empty(Click("InsertRectangleDraw", "InsertRectangleProfilType", "60x40x3", Host.Line(0, 0, 0, 0, 0, 1)));
+                    var c = AssertProfile("Tube rectangle_60x40x3", "Tube rectangle", "60x40x3", Tube(60, 40, 3), 1, "rectangle", 16);
+                    // moved across the path by half the width (left, right) and half the height (bottom, top)
+                    double x = placement.StartsWith("Gauche") ? -0.03 : placement.StartsWith("Droit") ? 0.03 : 0;
+                    double y = placement.EndsWith("bas") ? -0.02 : placement.EndsWith("haut") ? 0.02 : 0;
+                    Vector move = c.Placement * Point.Origin - Point.Origin;
+                    Assert.Equal(0, (move - frame.DirX.UnitVector * x - frame.DirY.UnitVector * y).Magnitude, 9);
+                }
             }
             finally
             {
                 Host.Set(W + "ProfilPlacement", "Centre");
             }
-            var c = AssertProfile("Tube rectangle_60x40x3", "Tube rectangle", "60x40x3", Tube(60, 40, 3), 1, "rectangle", 16);
-            // moved off the path by half the width and half the height, across it
-            Vector move = c.Placement * Point.Origin - Point.Origin;
-            Assert.Equal(Math.Sqrt(0.03 * 0.03 + 0.02 * 0.02), move.Magnitude, 9);
-            Assert.Equal(0, move.Z, 9);
+            Assert.Equal(9, Host.Components.Length);
         }
 
         [Fact]
@@ -160,78 +165,29 @@ namespace Weldments.Tests
             Assert.Equal(area * 1e-6 * Math.PI / 4, Host.Components[0].Content.Bodies.Single().Shape.Volume, area * 4e-9);
         }
 
-        [Fact]
-        public void EqualAngle()
+        /// <summary>The profiles whose section comes from a catalogue or the code's own table: tool, combo box, size, part, profile name, area (mm2), end face tag and edges, tolerance.</summary>
+        public static IEnumerable<object[]> Sections => new[]
         {
-            Host.NewWindow();
-            Assert.Empty(Click("InsertCorniereSquareDraw", "InsertCorniereProfilType", "L50x50x5", Host.Line(0, 0, 0, 1, 0, 0)));
-            AssertProfile("Cornière carré_L50x50x5", "Cornière carré", "L50x50x5", L(50, 50, 5, 3.5, 7), 1, "Lsquare", 9);
-        }
+            new object[] { "InsertCorniereSquareDraw", "InsertCorniereProfilType", "L50x50x5", "Cornière carré_L50x50x5", "Cornière carré", L(50, 50, 5, 3.5, 7), "Lsquare", 9, 1e-4 },
+            new object[] { "InsertCorniereRectangleDraw", "InsertCorniereRectangleProfilType", "L60x40x6", "Cornière rectangle_L60x40x6", "Cornière rectangle", L(60, 40, 6, 3, 6), "Lrectangle", 9, 1e-4 },
+            new object[] { "InsertHEADraw", "InsertHEAProfilType", "HEA140", "HEA140", "HEA", I(133, 140, 5.5, 8.5, 12), "HEA", 16, 1e-4 },
+            new object[] { "InsertHEBDraw", "InsertHEBProfilType", "HEB120", "HEB120", "HEB", I(120, 120, 6.5, 11, 12), "HEB", 16, 1e-4 },
+            new object[] { "InsertIPEDraw", "InsertIPEProfilType", "IPE100", "IPE100", "IPE", I(100, 55, 4.1, 5.7, 7), "IPE", 16, 1e-4 },
+            // tapered flanges, rounded corners, from the code's own table: close to the standard's 33.4 cm2
+            new object[] { "InsertIPNDraw", "InsertIPNProfilType", "IPN200", "IPN200", "IPN", 3340.0, "IPN", 20, 0.01 },
+            // from the code's own table: close to the standard's 13.5 cm2
+            new object[] { "InsertUPNDraw", "InsertUPNProfilType", "UPN100", "UPN100", "UPN", 1350.0, "UPN", 12, 0.01 },
+            new object[] { "InsertUPEDraw", "InsertUPEProfilType", "UPE100", "UPE100", "UPE", 2 * 55 * 7.5 + (100 - 15) * 4.5 + (2 - Math.PI / 2) * 100, "UPE", 10, 1e-4 },
+            new object[] { "InsertTDraw", "InsertTProfilType", "T40", "T_T40", "T", 40 * 5 + 35 * 5 + (2 - Math.PI / 2) * 25, "T", 10, 1e-4 },
+        };
 
-        [Fact]
-        public void UnequalAngle()
+        [Theory]
+        [MemberData(nameof(Sections))]
+        public void SectionFromItsSizeAlongALine(string tool, string combo, string size, string part, string profilName, double area, string profil, int edges, double tolerance)
         {
             Host.NewWindow();
-            Assert.Empty(Click("InsertCorniereRectangleDraw", "InsertCorniereRectangleProfilType", "L60x40x6", Host.Line(0, 0, 0, 1, 0, 0)));
-            AssertProfile("Cornière rectangle_L60x40x6", "Cornière rectangle", "L60x40x6", L(60, 40, 6, 3, 6), 1, "Lrectangle", 9);
-        }
-
-        [Fact]
-        public void HEA()
-        {
-            Host.NewWindow();
-            Assert.Empty(Click("InsertHEADraw", "InsertHEAProfilType", "HEA140", Host.Line(0, 0, 0, 1, 0, 0)));
-            AssertProfile("HEA140", "HEA", "HEA140", I(133, 140, 5.5, 8.5, 12), 1, "HEA", 16);
-        }
-
-        [Fact]
-        public void HEB()
-        {
-            Host.NewWindow();
-            Assert.Empty(Click("InsertHEBDraw", "InsertHEBProfilType", "HEB120", Host.Line(0, 0, 0, 1, 0, 0)));
-            AssertProfile("HEB120", "HEB", "HEB120", I(120, 120, 6.5, 11, 12), 1, "HEB", 16);
-        }
-
-        [Fact]
-        public void IPE()
-        {
-            Host.NewWindow();
-            Assert.Empty(Click("InsertIPEDraw", "InsertIPEProfilType", "IPE100", Host.Line(0, 0, 0, 1, 0, 0)));
-            AssertProfile("IPE100", "IPE", "IPE100", I(100, 55, 4.1, 5.7, 7), 1, "IPE", 16);
-        }
-
-        [Fact]
-        public void IPNWithTaperedFlangesAndRoundedCorners()
-        {
-            Host.NewWindow();
-            Assert.Empty(Click("InsertIPNDraw", "InsertIPNProfilType", "IPN200", Host.Line(0, 0, 0, 1, 0, 0)));
-            // from the code's own table, close to the standard's 33.4 cm2
-            AssertProfile("IPN200", "IPN", "IPN200", 3340, 1, "IPN", 20, 0.01);
-        }
-
-        [Fact]
-        public void UPN()
-        {
-            Host.NewWindow();
-            Assert.Empty(Click("InsertUPNDraw", "InsertUPNProfilType", "UPN100", Host.Line(0, 0, 0, 1, 0, 0)));
-            // from the code's own table, close to the standard's 13.5 cm2
-            AssertProfile("UPN100", "UPN", "UPN100", 1350, 1, "UPN", 12, 0.01);
-        }
-
-        [Fact]
-        public void UPE()
-        {
-            Host.NewWindow();
-            Assert.Empty(Click("InsertUPEDraw", "InsertUPEProfilType", "UPE100", Host.Line(0, 0, 0, 1, 0, 0)));
-            AssertProfile("UPE100", "UPE", "UPE100", 2 * 55 * 7.5 + (100 - 15) * 4.5 + (2 - Math.PI / 2) * 100, 1, "UPE", 10);
-        }
-
-        [Fact]
-        public void T()
-        {
-            Host.NewWindow();
-            Assert.Empty(Click("InsertTDraw", "InsertTProfilType", "T40", Host.Line(0, 0, 0, 1, 0, 0)));
-            AssertProfile("T_T40", "T", "T40", 40 * 5 + 35 * 5 + (2 - Math.PI / 2) * 25, 1, "T", 10);
+            Assert.Empty(Click(tool, combo, size, Host.Line(0, 0, 0, 1, 0, 0)));
+            AssertProfile(part, profilName, size, area, 1, profil, edges, tolerance);
         }
 
         [Fact]
@@ -275,22 +231,18 @@ namespace Weldments.Tests
             }
         }
 
-        [Fact]
-        public void TimberSquareAndRectangle()
+        [Theory]
+        [InlineData("InsertWoodSquareDraw", "InsertWoodSquareProfilType", "150x150", "Section carre_150x150", 0.15 * 0.15)]
+        [InlineData("InsertWoodRectangleDraw", "InsertWoodRectangleProfilType", "120x25", "Section rectangle_120x25", 0.12 * 0.025)]
+        public void TimberSection(string tool, string combo, string size, string part, double area)
         {
             Host.NewWindow();
-            Assert.Empty(Click("InsertWoodSquareDraw", "InsertWoodSquareProfilType", "150x150", Host.Line(0, 0, 0, 2, 0, 0)));
-            var c = Host.Components.Last();
-            Assert.Equal("Section carre_150x150", c.Content.Master.Name);
-            Assert.Equal(0.15 * 0.15 * 2, Assert.Single(c.Content.Bodies).Shape.Volume, 1e-9);
-
-            Assert.Empty(Click("InsertWoodRectangleDraw", "InsertWoodRectangleProfilType", "120x25", Host.Line(0, 0, 0, 0, 1, 0)));
-            c = Host.Components.Last();
-            Assert.Equal("Section rectangle_120x25", c.Content.Master.Name);
+            Assert.Empty(Click(tool, combo, size, Host.Line(0, 0, 0, 0, 2, 0)));
+            var c = Assert.Single(Host.Components);
+            Assert.Equal(part, c.Content.Master.Name);
             var body = Assert.Single(c.Content.Bodies);
             Assert.Equal("solid", body.Name);
-            Assert.Equal(0.12 * 0.025, body.Shape.Volume, 1e-9);
-            Assert.NotNull(Window.ActiveWindow.Document.GetLayer("tube"));
+            Assert.Equal(area * 2, body.Shape.Volume, 1e-9);
         }
 
         [Fact]
