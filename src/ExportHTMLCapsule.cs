@@ -121,7 +121,7 @@ namespace SpaceClaim.Api.V22.Examples
                 }
                 rapport += "<img src = C:\\temp\\01.glb>";
                 rapport += "</table>";
-                string strFilePath = @"C:\temp\rapport.html";
+                string strFilePath = Path.Combine(Path.GetTempPath(), "rapport.html");
                 File.WriteAllText(strFilePath, rapport);
                 System.Diagnostics.Process.Start(strFilePath);
             }

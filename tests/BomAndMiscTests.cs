@@ -284,11 +284,21 @@ namespace Weldments.Tests
         }
 
         [Fact]
-        public void ExportHTMLAsksForAnAssemblyOfTubes()
+        public void ExportHTMLWritesTheReportOfTheTubesAndAsksForAnAssembly()
         {
-            // the report itself goes to a fixed C:\temp folder: see the report to the lead
             Host.NewWindow();
             Assert.Equal(new[] { "Veuillez charger un assemblage avec des composants tubes" }, Run("ExportHTML"));
+
+            NewSquareTubes(1, 1, 0.6);
+            Run("BomAll");
+            string report = Path.Combine(Path.GetTempPath(), "rapport.html");
+            File.Delete(report);
+            // then it opens the report: Mono's Process.Start refuses to open a file that is not a program
+            var open = Record.Exception(() => Run("ExportHTML"));
+            Assert.True(open == null || open is System.ComponentModel.Win32Exception, open?.ToString());
+            string html = File.ReadAllText(report);
+            Assert.Contains(">Tube carr&#233;_40x40x3_L600</td><td style='width:120px;border: 1px solid #ccc'>Tube carr&#233;</td><td style='width:120px;border: 1px solid #ccc'>40x40x3</td><td style='width:120px;border: 1px solid #ccc'>1</td>", html);
+            Assert.Contains(">Tube carr&#233;_40x40x3_L1000</td>", html);
         }
 
         [Fact]
