@@ -269,6 +269,9 @@ namespace Weldments.Tests
                 Host.Select(Face(column, 1, 0, 0)); // 200 x 28: the longer side is the length
                 Host.Execute(P + "refresh");
                 Assert.Equal((230, 58), (value("PlatineLongueur"), value("PlatineLargeur")));
+                Host.Select(Face(Square(1, 0, 0, 1, 0, 1), 1, 0, 0)); // 1000 x 28: held to the length's largest size
+                Host.Execute(P + "refresh");
+                Assert.Equal((400, 58), (value("PlatineLongueur"), value("PlatineLargeur")));
             }
         }
 
@@ -314,7 +317,7 @@ namespace Weldments.Tests
         #region Selection checks
 
         [Fact]
-        public void ValidateButtonsWaitForTheFacesTheirJobsNeedAndToolsPickOnlyFaces()
+        public void ValidateButtonsWaitForTheFacesTheirJobsNeedAndToolsPromptForAndPickOnlyFaces()
         {
             Host.NewWindow();
             var (bottom, side) = Corner();
@@ -339,9 +342,16 @@ namespace Weldments.Tests
                     Assert.True(pair.Value[i] == command.IsEnabled, $"{pair.Key} with selection {i}");
                 }
 
-            foreach (string tool in new[] { "Gousset", "GoussetPlat", "GoussetSimple", "EmboutSimple", "EmboutRond", "Platine", "PlatinePart", "PlatineChanfrein" })
+            string two = "Sélectionner deux faces puis valider", end = "Sélectionner une face d'extrémité puis valider";
+            var prompts = new Dictionary<string, string>
+            {
+                { "Gousset", two }, { "GoussetPlat", two }, { "GoussetSimple", two }, { "EmboutSimple", end }, { "EmboutRond", end },
+                { "Platine", "Sélectionner une face puis valider" }, { "PlatinePart", null }, { "PlatineChanfrein", null },
+            };
+            foreach (var (tool, prompt) in prompts.Select(p => (p.Key, p.Value)))
             {
                 Host.Execute(P + tool);
+                Assert.Equal(prompt, Window.ActiveWindow.ActiveTool.StatusText);
                 Assert.Same(bottom, Window.ActiveWindow.ActiveTool.Adjust(bottom));
                 Assert.Null(Window.ActiveWindow.ActiveTool.Adjust(bottom.Parent));
             }
