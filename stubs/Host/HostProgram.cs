@@ -322,14 +322,14 @@ namespace SpaceClaim.Host
                 switch (o)
                 {
                     case IComponent c:
-                        output.WriteLine($"{i2}{Describe(c)} placement origin {c.Placement * Point.Origin} (mm x1000)");
+                        output.WriteLine($"{i2}{Describe(c)} placed at {Mm(c.Placement * Point.Origin)}");
                         PrintPart(c.Content, i2 + "  ");
                         break;
                     case IDesignBody b:
                         Body shape = b.Shape;
                         output.WriteLine($"{i2}{Describe(b)} layer {b.Master.Layer?.Name} volume {shape.Volume * 1e9:0.#} mm3, {shape.Faces.Count} faces, box {Size(shape.GetBoundingBox(Matrix.Identity))}{Attributes(b)}{Colour(b.GetColor(null))}");
-                        foreach (var f in b.Faces.Where(f => ((DocObject)f.Master).TextAttributes.Count > 0 || f.Master.GetColor(null) != null))
-                            output.WriteLine($"{i2}  {Describe(f)} {f.Shape.Geometry.GetType().Name}, {f.Shape.Edges.Count} edges, area {f.Shape.Area * 1e6:0.#} mm2{Attributes(f)}{Colour(f.GetColor(null))}");
+                        foreach (var f in b.Faces)
+                            output.WriteLine($"{i2}  {Describe(f)} {f.Shape.Geometry.GetType().Name} at {Mm(f.Shape.GetBoundingBox(Matrix.Identity).Center)}, {f.Shape.Edges.Count} edges, area {f.Shape.Area * 1e6:0.#} mm2{Attributes(f)}{Colour(f.GetColor(null))}");
                         foreach (var form in b.GetChildren<ISheetMetalForm>())
                             output.WriteLine($"{i2}  {Describe(form)}");
                         break;
