@@ -47,7 +47,10 @@ namespace Weldments.Tests
         {
             var c = Command.GetCommand(command);
             if (c.ControlState is ComboBoxState combo)
+            {
+                Assert.Contains(text, combo.Items);   // a user can only pick what the combo box lists
                 c.ControlState = ComboBoxState.CreateFixed(combo.Items, combo.Items.IndexOf(text));
+            }
             c.Text = text;
         }
 

@@ -22,6 +22,11 @@ namespace Weldments.Tests
             Assert.Contains("Weldments_v25r1.InsertCorniereRectangleProfil", buttons);
             Assert.Equal(7, Application.PropertyDisplays.Count);
 
+            // the size combo boxes list their catalogue, shipped beside the add-in
+            var sizes = ((ComboBoxState)Command.GetCommand("Weldments_v25r1.InsertSquareDrawType").ControlState).Items;
+            string catalogue = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "profils", "profil_square.txt");
+            Assert.Equal(System.IO.File.ReadAllLines(catalogue).Skip(1), sizes);
+
             // a licence-checked command stays disabled: the licence stand-in refuses
             var insert = Command.GetCommand("Weldments_v25r1.InsertSquareDraw");
             insert.Update();
