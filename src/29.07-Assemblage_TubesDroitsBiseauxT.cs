@@ -463,7 +463,7 @@ namespace SpaceClaim.Api.V22.Examples
             }
             distances.Sort();
             distances.Reverse();
-            double distance2 = distances[0];
+            double distance2 = distances.Count > 0 ? distances[0] : 0; // none for a mitre: its message below
 
 
 

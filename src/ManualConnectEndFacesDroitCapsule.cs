@@ -104,6 +104,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (AreteLong.Master.Shape.Geometry.GetType().Name == "Circle")
             {
                 Command.Execute("Weldments_v25r1.ManualConnectEndFacesTubeRondDroit");
+                return;
             }
 
             IComponent face1Comp = SelObj[0].GetAncestor<IComponent>();

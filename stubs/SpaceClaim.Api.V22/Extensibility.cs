@@ -166,7 +166,68 @@ namespace SpaceClaim.Api.V22.Unsupported
         public static void RecordAutoLoadAddIn(string name, string manifest) => AutoLoaded.Add(name);
     }
 
-    /// <summary>The host's script engine is not rebuilt: it records each command it is handed.</summary>
+    /// <summary>The script engine's selection queries the add-in runs, from the window's single selection:
+    /// ConvertToFaces, FilterMaxArea (the faces of the largest area), Head (the first), GetTangentChain (the faces
+    /// joined to it by tangent edges); SetActive makes the result the window's selection.</summary>
+    internal static class ScriptSelection
+    {
+        const string Start = "Selection.Create(Selection.Create(Window.ActiveWindow.ActiveContext.SingleSelection)";
+        const string End = ").SetActive()";
+
+        public static void Run(string command)
+        {
+            var context = Window.ActiveWindow?.ActiveContext;
+            if (context == null || !command.StartsWith(Start) || !command.EndsWith(End))
+                return;
+            var items = new List<IDocObject>();
+            if (context.SingleSelection != null)
+                items.Add(context.SingleSelection);
+            foreach (string op in command.Substring(Start.Length, command.Length - Start.Length - End.Length).Replace("()", "").Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var faces = items.OfType<IDesignFace>().ToList();
+                switch (op)
+                {
+                    case "ConvertToFaces":
+                        items = items.SelectMany(o => o is IDesignBody b ? b.Faces.Cast<IDocObject>() : o is IDesignFace ? new[] { o } : new IDocObject[0]).ToList();
+                        break;
+                    case "FilterMaxArea":
+                        double max = faces.Count == 0 ? 0 : faces.Max(f => f.Shape.Area);
+                        items = faces.Where(f => f.Shape.Area >= max * (1 - 1e-6)).Cast<IDocObject>().ToList();
+                        break;
+                    case "Head":
+                        items = items.Take(1).ToList();
+                        break;
+                    case "GetTangentChain":
+                        items = faces.SelectMany(TangentChain).Distinct().Cast<IDocObject>().ToList();
+                        break;
+                    case "Faces":
+                    case "Face":
+                        break;
+                    default:
+                        return;
+                }
+            }
+            context.Selection = items;
+        }
+
+        /// <summary>The face and the faces reached from it across edges where the two faces meet tangentially.</summary>
+        static IEnumerable<IDesignFace> TangentChain(IDesignFace start)
+        {
+            var chain = new List<IDesignFace> { start };
+            for (int i = 0; i < chain.Count; i++)
+                foreach (IDesignEdge edge in chain[i].Edges)
+                {
+                    Geometry.Point mid = edge.Shape.ProjectPoint(edge.Shape.StartPoint + (edge.Shape.EndPoint - edge.Shape.StartPoint) / 2).Point;
+                    Direction normal = chain[i].Shape.Geometry.ProjectPoint(mid).Normal;
+                    foreach (IDesignFace next in edge.Faces)
+                        if (!chain.Contains(next) && next.Shape.Geometry.ProjectPoint(mid).Normal.IsParallel(normal))
+                            chain.Add(next);
+                }
+            return chain;
+        }
+    }
+
+    /// <summary>The host's script engine is not rebuilt: it records each command it is handed (the selection queries above excepted).</summary>
     public class ScriptEnvironment
     {
         static ScriptEnvironment instance;
@@ -175,6 +236,7 @@ namespace SpaceClaim.Api.V22.Unsupported
         public bool RunCommand(string command)
         {
             Commands.Add(command);
+            ScriptSelection.Run(command);
             return true;
         }
         public bool RunScript(string path)

@@ -6,7 +6,8 @@
 // joints lie on bisecting planes. Faces are real: a plane per line segment of the section, a
 // cylinder per arc, two planar end faces whose edges are the section's loops. Volume, areas,
 // bounding boxes and mass properties are integrated from the section. Offsetting or tapering an end
-// face moves or tilts that cap; splitting by a plane that crosses the axis cuts a prism in two.
+// face moves that cap or tilts it to a draft angle from the neutral plane's normal; splitting by a
+// plane that crosses the axis cuts a prism in two.
 // Booleans, rounds and anything else that needs a kernel are plain: the target keeps its shape and
 // the call is recorded in Body.Calls.
 using System;
@@ -665,8 +666,9 @@ namespace SpaceClaim.Api.V22.Modeler
             }
         }
 
-        /// <summary>Tilts each end face by the angle about the line where it meets the neutral plane.
-        /// A negative angle takes material off on the side away from that line.</summary>
+        /// <summary>Tilts each end face about the line where it meets the neutral plane until its draft from the
+        /// plane's normal is the angle (0: square to the plane, whatever its tilt before). A negative angle takes
+        /// material off on the side away from that line.</summary>
         public void TaperFaces(IEnumerable<Face> taperFaces, Plane neutralPlane, double angle)
         {
             foreach (Face f in taperFaces.ToList())
@@ -684,13 +686,19 @@ namespace SpaceClaim.Api.V22.Modeler
                     Calls.Add("TaperFaces(parallel neutral plane)");
                     continue;
                 }
-                Vector nn = neutralPlane.Frame.DirZ;
-                // the neutral plane's normal, taken in the cap and pointing away from the body
-                Vector inCap = (nn - cap.Frame.DirZ.UnitVector * Vector.Dot(nn, cap.Frame.DirZ)).Direction.UnitVector;
+                // the neutral plane's normal (the pull direction), pointing away from the body
+                Vector pull = neutralPlane.Frame.DirZ.UnitVector;
                 Point inside = prism.World(0, 0, prism.CapZ(cap, 0, 0));
-                if (Vector.Dot(inside - hinge.Origin, inCap) > 0)
-                    inCap = -inCap;
-                Vector n = cap.Frame.DirZ.UnitVector * Math.Cos(angle) + inCap * Math.Sin(angle);
+                if (Vector.Dot(inside - hinge.Origin, pull) > 0)
+                    pull = -pull;
+                // the face's draft from the pull direction becomes the angle
+                Vector square = (cap.Frame.DirZ.UnitVector - pull * Vector.Dot(cap.Frame.DirZ, pull)).Direction.UnitVector;
+                Vector n = square * Math.Cos(angle) + pull * Math.Sin(angle);
+                if (Math.Abs(Vector.Dot(n, prism.Frame.DirZ)) < 1e-9)
+                {
+                    Calls.Add("TaperFaces(end face along the axis)");
+                    continue;
+                }
                 var tilted = Plane.Create(Frame.Create(hinge.Origin, n.Direction));
                 if (f.Role == FaceRole.Start)
                     prism.Start = tilted;
