@@ -242,11 +242,11 @@ namespace Weldments.Tests
         {
             Host.NewWindow();
             IDesignBody tube1 = Square(0, 0, 0, 1, 0, 0), tube2 = Square(1, -1, 0, 1, 1, 0);
-            double length2 = tube2.Shape.Volume;
+            double volume2 = tube2.Shape.Volume;
             Pick(tube1, Point.Create(0.95, 0, 0), tube2, Point.Create(1, 0.9, 0));
             Assert.Empty(Host.Execute(P + "JunctionTubeDroitT"));
             AssertEnd(End(tube1, Corner), 0.98, 0, 0, 1, 0, 0, "T");
-            Assert.Equal(length2, tube2.Shape.Volume, 12);
+            Assert.Equal(volume2, tube2.Shape.Volume, 12);
             Assert.Equal("null", Tag(End(tube2, Point.Create(1, 1, 0)), "coupe"));
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the CAD host's add-in API (SpaceClaim.Api.V22.Extensibility), written from the
 // add-in's call sites: the add-in interfaces the host program calls, command capsules, options
-// pages, property displays, selection handlers, file and sheet-metal form handlers.
+// pages, property displays, selection handlers, file and sheet-metal form handlers; and the host's
+// script engine, which records the commands it is handed and answers the selection queries.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
