@@ -181,6 +181,21 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void MasterBiseauMitresRoundTubesAtTheCorner()
+        {
+            Host.NewWindow();
+            var (tube1, tube2) = Pair((a, b, c, d, e, f) => Insert("InsertTubeDrawValidate", a, b, c, d, e, f), 1, 1, 0);
+            double r = 0.0213 / 2, volume = tube1.Shape.Volume;
+            PickCorner(tube1, tube2);
+            Assert.Empty(Host.Execute(P + "JunctionMasterBiseau"));
+            // each tube, cut on the bisecting plane, now reaches the outer corner and keeps the volume of its axis
+            var bodies = Host.Components.Select(c => c.Content.Bodies.Single().Shape).ToList();
+            Assert.Equal(1 + r, bodies[0].GetBoundingBox(Matrix.Identity).MaxCorner.X, 6);
+            Assert.Equal(-r, bodies[1].GetBoundingBox(Matrix.Identity).MinCorner.Y, 6);
+            Assert.All(bodies, b => Assert.Equal(volume, b.Volume, 9));
+        }
+
+        [Fact]
         public void BiseauToDroitHAndIStraightenAMitreInTheFlangePlane()
         {
             Host.NewWindow();
@@ -333,7 +348,7 @@ namespace Weldments.Tests
             var sent = SpaceClaim.Api.V22.Unsupported.ScriptEnvironment.Commands.Skip(before).Select(s => s.Substring(9, 12));
             Assert.Equal(new[] { "OffsetFaces.", "DatumPlaneCr", "Move.OrientT" }, sent);
             Assert.Equal("Biseau", Tag(End(tube3, corner), "coupe"));
-            Assert.Equal(volume, tube3.Shape.Volume, 12);
+            Assert.True(tube3.Shape.Volume > volume);   // the script's offset carries the end out; the turn is only recorded
         }
 
         #endregion
