@@ -21,8 +21,16 @@ namespace Weldments.Tests
         static IDesignBody Square(double x1, double y1, double z1, double x2, double y2, double z2)
         {
             Host.Select(Host.Line(x1, y1, z1, x2, y2, z2));
-            Host.Set(P + "InsertSquareDrawType", "40x40x3");
-            Host.Execute(P + "InsertSquareDrawValidate");
+            return Insert("InsertSquareDrawValidate", "InsertSquareDrawType", "40x40x3");
+        }
+
+        /// <summary>Inserts the selected paths with the size picked in the combo box (put back after); the last body.</summary>
+        static IDesignBody Insert(string validate, string combo, string size)
+        {
+            string old = Command.GetCommand(P + combo).Text;
+            Host.Set(P + combo, size);
+            try { Host.Execute(P + validate); }
+            finally { Host.Set(P + combo, old); }
             return Host.Components.Last().Content.Bodies.Single();
         }
 
@@ -187,9 +195,7 @@ namespace Weldments.Tests
         {
             Host.NewWindow();
             Host.Select(Host.Line(1, 0, 0, 1, 0, 1));
-            Host.Set(P + "InsertTubeProfilType", "48.3x3.2");
-            Host.Execute(P + "InsertTubeDrawValidate");
-            var tube = Host.Components.Last().Content.Bodies.Single();
+            var tube = Insert("InsertTubeDrawValidate", "InsertTubeProfilType", "48.3x3.2");
             using (Boxes(("EmboutRondGapTextBox", "3"), ("EmboutRondEpTextBox", "5")))
             {
                 StartTool("EmboutRond", "EmboutRondValidate");

@@ -663,10 +663,7 @@ namespace SpaceClaim.Api.V22.Modeler
                     var prism = f.Prism;
                     Plane cap = f.Role == FaceRole.Start ? prism.Start : prism.End;
                     var moved = Plane.Create(Frame.Create(cap.Frame.Origin + cap.Frame.DirZ.UnitVector * distance, cap.Frame.DirX, cap.Frame.DirY));
-                    if (f.Role == FaceRole.Start)
-                        prism.Start = moved;
-                    else
-                        prism.End = moved;
+                    f.SetCap(moved);
                 }
                 else if (f.Role == FaceRole.Side)
                     foreach (var prism in Pieces[f.PieceIndex].Prisms)
@@ -737,10 +734,7 @@ namespace SpaceClaim.Api.V22.Modeler
                     continue;
                 }
                 var tilted = Plane.Create(Frame.Create(hinge.Origin, n.Direction));
-                if (f.Role == FaceRole.Start)
-                    prism.Start = tilted;
-                else
-                    prism.End = tilted;
+                f.SetCap(tilted);
             }
             Invalidate();
         }
@@ -756,10 +750,7 @@ namespace SpaceClaim.Api.V22.Modeler
             var prism = face.Prism;
             Plane cap = face.Role == FaceRole.Start ? prism.Start : prism.End;
             var moved = Plane.Create(Frame.Create(upTo.Frame.Origin, Vector.Dot(upTo.Frame.DirZ, cap.Frame.DirZ) >= 0 ? upTo.Frame.DirZ : -upTo.Frame.DirZ));
-            if (face.Role == FaceRole.Start)
-                prism.Start = moved;
-            else
-                prism.End = moved;
+            face.SetCap(moved);
             Invalidate();
         }
 
@@ -930,6 +921,15 @@ namespace SpaceClaim.Api.V22.Modeler
         }
 
         internal Prism Prism => Body.Pieces[PieceIndex].Prisms[PrismIndex];
+
+        /// <summary>Makes the plane the cap of this end face.</summary>
+        internal void SetCap(Plane plane)
+        {
+            if (Role == FaceRole.Start)
+                Prism.Start = plane;
+            else
+                Prism.End = plane;
+        }
 
         void Compute()
         {
