@@ -72,15 +72,20 @@ namespace Weldments.Tests
         {
             using (var timer = new Forms.Timer { Interval = 50 })
             {
-                int shown = 0;
+                int shown = 0, tries = 0;
                 timer.Tick += (s, e) =>
                 {
-                    var dialog = Forms.Application.OpenForms.Cast<Forms.Form>().FirstOrDefault(f => f.Modal && f.Visible && f.IsHandleCreated);
+                    var dialog = Forms.Application.OpenForms.Cast<Forms.Form>().LastOrDefault(f => f.Modal && f.Visible && f.IsHandleCreated);
                     if (dialog == null || ++shown < 4)
                         return;
                     shown = 0;
-                    fill(dialog);
-                    Flatten(dialog).OfType<Forms.Button>().First(b => b.Text == button || b.Text == "&" + button).PerformClick();
+                    // the dialog gets the answer (Cancel after three tries); a message box it raises gets its first button
+                    var buttons = Flatten(dialog).OfType<Forms.Button>().ToList();
+                    Func<string, Forms.Button> named = text => buttons.FirstOrDefault(b => b.Text == text || b.Text == "&" + text);
+                    var target = named(button) != null && ++tries <= 3 ? named(button) : named("Cancel") ?? buttons.First();
+                    if (target == named(button))
+                        fill(dialog);
+                    dialog.BeginInvoke(new Action(target.PerformClick));   // after this tick, so that a dialog it opens is answered too
                 };
                 timer.Start();
                 action();
@@ -121,14 +126,21 @@ namespace Weldments.Tests
 
             string path = Path.Combine(Path.GetTempPath(), "weldments-open-" + Guid.NewGuid().ToString("N") + ".stp");
             File.WriteAllText(path, "ISO-10303-21;\nEND-ISO-10303-21;\n");
+            // the runtime's file dialog starts on the desktop and refuses to open anything when that folder is missing
+            string desktop = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
+            bool noDesktop = !Directory.Exists(desktop);
+            if (noDesktop)
+                Directory.CreateDirectory(desktop);
             try
             {
                 // the user types the file's path and opens it
-                Answering("Open", dialog => Flatten(dialog).OfType<Forms.ComboBox>().First(c => c.Text == "").Text = path, () => Command.Execute(Prefix + "OpenSTEP"));
+                Answering("Open", dialog => Flatten(dialog).OfType<Forms.ComboBox>().First(c => c.GetType() == typeof(Forms.ComboBox) && c.DropDownStyle == Forms.ComboBoxStyle.DropDown).Text = path, () => Command.Execute(Prefix + "OpenSTEP"));
             }
             finally
             {
                 File.Delete(path);
+                if (noDesktop)
+                    Directory.Delete(desktop);
             }
             Document doc = Window.ActiveWindow.Document;
             Assert.NotSame(before, Window.ActiveWindow);

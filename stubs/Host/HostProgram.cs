@@ -424,20 +424,21 @@ namespace SpaceClaim.Host
         public static T AnsweringDialogs<T>(Func<T> action, Action<string> report)
         {
             var timer = new Forms.Timer { Interval = 50 };
+            var answered = new HashSet<Forms.Form>();
             timer.Tick += (s, e) =>
             {
-                foreach (Forms.Form f in Forms.Application.OpenForms.Cast<Forms.Form>().Where(f => f.Modal).ToList())
+                foreach (Forms.Form f in Forms.Application.OpenForms.Cast<Forms.Form>().Where(f => f.Modal && f.Visible && f.IsHandleCreated).ToList())
                 {
+                    if (!answered.Add(f))
+                        continue;
                     // the message box of the runtime keeps its text in a field, not in a control
                     var field = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     string text = field?.GetValue(f) as string
                         ?? string.Join(" ", Flatten(f).Where(c => c is Forms.Label).Select(c => c.Text));
                     report(text);
                     var button = Flatten(f).OfType<Forms.Button>().FirstOrDefault();
-                    if (button != null)
-                        button.PerformClick();
-                    else
-                        f.Close();
+                    // after this tick, so that a dialog the answer opens is answered too
+                    f.BeginInvoke(button != null ? new Action(button.PerformClick) : f.Close);
                 }
             };
             timer.Start();
