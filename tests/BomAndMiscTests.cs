@@ -56,9 +56,6 @@ namespace Weldments.Tests
             return RoundTubes();
         }
 
-        static string Prop(IComponent c, string name) =>
-            c.Content.Master.CustomProperties.TryGetValue(name, out var p) ? p.Value.ToString() : null;
-
         static IDesignBody Body(IComponent c) => c.Content.Bodies.Single();
         static IDesignFace[] Faces<T>(IComponent c) where T : Surface => Body(c).Faces.Where(f => f.Shape.Geometry is T).ToArray();
 
@@ -162,10 +159,10 @@ namespace Weldments.Tests
             var tubes = NewSquareTubes(1, 1, 0.6);
             Assert.Empty(Run("BomAll"));
             Assert.Equal(new[] { "Tube carré_40x40x3_L1000", "Tube carré_40x40x3_L1000", "Tube carré_40x40x3_L600" }, tubes.Select(c => c.Content.Master.Name));
-            Assert.Equal(new[] { "1000", "1000", "600" }, tubes.Select(c => Prop(c, "Longueur")));
-            Assert.Equal(new[] { "2", "2", "1" }, tubes.Select(c => Prop(c, "Qty")));
-            Assert.Equal(new[] { null, "True", null }, tubes.Select(c => Prop(c, "Occ")));
-            Assert.All(tubes, c => Assert.Equal("90|90", Prop(c, "Angle1") + "|" + Prop(c, "Angle2")));
+            Assert.Equal(new[] { "1000", "1000", "600" }, tubes.Select(c => Host.Prop(c, "Longueur")));
+            Assert.Equal(new[] { "2", "2", "1" }, tubes.Select(c => Host.Prop(c, "Qty")));
+            Assert.Equal(new[] { null, "True", null }, tubes.Select(c => Host.Prop(c, "Occ")));
+            Assert.All(tubes, c => Assert.Equal("90|90", Host.Prop(c, "Angle1") + "|" + Host.Prop(c, "Angle2")));
         }
 
         [Fact]
@@ -174,8 +171,8 @@ namespace Weldments.Tests
             var tubes = NewSquareTubes(1, 0.6, 1);
             Assert.Empty(Run("BomAllImported"));
             Assert.Equal(new[] { "Tube carré_40x40x3-L1000", "Tube carré_40x40x3-L600", "Tube carré_40x40x3-L1000" }, tubes.Select(c => c.Content.Master.Name));
-            Assert.Equal(new[] { "2", "1", "2" }, tubes.Select(c => Prop(c, "Qty")));
-            Assert.Equal(new[] { "1000", "600", "1000" }, tubes.Select(c => Prop(c, "Longueur")));
+            Assert.Equal(new[] { "2", "1", "2" }, tubes.Select(c => Host.Prop(c, "Qty")));
+            Assert.Equal(new[] { "1000", "600", "1000" }, tubes.Select(c => Host.Prop(c, "Longueur")));
         }
 
         [Fact]
@@ -307,9 +304,9 @@ namespace Weldments.Tests
             var tubes = NewSquareTubes(1, 1, 0.6);
             Run("BomAll");
             Assert.Empty(Run("RapportTube"));
-            IComponent first = tubes.Single(c => Prop(c, "NbBarre") != null);
-            Assert.Equal("2600", Prop(first, "TotalLength"));   // 2 x 1000 + 600, the repeated part counted once
-            Assert.Equal("1", Prop(first, "NbBarre"));
+            IComponent first = tubes.Single(c => Host.Prop(c, "NbBarre") != null);
+            Assert.Equal("2600", Host.Prop(first, "TotalLength"));   // 2 x 1000 + 600, the repeated part counted once
+            Assert.Equal("1", Host.Prop(first, "NbBarre"));
         }
 
         #endregion
@@ -336,7 +333,7 @@ namespace Weldments.Tests
             Run("MoveToLayerSheetMetal");
             Assert.Equal("sheet", Body(tubes[0]).Layer.Name);
             Assert.Equal(System.Drawing.Color.FromArgb(255, 128, 128, 128), Body(tubes[0]).GetColor(null));
-            Assert.Equal("sheet", Prop(tubes[0], "classification"));
+            Assert.Equal("sheet", Host.Prop(tubes[0], "classification"));
             Assert.Equal("tube", Body(tubes[1]).Layer.Name);
         }
 
@@ -347,8 +344,8 @@ namespace Weldments.Tests
             Host.Select(Body(tubes[1]).Edges.First());
             Run("MoveToLayerDivers");
             Assert.Equal("divers", Body(tubes[1]).Layer.Name);
-            Assert.Null(Prop(tubes[1], "classification"));
-            Assert.Equal("tube", Prop(tubes[0], "classification"));
+            Assert.Null(Host.Prop(tubes[1], "classification"));
+            Assert.Equal("tube", Host.Prop(tubes[0], "classification"));
         }
 
         [Fact]
@@ -367,7 +364,7 @@ namespace Weldments.Tests
             var tubes = NewRoundTubes();
             Run("MoveAllToLayer0");
             Assert.All(tubes, c => Assert.Equal("Layer0", Body(c).Layer.Name));
-            Assert.All(tubes, c => Assert.Null(Prop(c, "classification")));
+            Assert.All(tubes, c => Assert.Null(Host.Prop(c, "classification")));
             Assert.Equal("result = Layers.DeleteEmpties()", LastScript);
         }
 
@@ -540,7 +537,7 @@ namespace Weldments.Tests
                 var tubes = NewSquareTubes(1, 1, 0.6);
                 Run("BomAll");
                 Run("RapportTube");
-                Assert.Equal("3", Prop(tubes.Single(c => Prop(c, "NbBarre") != null), "NbBarre"));   // 2600 mm in bars of 1000
+                Assert.Equal("3", Host.Prop(tubes.Single(c => Host.Prop(c, "NbBarre") != null), "NbBarre"));   // 2600 mm in bars of 1000
             }
             finally
             {

@@ -63,5 +63,11 @@ namespace Weldments.Tests
         }
 
         public static IComponent[] Components => MainPart.Components.Cast<IComponent>().ToArray();
+
+        /// <summary>A custom property of the component's part, or null.</summary>
+        public static string Prop(IComponent c, string name) => c.Content.Master.CustomProperties.TryGetValue(name, out var p) ? p.Value.ToString() : null;
+
+        /// <summary>A text attribute of the object, or null.</summary>
+        public static string Tag(IDocObject o, string name) => o.TryGetTextAttribute(name, out string value) ? value : null;
     }
 }

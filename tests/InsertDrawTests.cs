@@ -48,23 +48,19 @@ namespace Weldments.Tests
         static DesignCurve Arc() =>
             DesignCurve.Create(Host.MainPart, CurveSegment.CreateArc(Point.Origin, Point.Create(0.5, 0, 0), Point.Create(0, 0.5, 0), Direction.DirZ));
 
-        static string Prop(IComponent c, string name) => c.Content.Master.CustomProperties.TryGetValue(name, out var p) ? p.Value.ToString() : null;
-
-        static string Attr(IDesignFace f, string name) => f.TryGetTextAttribute(name, out string v) ? v : null;
-
         /// <summary>The component made last: its part, properties, body on layer tube of the section (mm2) along the length (m), its end faces tagged, the paths recoloured.</summary>
         static IComponent AssertProfile(string part, string profilName, string section, double areaMm2, double length, string profil, int edges, double tolerance = 1e-4)
         {
             var c = Host.Components.Last();
             Assert.Equal(part, c.Content.Master.Name);
-            Assert.Equal(new[] { "tube", profilName, section }, new[] { Prop(c, "classification"), Prop(c, "ProfilName"), Prop(c, "ProfilSection") });
+            Assert.Equal(new[] { "tube", profilName, section }, new[] { Host.Prop(c, "classification"), Host.Prop(c, "ProfilName"), Host.Prop(c, "ProfilSection") });
             var body = Assert.Single(c.Content.Bodies);
             Assert.Equal("solid", body.Name);
             Assert.Equal("tube", body.Layer.Name);
             Assert.Equal(areaMm2 * 1e-6 * length, body.Shape.Volume, areaMm2 * 1e-6 * length * tolerance);
-            var ends = body.Faces.Where(f => Attr(f, "facetoconnect") == "oui").ToList();
+            var ends = body.Faces.Where(f => Host.Tag(f, "facetoconnect") == "oui").ToList();
             Assert.Equal(2, ends.Count);
-            Assert.All(ends, f => Assert.Equal(new object[] { true, edges, profil, "null" }, new object[] { f.Shape.Geometry is Plane, f.Edges.Count, Attr(f, "profil"), Attr(f, "coupe") }));
+            Assert.All(ends, f => Assert.Equal(new object[] { true, edges, profil, "null" }, new object[] { f.Shape.Geometry is Plane, f.Edges.Count, Host.Tag(f, "profil"), Host.Tag(f, "coupe") }));
             // the paths are marked used
             Assert.All(Host.MainPart.Curves, path => Assert.Equal(Color.Red, path.GetColor(null)));
             return c;
@@ -145,7 +141,7 @@ namespace Weldments.Tests
             Assert.Empty(Host.Execute(W + "InsertRectangleDrawPreviewValidate"));
             var c = Host.Components.Last();
             Assert.Equal("40x20x2", c.Content.Master.Name);
-            Assert.Equal("Tube Rectangle", Prop(c, "ProfilName"));
+            Assert.Equal("Tube Rectangle", Host.Prop(c, "ProfilName"));
             var body = Assert.Single(c.Content.Bodies);
             Assert.Equal("tube", body.Layer.Name);
             Assert.Equal(Tube(40, 20, 2) * 1e-6, body.Shape.Volume, 1e-9);
@@ -197,13 +193,13 @@ namespace Weldments.Tests
             Assert.Empty(Click("USprofilCfichierTexte", "USprofilCfichierTexteType", "C4x5.4", Host.Line(0, 0, 0, 1, 0, 0)));
             var c = Host.Components.Last();
             Assert.Equal("C4x5.4", c.Content.Master.Name);
-            Assert.Equal("UPN", Prop(c, "ProfilName"));
+            Assert.Equal("UPN", Host.Prop(c, "ProfilName"));
             var body = Assert.Single(c.Content.Bodies);
             Assert.Equal("tube", body.Layer.Name);
             // d 4.00 in, web 0.184, flange 1.580 x 0.296
             double area = (2 * 1.580 * 0.296 + (4 - 2 * 0.296) * 0.184) * 25.4 * 25.4;
             Assert.Equal(area * 1e-6, body.Shape.Volume, 1e-9);
-            Assert.Equal(2, body.Faces.Count(f => Attr(f, "facetoconnect") == "oui" && Attr(f, "profil") == "UPN"));
+            Assert.Equal(2, body.Faces.Count(f => Host.Tag(f, "facetoconnect") == "oui" && Host.Tag(f, "profil") == "UPN"));
         }
 
         [Fact]

@@ -45,8 +45,6 @@ namespace Weldments.Tests
         static IDesignFace End(IDesignBody body, Point near) =>
             body.Faces.Where(f => f.TryGetTextAttribute("facetoconnect", out _)).OrderBy(f => (f.Shape.GetBoundingBox(Matrix.Identity).Center - near).Magnitude).First();
 
-        static string Tag(IDesignFace face, string name) => face.TryGetTextAttribute(name, out string value) ? value : null;
-
         /// <summary>Selects two bodies as the user clicks them, near the joint.</summary>
         static void Pick(IDesignBody body1, Point point1, IDesignBody body2, Point point2)
         {
@@ -62,7 +60,7 @@ namespace Weldments.Tests
             Vector normal = face.Shape.IsReversed ? -plane.Frame.DirZ.UnitVector : plane.Frame.DirZ.UnitVector;
             Assert.True((normal - Vector.Create(nx, ny, nz).Direction.UnitVector).Magnitude < 1e-6, "normal " + normal);
             Assert.True(Math.Abs(plane.SignedDistance(Point.Create(x, y, z))) < 1e-6, "plane at " + plane.Frame.Origin);
-            Assert.Equal(coupe, Tag(face, "coupe"));
+            Assert.Equal(coupe, Host.Tag(face, "coupe"));
         }
 
         /// <summary>Selects the two tubes of the corner near their joint.</summary>
@@ -151,7 +149,7 @@ namespace Weldments.Tests
             // T 30: the T variant, mitre in the flange plane (a corner from +Y to +Z)
             Point corner = Point.Create(0, 1, 2);
             IDesignBody tee1 = Insert("InserTDrawValidate", 0, 0, 2, 0, 1, 2), tee2 = Insert("InserTDrawValidate", 0, 1, 2, 0, 1, 3);
-            Assert.Equal("T", Tag(End(tee1, corner), "profil"));
+            Assert.Equal("T", Host.Tag(End(tee1, corner), "profil"));
             Pick(tee1, Point.Create(0, 0.95, 2), tee2, Point.Create(0, 1, 2.05));
             Assert.Empty(Host.Execute(P + "JunctionMasterBiseau"));
             AssertEnd(End(tee1, corner), 0, 1.015, 1.985, 0, 1, 1, "Biseau");
@@ -166,7 +164,7 @@ namespace Weldments.Tests
         {
             Host.NewWindow();
             var (tube1, tube2) = Pair((a, b, c, d, e, f) => Insert("InsertTubeDrawValidate", a, b, c, d, e, f), 1, 1, 0);
-            Assert.Equal("round", Tag(End(tube1, Corner), "profil"));
+            Assert.Equal("round", Host.Tag(End(tube1, Corner), "profil"));
             double r = 0.0213 / 2;
 
             PickCorner(tube1, tube2);
@@ -262,7 +260,7 @@ namespace Weldments.Tests
             Assert.Empty(Host.Execute(P + "JunctionTubeDroitT"));
             AssertEnd(End(tube1, Corner), 0.98, 0, 0, 1, 0, 0, "T");
             Assert.Equal(volume2, tube2.Shape.Volume, 12);
-            Assert.Equal("null", Tag(End(tube2, Point.Create(1, 1, 0)), "coupe"));
+            Assert.Equal("null", Host.Tag(End(tube2, Point.Create(1, 1, 0)), "coupe"));
         }
 
         [Fact]
@@ -295,7 +293,7 @@ namespace Weldments.Tests
             double r = 0.0213 / 2;
             AssertEnd(End(round1, corner), 1 + r, 0, 1, 1, 0, 0, "DroiteLong");
             AssertEnd(End(round2, corner), 1, r, 1, 0, -1, 0, "DroiteCourt");
-            Assert.Equal("round", Tag(End(round2, corner), "profil"));
+            Assert.Equal("round", Host.Tag(End(round2, corner), "profil"));
         }
 
         [Fact]
@@ -337,7 +335,7 @@ namespace Weldments.Tests
             Assert.Equal(new[] { "monaxe", "cross", "vector", "vector1" }, Host.MainPart.DatumLines.Select(l => l.Name));
             Assert.Equal(2, Host.MainPart.DatumPlanes.Count(p => p.Name == "plan median"));
             Assert.Equal(2, Host.MainPart.Curves.Count(c => c.Shape.Geometry is Line l && l.Direction.IsParallel(Direction.DirZ)));
-            Assert.Equal("Biseau", Tag(End(tube2, Corner), "coupe"));
+            Assert.Equal("Biseau", Host.Tag(End(tube2, Corner), "coupe"));
 
             IDesignBody tube3 = Square(0, 0, 1, 1, 0, 1), tube4 = Square(1, 0, 1, 1, 1, 1);
             Point corner = Point.Create(1, 0, 1);
@@ -347,7 +345,7 @@ namespace Weldments.Tests
             Assert.Empty(Host.Execute(P + "JunctionBiseauTaperFacesAngle_test"));
             var sent = SpaceClaim.Api.V22.Unsupported.ScriptEnvironment.Commands.Skip(before).Select(s => s.Substring(9, 12));
             Assert.Equal(new[] { "OffsetFaces.", "DatumPlaneCr", "Move.OrientT" }, sent);
-            Assert.Equal("Biseau", Tag(End(tube3, corner), "coupe"));
+            Assert.Equal("Biseau", Host.Tag(End(tube3, corner), "coupe"));
             Assert.True(tube3.Shape.Volume > volume);   // the script's offset carries the end out; the turn is only recorded
         }
 
@@ -366,7 +364,7 @@ namespace Weldments.Tests
                 end1.SetTextAttribute("profil", "");
                 Host.Select(end1, end2);
                 Assert.Empty(Host.Execute(P + command));
-                Assert.Equal(new[] { "oui", "square", coupe1, "oui", "square", coupe2 }, new[] { end1, end2 }.SelectMany(f => new[] { Tag(f, "facetoconnect"), Tag(f, "profil"), Tag(f, "coupe") }));
+                Assert.Equal(new[] { "oui", "square", coupe1, "oui", "square", coupe2 }, new[] { end1, end2 }.SelectMany(f => new[] { Host.Tag(f, "facetoconnect"), Host.Tag(f, "profil"), Host.Tag(f, "coupe") }));
             }
             Assert.Equal("square", JunctionType(tube2));
 
@@ -397,7 +395,7 @@ namespace Weldments.Tests
         {
             Host.NewWindow();
             var (tube1, tube2) = Pair(Square, 1, 1, 0);
-            var tagged = new[] { tube1, tube2 }.SelectMany(b => b.Faces).Where(f => Tag(f, "coupe") != null).ToList();
+            var tagged = new[] { tube1, tube2 }.SelectMany(b => b.Faces).Where(f => Host.Tag(f, "coupe") != null).ToList();
             Assert.Equal(4, tagged.Count);
 
             Host.Execute(P + "JunctionAttributesShow");
@@ -411,8 +409,8 @@ namespace Weldments.Tests
 
             Host.Select(End(tube1, Corner), End(tube2, Corner));
             Host.Execute(P + "JunctionAttributesDelete");
-            Assert.Null(Tag(End(tube1, Corner), "coupe"));
-            Assert.Equal("null", Tag(End(tube2, Corner), "coupe"));
+            Assert.Null(Host.Tag(End(tube1, Corner), "coupe"));
+            Assert.Equal("null", Host.Tag(End(tube2, Corner), "coupe"));
         }
 
         [Fact]
@@ -422,9 +420,9 @@ namespace Weldments.Tests
             var (tube1, tube2) = Pair(Square, 1, 1, 0);
             Host.Select(End(tube1, Corner), tube2);
             Host.Execute(P + "AddJunctionRefFace");
-            Assert.Equal("oui", Tag(End(tube1, Corner), "ref"));
-            Assert.Single(tube1.Faces, f => Tag(f, "ref") != null);
-            Assert.DoesNotContain(tube2.Faces, f => Tag(f, "ref") != null);
+            Assert.Equal("oui", Host.Tag(End(tube1, Corner), "ref"));
+            Assert.Single(tube1.Faces, f => Host.Tag(f, "ref") != null);
+            Assert.DoesNotContain(tube2.Faces, f => Host.Tag(f, "ref") != null);
         }
 
         #endregion

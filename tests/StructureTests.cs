@@ -6,6 +6,7 @@ using SpaceClaim.Api.V22;
 using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.Api.V22.Modeler;
 using SpaceClaim.Api.V22.Unsupported;
+using SpaceClaim.Host;
 using Xunit;
 using Forms = System.Windows.Forms;
 
@@ -45,9 +46,6 @@ namespace Weldments.Tests
             Assert.Equal(0.5, box.Center.Y, 6);
         }
 
-        static string Prop(IComponent c, string name) =>
-            c.Content.Master.CustomProperties.TryGetValue(name, out var p) ? p.Value.ToString() : null;
-
         static List<string> Run(string command) => Host.Execute(Prefix + command);
 
         static List<string> NewScripts(Action action)
@@ -65,8 +63,6 @@ namespace Weldments.Tests
             settings.GetProperty(name).SetValue(current, value);
         }
 
-        static IEnumerable<Forms.Control> Flatten(Forms.Control c) => new[] { c }.Concat(c.Controls.Cast<Forms.Control>().SelectMany(Flatten));
-
         /// <summary>Runs an action; the user fills in each dialog it opens, once it is shown, and presses the named button.</summary>
         static void Answering(string button, Action<Forms.Form> fill, Action action)
         {
@@ -80,7 +76,7 @@ namespace Weldments.Tests
                         return;
                     shown = 0;
                     // the dialog gets the answer (Cancel after three tries); a message box it raises gets its first button
-                    var buttons = Flatten(dialog).OfType<Forms.Button>().ToList();
+                    var buttons = HostProgram.Flatten(dialog).OfType<Forms.Button>().ToList();
                     Func<string, Forms.Button> named = text => buttons.FirstOrDefault(b => b.Text == text || b.Text == "&" + text);
                     var target = named(button) != null && ++tries <= 3 ? named(button) : named("Cancel") ?? buttons.First();
                     if (target == named(button))
@@ -134,7 +130,7 @@ namespace Weldments.Tests
             try
             {
                 // the user types the file's path and opens it
-                Answering("Open", dialog => Flatten(dialog).OfType<Forms.ComboBox>().First(c => c.GetType() == typeof(Forms.ComboBox) && c.DropDownStyle == Forms.ComboBoxStyle.DropDown).Text = path, () => Command.Execute(Prefix + "OpenSTEP"));
+                Answering("Open", dialog => HostProgram.Flatten(dialog).OfType<Forms.ComboBox>().First(c => c.GetType() == typeof(Forms.ComboBox) && c.DropDownStyle == Forms.ComboBoxStyle.DropDown).Text = path, () => Command.Execute(Prefix + "OpenSTEP"));
             }
             finally
             {
@@ -166,12 +162,12 @@ namespace Weldments.Tests
             Assert.All(tubes, c =>
             {
                 Assert.Equal("Tube carré_40x40x3", c.Content.Master.Name);
-                Assert.Equal("40x40x3", Prop(c, "ProfilSection"));
-                Assert.Equal("Tube carré", Prop(c, "ProfilName"));
-                Assert.Equal("tube", Prop(c, "classification"));
+                Assert.Equal("40x40x3", Host.Prop(c, "ProfilSection"));
+                Assert.Equal("Tube carré", Host.Prop(c, "ProfilName"));
+                Assert.Equal("tube", Host.Prop(c, "classification"));
             });
             var plate = Host.Components.Single(c => c.Content.Master.Name == "plate");
-            Assert.Null(Prop(plate, "classification"));
+            Assert.Null(Host.Prop(plate, "classification"));
             Assert.Equal(200000, plate.Content.Bodies.First().Shape.Volume * 1e9, 0);
         }
 
@@ -248,10 +244,10 @@ namespace Weldments.Tests
             string Layer(IComponent c) => c.GetDescendants<IDesignBody>().Single().Layer.Name;
             Assert.Empty(Host.MainPart.Bodies);
             Assert.Equal("tube", Layer(C("loose")));
-            Assert.Equal("tube", Prop(C("loose"), "classification"));
-            Assert.Equal("Tube carré", Prop(C("loose"), "ProfilName"));
+            Assert.Equal("tube", Host.Prop(C("loose"), "classification"));
+            Assert.Equal("Tube carré", Host.Prop(C("loose"), "ProfilName"));
             Assert.Equal("sheet", Layer(C("plate")));
-            Assert.Equal("sheet", Prop(C("plate"), "classification"));
+            Assert.Equal("sheet", Host.Prop(C("plate"), "classification"));
             Assert.Equal("divers", Layer(C("block")));
             Assert.Equal("tube", Layer(C("rond")));
             Assert.Equal("divers", Layer(C("rond hors catalogue")));
@@ -275,8 +271,8 @@ namespace Weldments.Tests
             var parts = Host.Components.Select(c => c.Template).Distinct().ToList();
             Assert.Equal(2, parts.Count);
             AssertStandsForTheSecondTube(Host.Components[1]);
-            Assert.All(Host.Components, c => Assert.Equal("Tube carré", Prop(c, "ProfilName")));
-            Assert.All(Host.Components, c => Assert.Equal("tube", Prop(c, "classification")));
+            Assert.All(Host.Components, c => Assert.Equal("Tube carré", Host.Prop(c, "ProfilName")));
+            Assert.All(Host.Components, c => Assert.Equal("tube", Host.Prop(c, "classification")));
         }
 
         [Fact]
@@ -291,13 +287,13 @@ namespace Weldments.Tests
             Run("NomenclaturePartWeldmentC");
 
             Assert.Equal("Tube carré_40x40x3_L1020", first.Content.Master.Name);
-            Assert.Equal("1020", Prop(first, "Longueur"));
-            Assert.Equal(new[] { "45", "90" }, new[] { Prop(first, "Angle1"), Prop(first, "Angle2") }.OrderBy(a => a));
+            Assert.Equal("1020", Host.Prop(first, "Longueur"));
+            Assert.Equal(new[] { "45", "90" }, new[] { Host.Prop(first, "Angle1"), Host.Prop(first, "Angle2") }.OrderBy(a => a));
             var half = Host.Components[2];
             Assert.Equal("Tube carré_40x40x3_L500", half.Content.Master.Name);
-            Assert.Equal("500", Prop(half, "Longueur"));
-            Assert.Equal("90", Prop(half, "Angle1"));
-            Assert.Equal("90", Prop(half, "Angle2"));
+            Assert.Equal("500", Host.Prop(half, "Longueur"));
+            Assert.Equal("90", Host.Prop(half, "Angle1"));
+            Assert.Equal("90", Host.Prop(half, "Angle2"));
         }
 
         [Fact]
@@ -315,11 +311,11 @@ namespace Weldments.Tests
 
             var names = Host.Components.Select(c => c.Content.Master.Name).ToList();
             Assert.Equal(new[] { "Tube carré_40x40x3-L1000", "Tube rectangle_50x30x3-L800", "plat-L600" }, names);
-            Assert.Equal("Tube carré", Prop(Host.Components[0], "ProfilName"));
-            Assert.Equal("Tube rectangle", Prop(Host.Components[1], "ProfilName"));
-            Assert.Equal("1000", Prop(Host.Components[0], "Longueur"));
-            Assert.Equal("90", Prop(Host.Components[0], "Angle1"));
-            Assert.Null(Prop(Host.Components[2], "ProfilName"));
+            Assert.Equal("Tube carré", Host.Prop(Host.Components[0], "ProfilName"));
+            Assert.Equal("Tube rectangle", Host.Prop(Host.Components[1], "ProfilName"));
+            Assert.Equal("1000", Host.Prop(Host.Components[0], "Longueur"));
+            Assert.Equal("90", Host.Prop(Host.Components[0], "Angle1"));
+            Assert.Null(Host.Prop(Host.Components[2], "ProfilName"));
         }
 
         [Fact]
@@ -330,9 +326,9 @@ namespace Weldments.Tests
             Host.Select(ends);
             Run("IdentifyProfilJunction");
 
-            Assert.Equal("square", Prop(Host.Components[0], "JunctionType"));
-            Assert.Equal("square", Prop(Host.Components[1], "JunctionType"));
-            Assert.Null(Prop(Host.Components[2], "JunctionType"));
+            Assert.Equal("square", Host.Prop(Host.Components[0], "JunctionType"));
+            Assert.Equal("square", Host.Prop(Host.Components[1], "JunctionType"));
+            Assert.Null(Host.Prop(Host.Components[2], "JunctionType"));
         }
 
         #endregion
@@ -345,9 +341,9 @@ namespace Weldments.Tests
             ThreeTubes();
             Run("SheetMetalQty5");
 
-            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Prop(c, "Qty")));
-            Assert.Equal(new[] { null, "True", null }, Host.Components.Select(c => Prop(c, "Occ")));
-            Assert.All(Host.Components, c => Assert.Equal("ok", Prop(c, "done")));
+            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
+            Assert.Equal(new[] { null, "True", null }, Host.Components.Select(c => Host.Prop(c, "Occ")));
+            Assert.All(Host.Components, c => Assert.Equal("ok", Host.Prop(c, "done")));
             Assert.All(Host.Components, c => Assert.Equal("Tube carré_40x40x3", c.Name));
 
             // a document of loose bodies only is first put into components by a script
@@ -370,7 +366,7 @@ namespace Weldments.Tests
                 SetSetting("CB_qty_nameText", false);
             }
             Assert.Equal(new[] { "qty2", "qty2", "qty1" }, Host.Components.Select(c => c.Name));
-            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Prop(c, "Qty")));
+            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
         }
 
         [Fact]
@@ -380,9 +376,9 @@ namespace Weldments.Tests
             CustomPartProperty.Create(Host.Components[2].Content.Master, "Occ", "True");
             Run("WeldmentQty");
 
-            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Prop(c, "Qty")));
-            Assert.Equal(new[] { null, "True", null }, Host.Components.Select(c => Prop(c, "Occ")));
-            Assert.All(Host.Components, c => Assert.Equal("ok", Prop(c, "done")));
+            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
+            Assert.Equal(new[] { null, "True", null }, Host.Components.Select(c => Host.Prop(c, "Occ")));
+            Assert.All(Host.Components, c => Assert.Equal("ok", Host.Prop(c, "done")));
         }
 
         [Fact]
@@ -391,9 +387,9 @@ namespace Weldments.Tests
             ThreeTubes();
             Run("WeldmentQtySimple");
 
-            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Prop(c, "Qty")));
+            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
             Assert.Equal(new[] { "qty2", "qty2", "qty1" }, Host.Components.Select(c => c.Name));
-            Assert.Equal("True", Prop(Host.Components[1], "Occ"));
+            Assert.Equal("True", Host.Prop(Host.Components[1], "Occ"));
             Assert.Empty(Host.MainPart.Bodies);
         }
 
@@ -405,8 +401,8 @@ namespace Weldments.Tests
             ThreeTubes();
             Run(command);
 
-            Assert.Equal(new[] { "2", null, "1" }, Host.Components.Select(c => Prop(c, "Qty")));
-            Assert.All(Host.Components, c => Assert.Null(Prop(c, "done")));
+            Assert.Equal(new[] { "2", null, "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
+            Assert.All(Host.Components, c => Assert.Null(Host.Prop(c, "done")));
         }
 
         [Fact]
@@ -416,7 +412,7 @@ namespace Weldments.Tests
             Run("SheetMetalQty5");
             Run("WeldmentQtySym");
 
-            Assert.All(Host.Components, c => Assert.Null(Prop(c, "Qty")));
+            Assert.All(Host.Components, c => Assert.Null(Host.Prop(c, "Qty")));
             var copies = Host.MainPart.Bodies;
             Assert.Equal(3, copies.Count);
             Assert.All(copies, b => Assert.Equal("copy draw direct", b.Name));
@@ -447,8 +443,8 @@ namespace Weldments.Tests
             Run("CalculBodyQtySymDuplicateVertexTEST");
 
             Assert.Equal(new[] { "qty2", "qty2", "Tube carré_40x40x3" }, Host.Components.Select(c => c.Name));
-            Assert.Equal(new[] { null, "2", "1" }, Host.Components.Select(c => Prop(c, "Qty")));
-            Assert.Equal("True", Prop(Host.Components[1], "Occ"));
+            Assert.Equal(new[] { null, "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
+            Assert.Equal("True", Host.Prop(Host.Components[1], "Occ"));
         }
 
         [Theory]
@@ -465,8 +461,8 @@ namespace Weldments.Tests
             Assert.Equal(3, Host.Components.Length);
             var instance = Host.Components[2];
             AssertStandsForTheSecondTube(instance);
-            Assert.Equal("2", Prop(instance, "Qty"));
-            Assert.Equal("1", Prop(Host.Components[1], "Qty"));
+            Assert.Equal("2", Host.Prop(instance, "Qty"));
+            Assert.Equal("1", Host.Prop(Host.Components[1], "Qty"));
         }
 
         [Fact]
@@ -480,7 +476,7 @@ namespace Weldments.Tests
             Assert.True(second.IsDeleted);
             var instance = Host.Components[2];
             AssertStandsForTheSecondTube(instance);
-            Assert.All(Host.Components, c => Assert.Equal("ok", Prop(c, "done")));
+            Assert.All(Host.Components, c => Assert.Equal("ok", Host.Prop(c, "done")));
         }
 
         [Fact]
@@ -516,9 +512,9 @@ namespace Weldments.Tests
             Loose("plate", Plate(0.4, 0.05, 0.01)).Layer = tube;
             Run("BreakStructure");
             Run("WeldmentQty");
-            Assert.Equal(new[] { "2", "2", "1", "1", "2", "2", "1" }, Host.Components.Select(c => Prop(c, "Qty")));
+            Assert.Equal(new[] { "2", "2", "1", "1", "2", "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
             Run("SheetMetalQty5");
-            Assert.Equal(new[] { "2", "2", "1", "1", "2", "2", "1" }, Host.Components.Select(c => Prop(c, "Qty")));
+            Assert.Equal(new[] { "2", "2", "1", "1", "2", "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
         }
 
         #endregion

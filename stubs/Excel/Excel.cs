@@ -21,9 +21,7 @@ namespace Microsoft.Office.Interop.Excel
         public Workbooks Workbooks { get; }
         public bool Visible { get; set; }
         public Sheets Worksheets => Workbooks.Count > 0 ? Workbooks[Workbooks.Count].Worksheets : null;
-        public Workbook ActiveWorkbook => Workbooks.Count > 0 ? Workbooks[Workbooks.Count] : null;
         public string Version => "16.0";
-        public void Quit() => Started.Remove(this);
 
         /// <summary>The cells of every sheet, one line a filled cell.</summary>
         public string Show() => string.Join(Environment.NewLine, Workbooks.All.SelectMany(w => w.Worksheets.All).SelectMany(s => s.Describe()));
@@ -53,8 +51,6 @@ namespace Microsoft.Office.Interop.Excel
         }
         public Application Application { get; }
         public Sheets Worksheets { get; }
-        public string SavedAs { get; private set; }
-        public void SaveAs(object fileName) => SavedAs = fileName?.ToString();
         public void Close(object saveChanges = null) { }
     }
 

@@ -193,9 +193,9 @@ namespace SpaceClaim.Host
             {
                 case ComboBoxState combo:
                     int i = combo.Items.IndexOf(value);
-                    if (i < 0 && !combo.IsEditable)
+                    if (i < 0)
                         throw new ArgumentException($"{name}: not an item: {value} (items: {string.Join(", ", combo.Items)})");
-                    c.ControlState = ComboBoxState.CreateFixed(combo.Items, Math.Max(i, 0));
+                    c.ControlState = ComboBoxState.CreateFixed(combo.Items, i);
                     c.Text = value;
                     break;
                 case SpinBoxState spin:
@@ -411,7 +411,8 @@ namespace SpaceClaim.Host
             }
         }
 
-        static IEnumerable<Forms.Control> Flatten(Forms.Control c) => new[] { c }.Concat(c.Controls.Cast<Forms.Control>().SelectMany(Flatten));
+        /// <summary>The control and all the controls inside it.</summary>
+        public static IEnumerable<Forms.Control> Flatten(Forms.Control c) => new[] { c }.Concat(c.Controls.Cast<Forms.Control>().SelectMany(Flatten));
 
         T WithDialogs<T>(Func<T> action) where T : class => AnsweringDialogs(action, text =>
         {

@@ -102,7 +102,6 @@ namespace SpaceClaim.Api.V22.Geometry
         public bool IsReversed => false;
         public Point StartPoint => Geometry.Evaluate(Bounds.Start).Point;
         public Point EndPoint => Geometry.Evaluate(Bounds.End).Point;
-        public Point MidPoint => Geometry.Evaluate(Bounds.GetParameter(0.5)).Point;
         public double Length => Geometry is Circle c ? c.Radius * Math.Abs(Bounds.Span) : Math.Abs(Bounds.Span);
         public bool ContainsParam(double t) => Bounds.Contains(t);
         public CurveEvaluation ProjectPoint(Point p)

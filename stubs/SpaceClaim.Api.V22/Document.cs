@@ -135,7 +135,6 @@ namespace SpaceClaim.Api.V22
     {
         readonly T target;
         internal Moniker(T target) { this.target = target; }
-        public T Resolve(Document document) => target.IsDeleted ? null : target;
         public override string ToString() => "#" + RuntimeIdentity(target);
         static int RuntimeIdentity(object o) => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o);
     }
@@ -183,7 +182,6 @@ namespace SpaceClaim.Api.V22
         {
             deleted = true;
             parent?.children.Remove(this);
-            Document?.Record("Delete " + GetType().Name);
         }
     }
 
@@ -228,7 +226,6 @@ namespace SpaceClaim.Api.V22
 
     public class Document
     {
-        static readonly List<Document> documents = new List<Document>();
         readonly List<Part> parts = new List<Part>();
         readonly List<Layer> layers = new List<Layer>();
 
@@ -237,7 +234,6 @@ namespace SpaceClaim.Api.V22
 
         Document()
         {
-            documents.Add(this);
             layers.Add(new Layer(this, "Layer0", Color.Gray));
         }
 
@@ -275,20 +271,16 @@ namespace SpaceClaim.Api.V22
 
         public static Document Load(string path, ImportOptions options) => Load(path);
 
-        public static ICollection<Document> AllDocuments => documents.ToList();
         public Part MainPart { get; internal set; }
         public ICollection<Part> Parts => parts.Where(p => !p.IsDeleted).ToList();
         public ICollection<Layer> Layers => layers.ToList();
         public Layer DefaultLayer => layers[0];
         public string Path { get; set; } = "";
-        public bool IsModified { get; internal set; }
         public IDictionary<string, CustomProperty> CustomProperties { get; } = new Dictionary<string, CustomProperty>();
-        public ICollection<DrawingSheet> DrawingSheets { get; } = new List<DrawingSheet>();
 
         internal void AddPart(Part p) => parts.Add(p);
         internal void AddLayer(Layer l) => layers.Add(l);
         internal void RemoveLayer(Layer l) => layers.Remove(l);
-        internal void Record(string what) => IsModified = true;
 
         public Layer GetLayer(string name) => layers.FirstOrDefault(l => l.Name == name);
 
@@ -298,7 +290,6 @@ namespace SpaceClaim.Api.V22
             Journal.Add("Save " + path);
         }
 
-        public void Close() => documents.Remove(this);
     }
 
     public class CustomProperty
@@ -336,7 +327,6 @@ namespace SpaceClaim.Api.V22
         public override Document Document => document;
         public new Part Master => this;
         public string Name { get => name; set => name = value; }
-        public string DisplayName => name;
         public PartType Type => children.Any(c => c is Component) ? PartType.Assembly : children.Any(c => c is DesignBody || c is DesignCurve) ? PartType.Body : PartType.Empty;
         public ICollection<DesignBody> Bodies => children.OfType<DesignBody>().ToList();
         public ICollection<Component> Components => children.OfType<Component>().ToList();
@@ -344,7 +334,6 @@ namespace SpaceClaim.Api.V22
         public ICollection<DatumPlane> DatumPlanes => children.OfType<DatumPlane>().ToList();
         public ICollection<DatumLine> DatumLines => children.OfType<DatumLine>().ToList();
         public ICollection<CoordinateSystem> CoordinateSystems => children.OfType<CoordinateSystem>().ToList();
-        public ICollection<Note> Notes => children.OfType<Note>().ToList();
         public ICollection<Table> Tables => children.OfType<Table>().ToList();
         public IDictionary<string, CustomPartProperty> CustomProperties { get; } = new Dictionary<string, CustomPartProperty>();
         /// <summary>The sheet-metal aspect of a part created as sheet metal, else null.</summary>
@@ -475,7 +464,6 @@ namespace SpaceClaim.Api.V22
 
         public static Component Create(Part parent, Part template) => new Component(parent, template);
         public static Component CreateFromFile(Part parent, string path, ImportOptions options) => ComponentFiles.Import(parent, path, options);
-        public static Component CreateCopy(Part parent, Part template, Matrix placement) => new Component(parent, template) { placement = placement };
 
         public new Component Master => this;
         public Part Template { get; internal set; }
@@ -487,7 +475,6 @@ namespace SpaceClaim.Api.V22
         public void Transform(Matrix trans) => placement = trans * placement;
         internal override IEnumerable<IDocObject> ChildObjects => new IDocObject[] { Content };
         public IComponent GetOccurrence(IDocObject context) => this;
-        public void ReplaceTemplate(Part template) => Template = template;
         public override IDocObject Copy() => new Component((Part)parent, Template) { placement = placement };
         public override string ToString() => "Component " + Name;
     }
@@ -506,7 +493,6 @@ namespace SpaceClaim.Api.V22
         public Color Color { get; set; }
         public bool IsVisible { get; private set; } = true;
         public void SetVisible(IAppearanceContext context, bool visible) => IsVisible = visible;
-        public bool GetVisible(IAppearanceContext context) => IsVisible;
         public void Delete() => document.RemoveLayer(this);
         public override string ToString() => Name;
     }
@@ -681,7 +667,6 @@ namespace SpaceClaim.Api.V22
         public string Name { get; set; }
         public bool IsVisible { get; private set; } = true;
         public void SetVisibility(IAppearanceContext context, bool? visible) => IsVisible = visible ?? true;
-        public bool GetVisibility(IAppearanceContext context) => IsVisible;
         public void Transform(Matrix trans) => Shape = Curves.Transform(shape, trans);
         public override IDocObject Copy() => new DesignCurve((Part)parent, shape) { Layer = Layer, color = color };
         public override string ToString() => "DesignCurve " + shape;
@@ -743,11 +728,6 @@ namespace SpaceClaim.Api.V22
         public void Transform(Matrix trans) => Frame = trans * Frame;
     }
 
-    public class Note : DocObject
-    {
-        internal Note(Part parent, string text) : base(parent) { Text = text; }
-        public string Text { get; set; }
-    }
 
     #endregion
 

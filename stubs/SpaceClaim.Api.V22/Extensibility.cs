@@ -81,7 +81,6 @@ namespace SpaceClaim.Api.V22.Extensibility
         public string Category { get; }
         public string Name { get; }
         public abstract string GetValue(IDocObject obj);
-        public virtual bool IsReadOnly => true;
         public virtual bool SetValue(IDocObject obj, string value) => false;
         public virtual ICollection<string> AllowableValues => null;
     }
@@ -94,7 +93,6 @@ namespace SpaceClaim.Api.V22.Extensibility
     public abstract class SimplePropertyDisplay : PropertyDisplay
     {
         protected SimplePropertyDisplay(string category, string name) : base(category, name) { }
-        public override bool IsReadOnly => false;
         public abstract override bool SetValue(IDocObject obj, string value);
     }
 

@@ -14,9 +14,7 @@ namespace SpaceClaim.Api.V22.Geometry
 
         public static int CompareLengths(double a, double b) => Math.Abs(a - b) <= LinearResolution ? 0 : a.CompareTo(b);
         public static bool LengthIsPositive(double a) => a > LinearResolution;
-        public static bool LengthIsZero(double a) => Math.Abs(a) <= LinearResolution;
         public static bool Equals(double a, double b) => Math.Abs(a - b) <= LinearResolution;
-        public static bool AngleIsZero(double a) => Math.Abs(a) <= AngularResolution;
     }
 
     public struct Vector
@@ -47,13 +45,11 @@ namespace SpaceClaim.Api.V22.Geometry
         public override string ToString() => $"({x:0.######}, {y:0.######}, {z:0.######})";
     }
 
-    /// <summary>A point where a surface meets a curve: its evaluation on each.</summary>
+    /// <summary>A point where a surface meets a curve.</summary>
     public class IntPoint<TA, TB>
     {
-        internal IntPoint(Point point, TA a, TB b) { Point = point; EvaluationA = a; EvaluationB = b; }
+        internal IntPoint(Point point) { Point = point; }
         public Point Point { get; }
-        public TA EvaluationA { get; }
-        public TB EvaluationB { get; }
     }
 
     public struct Direction
@@ -153,10 +149,7 @@ namespace SpaceClaim.Api.V22.Geometry
     public struct Box
     {
         readonly Point min, max;
-        readonly bool isEmpty;
-        Box(Point min, Point max) { this.min = min; this.max = max; isEmpty = false; }
-        public static Box Empty => default(Box).WithEmpty();
-        Box WithEmpty() => this;
+        Box(Point min, Point max) { this.min = min; this.max = max; }
         public static Box Create(Point a, Point b) => new Box(
             Point.Create(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Min(a.Z, b.Z)),
             Point.Create(Math.Max(a.X, b.X), Math.Max(a.Y, b.Y), Math.Max(a.Z, b.Z)));
@@ -169,17 +162,10 @@ namespace SpaceClaim.Api.V22.Geometry
                 Point.Create(list.Min(p => p.X), list.Min(p => p.Y), list.Min(p => p.Z)),
                 Point.Create(list.Max(p => p.X), list.Max(p => p.Y), list.Max(p => p.Z)));
         }
-        public bool IsEmpty => min == max && min == Point.Origin && !isEmpty;
         public Point MinCorner => min;
         public Point MaxCorner => max;
         public Point Center => Point.Create((min.X + max.X) / 2, (min.Y + max.Y) / 2, (min.Z + max.Z) / 2);
         public Vector Size => max - min;
-        public Point[] Corners => new[]
-        {
-            min, Point.Create(max.X, min.Y, min.Z), Point.Create(min.X, max.Y, min.Z), Point.Create(max.X, max.Y, min.Z),
-            Point.Create(min.X, min.Y, max.Z), Point.Create(max.X, min.Y, max.Z), Point.Create(min.X, max.Y, max.Z), max
-        };
-        public static Box operator |(Box a, Box b) => Create(new[] { a.min, a.max, b.min, b.max });
         public override string ToString() => $"{min} - {max}";
     }
 
@@ -221,7 +207,6 @@ namespace SpaceClaim.Api.V22.Geometry
             return new Matrix(r, o - rot.Apply(o));
         }
 
-        public static Matrix CreateScale(double s) => new Matrix(new double[] { s, 0, 0, 0, s, 0, 0, 0, s }, Vector.Zero);
 
         Vector Apply(Vector v)
         {
@@ -236,7 +221,6 @@ namespace SpaceClaim.Api.V22.Geometry
         }
         public bool HasTranslation => Translation.Magnitude > Accuracy.LinearResolution;
         public bool IsIdentity => !HasRotation && !HasTranslation;
-        public double Scale => Math.Pow(Math.Abs(Determinant), 1.0 / 3);
         double Determinant { get { var a = M; return a[0] * (a[4] * a[8] - a[5] * a[7]) - a[1] * (a[3] * a[8] - a[5] * a[6]) + a[2] * (a[3] * a[7] - a[4] * a[6]); } }
 
         public Matrix Inverse
@@ -312,7 +296,6 @@ namespace SpaceClaim.Api.V22.Geometry
         public Direction DirX => set ? dirX : Direction.DirX;
         public Direction DirY => set ? dirY : Direction.DirY;
         public Direction DirZ => set ? Direction.Cross(dirX, dirY) : Direction.DirZ;
-        public Direction[] Axes => new[] { DirX, DirY, DirZ };
         public override string ToString() => $"Frame({Origin}, {DirX}, {DirY}, {DirZ})";
     }
 
@@ -558,8 +541,6 @@ namespace SpaceClaim.Api.V22.Geometry
         Plane(Frame frame) { Frame = frame; }
         public static Plane Create(Frame frame) => new Plane(frame);
         public static readonly Plane PlaneXY = new Plane(Frame.World);
-        public static Plane PlaneYZ => new Plane(Frame.Create(Point.Origin, Direction.DirY, Direction.DirZ));
-        public static Plane PlaneZX => new Plane(Frame.Create(Point.Origin, Direction.DirZ, Direction.DirX));
         public Frame Frame { get; }
         public Plane Geometry => this;
         public override SurfaceEvaluation Evaluate(PointUV uv) =>
@@ -575,8 +556,6 @@ namespace SpaceClaim.Api.V22.Geometry
             point = p ?? Point.Origin;
             return p != null;
         }
-        public bool ContainsPoint(Point p) => Math.Abs(SignedDistance(p)) < 1e-7;
-        public bool IsCoincident(Plane other) => Frame.DirZ.IsParallel(other.Frame.DirZ) && ContainsPoint(other.Frame.Origin);
     }
 
     public class Cylinder : Surface

@@ -510,10 +510,7 @@ namespace SpaceClaim.Api.V22.Modeler
             foreach (Face f in FreeFaces)
                 faces.Add(f);
             foreach (Edge e in edges)
-            {
                 e.StartVertex = VertexAt(e.StartPoint);
-                e.EndVertex = VertexAt(e.EndPoint);
-            }
         }
 
         Vertex VertexAt(Point p)
@@ -594,7 +591,6 @@ namespace SpaceClaim.Api.V22.Modeler
             }
         }
 
-        public double SurfaceArea => Faces.Sum(f => f.Area);
         public bool IsClosed => Pieces.Count > 0;
         public bool IsManifold => true;
         public bool IsDeleted { get; internal set; }
@@ -824,7 +820,6 @@ namespace SpaceClaim.Api.V22.Modeler
         public void Subtract(IEnumerable<Body> tools) => Calls.Add("Subtract");
         public void Subtract(Body tool) => Calls.Add("Subtract");
         public void Intersect(IEnumerable<Body> tools) => Calls.Add("Intersect");
-        public void Imprint(Body other) => Calls.Add("Imprint");
         public void RoundEdges(IEnumerable<KeyValuePair<Edge, EdgeRound>> rounds) => Calls.Add("RoundEdges");
 
         #endregion
@@ -865,7 +860,6 @@ namespace SpaceClaim.Api.V22.Modeler
         public Point StartPoint => Segment.StartPoint;
         public Point EndPoint => Segment.EndPoint;
         public Vertex StartVertex { get; internal set; }
-        public Vertex EndVertex { get; internal set; }
         public double Length => Segment.Length;
         public bool IsReversed => false;
         public List<ITrimmedCurve> Offset(Plane plane, double distance) => Segment.Offset(plane, distance);
@@ -903,7 +897,7 @@ namespace SpaceClaim.Api.V22.Modeler
         {
             var result = new List<IntPoint<SurfaceEvaluation, CurveEvaluation>>();
             if (Geometry is Plane plane && curve.Geometry is Line line && plane.TryIntersectLine(line, out Point p) && ContainsInPlane(p))
-                result.Add(new IntPoint<SurfaceEvaluation, CurveEvaluation>(p, plane.ProjectPoint(p), line.ProjectPoint(p)));
+                result.Add(new IntPoint<SurfaceEvaluation, CurveEvaluation>(p));
             return result;
         }
 
@@ -989,7 +983,6 @@ namespace SpaceClaim.Api.V22.Modeler
         public ICollection<Face> AdjacentFaces => Edges.SelectMany(e => e.Faces).Where(f => f != this).Distinct().ToList();
 
         /// <summary>The face's outward normal at a point.</summary>
-        internal Direction NormalAt(Point p) { var n = Geometry.ProjectPoint(p).Normal; return IsReversed ? -n : n; }
 
         PointUV Param(Point p)
         {

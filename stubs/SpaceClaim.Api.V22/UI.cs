@@ -131,12 +131,10 @@ namespace SpaceClaim.Api.V22
 
     public class ComboBoxState : ControlState
     {
-        ComboBoxState(IEnumerable<string> items, int selected, bool editable) { Items = items.ToList(); SelectedIndex = selected; IsEditable = editable; }
-        public static ComboBoxState CreateFixed(IEnumerable<string> items, int selectedIndex) => new ComboBoxState(items, selectedIndex, false);
-        public static ComboBoxState CreateEditable(IEnumerable<string> items, int selectedIndex) => new ComboBoxState(items, selectedIndex, true);
+        ComboBoxState(IEnumerable<string> items, int selected) { Items = items.ToList(); SelectedIndex = selected; }
+        public static ComboBoxState CreateFixed(IEnumerable<string> items, int selectedIndex) => new ComboBoxState(items, selectedIndex);
         public IList<string> Items { get; }
         public int SelectedIndex { get; }
-        public bool IsEditable { get; }
     }
 
     public class SpinBoxState : ControlState
@@ -269,7 +267,6 @@ namespace SpaceClaim.Api.V22
             set => active = value;
         }
 
-        public static ICollection<Window> AllWindows => windows.ToList();
         public Document Document { get; }
         public InteractionContext ActiveContext { get; }
         public DocObject Scene => Document.MainPart;
@@ -434,10 +431,8 @@ namespace SpaceClaim.Api.V22
                 c.Update();
         }
 
-        public static void ReportStatus(string message, StatusMessageType type, object context) => Console.WriteLine(type + ": " + message);
     }
 
-    public enum StatusMessageType { Information, Warning, Error }
 
     public static class Environment
     {
