@@ -153,11 +153,12 @@ namespace SpaceClaim.Api.V22.Examples
 
                 Body body = Body.ExtrudeProfile(profile, thickness);
 
-                Matrix matrix = Matrix.CreateMapping(frame);
+                Matrix matrix = Matrix.CreateMapping(Frame.Create(center, frame.DirX, frame.DirY));
+                body.Transform(matrix);
 
                 Part createPart = SpaceClaim.Api.V22.Part.Create(document, "plate_round");
                 Component component = SpaceClaim.Api.V22.Component.Create(root, createPart);
-                DesignBody designBody = DesignBody.Create(part, "plate", body);
+                DesignBody designBody = DesignBody.Create(createPart, "plate", body);
 
                 Command.Execute(PlatinePartCapsule.CommandName);
 

@@ -282,19 +282,30 @@ namespace Weldments.Tests
         }
 
         [Fact]
-        public void PlatinePartMakesARoundedPlateWithFourHolesAndStartsAgain()
+        public void PlatinePartPutsARoundedPlateWithFourHolesOnEachFaceInItsOwnComponentAndStartsAgain()
         {
             Host.NewWindow();
-            var foot = Face(Square(0, 0, 0, 0, 0, 1), 0, 0, -1);
+            var feet = new[] { Face(Square(0, 0, 0, 0, 0, 1), 0, 0, -1), Face(Square(0.3, 0, 0, 0.3, 0, 1), 0, 0, -1) };
             using (Boxes(("PlatinePartLongueur", 200), ("PlatinePartLargeur", 150), ("PlatinePartHauteur", 10), ("PlatinePartRayon", 20), ("PlatinePartDiameter", 20)))
             {
                 Tool tool = StartTool("PlatinePart", "PlatinePartValidate");
-                Host.Select(foot);
-                Assert.Equal(new[] { "En cours de dev..." }, Host.Execute(P + "PlatinePartValidate"));
-                var plate = Host.MainPart.Bodies.Single(b => b.Name == "plate");
-                // 200 x 150 less the four rounded corners (r 20) and four holes (d 20) at their centres
-                Assert.Equal(200 * 150 * 10 - 4 * (400 - Math.PI * 100) * 10 - 4 * Math.PI * 100 * 10, Mm3(plate), 1);
-                Assert.Equal("plate_round", Host.Components.Last().Content.Name);
+                foreach (var foot in feet)
+                {
+                    Host.Select(foot);
+                    Assert.Equal(new[] { "En cours de dev..." }, Host.Execute(P + "PlatinePartValidate"));
+                }
+                var plates = Host.Components.Where(c => c.Content.Name == "plate_round").Select(c => c.Content.Bodies.Single()).ToList();
+                Assert.Equal(2, plates.Count);
+                for (int i = 0; i < 2; i++)
+                {
+                    // 200 x 150 less the four rounded corners (r 20) and four holes (d 20) at their centres
+                    Assert.Equal(200 * 150 * 10 - 4 * (400 - Math.PI * 100) * 10 - 4 * Math.PI * 100 * 10, Mm3(plates[i]), 1);
+                    // under its foot's bottom face, centred on it
+                    Box box = plates[i].Shape.GetBoundingBox(Matrix.Identity);
+                    Assert.Equal(Point.Create(0.3 * i, 0, -0.005), box.Center);
+                    Assert.Equal(new[] { 10.0, 150, 200 }, new[] { box.Size.X, box.Size.Y, box.Size.Z }.Select(d => Math.Round(d * 1000, 6)).OrderBy(d => d));
+                }
+                Assert.DoesNotContain(Host.MainPart.Bodies, b => b.Name == "plate");
                 Assert.NotSame(tool, Window.ActiveWindow.ActiveTool);
                 Assert.Equal(tool.GetType(), Window.ActiveWindow.ActiveTool.GetType());
             }
