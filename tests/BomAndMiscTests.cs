@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -94,8 +93,6 @@ namespace Weldments.Tests
             return Component.Create(Host.MainPart, part);
         }
 
-        static ApplicationSettingsBase Settings =>
-            (ApplicationSettingsBase)Type.GetType("SpaceClaim.Api.V22.Examples.Properties.Settings, Weldments_v25r1").GetProperty("Default").GetValue(null);
 
         /// <summary>Executes a command and answers each message box with the given button; returns their texts.</summary>
         static List<string> Answer(Forms.DialogResult answer, string command)
@@ -257,14 +254,14 @@ namespace Weldments.Tests
             Host.MainPart.Document.Save(Path.Combine(Path.GetTempPath(), "Equerres.scdoc"));
             Assert.Equal(new[] { "Veuillez au préalable calculer la quantité" }, Export());
 
-            Settings["checkBoxQtySheetMetalPartsText"] = true;
+            Host.Settings["checkBoxQtySheetMetalPartsText"] = true;
             try
             {
                 Run("WeldmentQtySimple");
             }
             finally
             {
-                Settings["checkBoxQtySheetMetalPartsText"] = false;
+                Host.Settings["checkBoxQtySheetMetalPartsText"] = false;
             }
             Assert.Equal(new[] { "Veuillez au préalable ajouter les infos" }, Export());
 
@@ -533,7 +530,7 @@ namespace Weldments.Tests
                         else
                             File.Delete(file);
                 }
-                Assert.Equal(System.Drawing.Color.FromArgb(0x10, 0x20, 0x30), Settings["CB_colorText"]);
+                Assert.Equal(System.Drawing.Color.FromArgb(0x10, 0x20, 0x30), Host.Settings["CB_colorText"]);
                 var tubes = NewSquareTubes(1, 1, 0.6);
                 Run("BomAll");
                 Run("RapportTube");
@@ -541,32 +538,19 @@ namespace Weldments.Tests
             }
             finally
             {
-                Settings.Reload();
+                Host.Settings.Reload();
                 control.Dispose();
             }
-            Assert.Equal("6000", Settings["textBoxCostLongBarre"]);
+            Assert.Equal("6000", Host.Settings["textBoxCostLongBarre"]);
         }
 
         [Fact]
         public void PanelProfilPersoOpensAPanelOfThePersonalProfilesThenClosesIt()
         {
             Host.NewWindow();
-            string folder = Path.Combine(Path.GetTempPath(), "ProfilsPerso");
-            Directory.CreateDirectory(Path.Combine(folder, "tube_carre"));
-            foreach (string f in new[] { "tube_carre/40x40x3.stp", "mon profil.scdoc", "notes.txt" })
-                File.WriteAllText(Path.Combine(folder, f), "");
-            string old = (string)Settings["folderPerso"];
-            Settings["folderPerso"] = folder;
             Command command = Command.GetCommand("Weldments_v25r1.PanelProfilPerso");
-            try
-            {
+            using (Host.Library((Path.Combine("tube_carre", "40x40x3.stp"), ""), ("mon profil.scdoc", ""), ("notes.txt", "")))
                 Run("PanelProfilPerso");
-            }
-            finally
-            {
-                Settings["folderPerso"] = old;
-                Directory.Delete(folder, true);
-            }
             PanelTab tab = PanelTab.GetTabs(command).Single();
             Assert.True(command.IsChecked);
             Assert.Equal(Panel.Profils, tab.Panel);

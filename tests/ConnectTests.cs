@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using SpaceClaim.Api.V22;
 using SpaceClaim.Api.V22.Geometry;
@@ -97,15 +98,18 @@ namespace Weldments.Tests
             c.ControlState = SpinBoxState.Create(value, s.MinimumValue, s.MaximumValue);
         }
 
-        /// <summary>A main round tube 60.3x3.2 along X and a branch 33.7x2.6 coming down Y onto its side at x = 0.5; each
-        /// tube component carries an origin (the coordinate system the piquage commands read); the user clicks the branch's
-        /// round face near its foot, then the main tube's round face.</summary>
+        /// <summary>A main round tube 60.3x3.2 along X and a branch 33.7x2.6 coming down Y onto its side at x = 0.5, both
+        /// inserted from the library (sections of two circles); the user clicks the branch's round face near its foot, then
+        /// the main tube's round face.</summary>
         static IDesignBody[] Piquage()
         {
-            var main = Round("60.3x3.2", new[] { 0.0, 0, 0, 1, 0, 0 })[0];
-            var branch = Round("33.7x2.6", new[] { 0.5, 0.5, 0, 0.5, RMain, 0 })[0];
-            foreach (var c in Host.Components)
-                CoordinateSystem.Create(c.Template, "origine", Frame.World);
+            IDesignBody main, branch;
+            (string, string) Library(double d, double t) => (Path.Combine("profil_standard", "tube_rond", FormattableString.Invariant($"{d}x{t}.stp")), new StepFile().Arc(0, 0, d / 2, 0, 0).Arc(0, 0, d / 2 - t, 0, 0).ToString());
+            using (Host.Library(Library(60.3, 3.2), Library(33.7, 2.6)))
+            {
+                main = Tubes(W + "InsertTubeProfilValidate", W + "InsertTubeProfilType", "60.3x3.2", new[] { 0.0, 0, 0, 1, 0, 0 })[0];
+                branch = Tubes(W + "InsertTubeProfilValidate", W + "InsertTubeProfilType", "33.7x2.6", new[] { 0.5, 0.5, 0, 0.5, RMain, 0 })[0];
+            }
             Pick((Cylinder(branch), Point.Create(0.5, 0.035, RBranch)), (Cylinder(main), Point.Create(0.5, 0, RMain)));
             return new[] { main, branch };
         }

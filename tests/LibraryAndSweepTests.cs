@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using SpaceClaim.Api.V22;
@@ -36,27 +35,7 @@ namespace Weldments.Tests
                 c.ControlState = SpinBoxState.Create(double.Parse(text), spin.MinimumValue, spin.MaximumValue);
             else
                 Host.Set(command, text);
-            return new Undo(() => { c.ControlState = state; c.Text = old; });
-        }
-
-        /// <summary>Points the library folder setting at a temporary folder holding one placeholder file.</summary>
-        static IDisposable Library(string relativeFile, out string file)
-        {
-            var settings = (ApplicationSettingsBase)Type.GetType("SpaceClaim.Api.V22.Examples.Properties.Settings, Weldments_v25r1").GetProperty("Default").GetValue(null);
-            string old = (string)settings["folderPerso"];
-            string dir = Path.Combine(Path.GetTempPath(), "weldments-library-" + Guid.NewGuid().ToString("N"));
-            file = Path.Combine(dir, relativeFile);
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, "placeholder: not a model");
-            settings["folderPerso"] = dir;
-            return new Undo(() => { settings["folderPerso"] = old; Directory.Delete(dir, true); });
-        }
-
-        sealed class Undo : IDisposable
-        {
-            readonly Action action;
-            public Undo(Action action) { this.action = action; }
-            public void Dispose() => action();
+            return new Host.Undo(() => { c.ControlState = state; c.Text = old; });
         }
 
         /// <summary>Runs a tool command and returns the buttons of the tool guide it sets.</summary>
@@ -277,57 +256,80 @@ namespace Weldments.Tests
 
         #region F2: profiles from the library
 
+        /// <summary>A 40 x 40 mm square section with a hole of radius 15 mm drawn as two half circles, one each way.</summary>
+        static readonly StepFile Section = new StepFile().Polygon(-20, -20, 20, -20, 20, 20, -20, 20).Arc(0, 0, 15, 0, 180).Arc(0, 0, 15, 0, 180, false);
+
+        const double SectionArea = (1600 - Math.PI * 225) * 1e-6;
+
         [Theory]
-        [InlineData("Weldments_v25r1.InsertSquareProfil", "tube_carre", Square)]
-        [InlineData("Weldments_v25r1.InsertRectangleProfil", "tube_rectangle", "Weldments_v25r1.InsertRectangleProfilType")]
-        [InlineData("Weldments_v25r1.InsertTubeProfil", "tube_rond", "Weldments_v25r1.InsertTubeProfilType")]
-        [InlineData("Weldments_v25r1.InsertCorniereProfil", "corniere", "Weldments_v25r1.InsertCorniereProfilType")]
-        [InlineData("Weldments_v25r1.InsertCorniereRectangleProfil", "corniere_rectangle", "Weldments_v25r1.InsertCorniereRectangleProfilType")]
-        [InlineData("Weldments_v25r1.InsertHEAProfil", "HEA", "Weldments_v25r1.InsertHEAProfilType")]
-        [InlineData("Weldments_v25r1.InsertHEBProfil", "HEB", "Weldments_v25r1.InsertHEBProfilType")]
-        [InlineData("Weldments_v25r1.InsertIPEProfil", "IPE", "Weldments_v25r1.InsertIPEProfilType")]
-        [InlineData("Weldments_v25r1.InsertIPNProfil", "IPN", "Weldments_v25r1.InsertIPNProfilType")]
-        [InlineData("Weldments_v25r1.InsertUPNProfil", "UPN", "Weldments_v25r1.InsertUPNProfilType")]
-        public void LibraryProfileImportsItsStepFileAtTheCurveThenFindsNoSectionInTheEmptyPart(string tool, string folder, string sizes)
+        [InlineData("Weldments_v25r1.InsertSquareProfil", "tube_carre", Square, "Weldments_v25r1.InsertSquareBalayageType")]
+        [InlineData("Weldments_v25r1.InsertRectangleProfil", "tube_rectangle", "Weldments_v25r1.InsertRectangleProfilType", "Weldments_v25r1.InsertRectangleBalayage")]
+        [InlineData("Weldments_v25r1.InsertTubeProfil", "tube_rond", "Weldments_v25r1.InsertTubeProfilType", "Weldments_v25r1.InsertTubeBalayage")]
+        [InlineData("Weldments_v25r1.InsertCorniereProfil", "corniere", "Weldments_v25r1.InsertCorniereProfilType", "Weldments_v25r1.InsertCorniereBalayage")]
+        [InlineData("Weldments_v25r1.InsertCorniereRectangleProfil", "corniere_rectangle", "Weldments_v25r1.InsertCorniereRectangleProfilType", "Weldments_v25r1.InsertCorniereRectangleBalayage")]
+        [InlineData("Weldments_v25r1.InsertHEAProfil", "HEA", "Weldments_v25r1.InsertHEAProfilType", "Weldments_v25r1.InsertHEABalayage")]
+        [InlineData("Weldments_v25r1.InsertHEBProfil", "HEB", "Weldments_v25r1.InsertHEBProfilType", "Weldments_v25r1.InsertHEBBalayage")]
+        [InlineData("Weldments_v25r1.InsertIPEProfil", "IPE", "Weldments_v25r1.InsertIPEProfilType", "Weldments_v25r1.InsertIPEBalayage")]
+        [InlineData("Weldments_v25r1.InsertIPNProfil", "IPN", "Weldments_v25r1.InsertIPNProfilType", "Weldments_v25r1.InsertIPNBalayage")]
+        [InlineData("Weldments_v25r1.InsertUPNProfil", "UPN", "Weldments_v25r1.InsertUPNProfilType", "Weldments_v25r1.InsertUPNBalayage")]
+        public void LibraryProfileSweepsTheSectionOfItsStepFileAlongEachLineOrAlongAll(string tool, string folder, string sizes, string balayage)
         {
-            Host.NewWindow();
-            var line = Host.Line(0, 1, 0, 1, 1, 0);
             string size = Command.GetCommand(sizes).Text;
             var validate = Command.GetCommand(tool + "Validate");
-            Assert.Contains(validate, ToolGuide(tool));
-            Host.Select(line);
-            using (Library(Path.Combine("profil_standard", folder, size + ".stp"), out string file))
+            foreach (var (choice, components) in new[] { ("Non", 2), ("Oui", 1) })
             {
-                // the importer stand-in records the file and gives an empty part (its origin only): no body, so no edges
-                Assert.Throws<NullReferenceException>(() => Host.Execute(validate.Name));
-                Assert.Equal("Import " + file, Document.Journal.Last());
+                Host.NewWindow();
+                Assert.Contains(validate, ToolGuide(tool));
+                Host.Select(Host.Line(0, 0, 0, 1, 0, 0), Host.Line(1, 0, 0, 1, 0.5, 0));
+                using (Setting(balayage, choice))
+                {
+                    using (Host.Library())
+                        Assert.Throws<FileNotFoundException>(() => Host.Execute(validate.Name));
+                    Host.NewWindow();
+                    Host.Select(Host.Line(0, 0, 0, 1, 0, 0), Host.Line(1, 0, 0, 1, 0.5, 0));
+                    using (Host.Library((Path.Combine("profil_standard", folder, size + ".stp"), Section.ToString())))
+                        Host.Execute(validate.Name);
+                }
+                Assert.Equal(components, Host.Components.Length);
+                Assert.All(Host.Components, c => Assert.Equal(size, c.Content.Name));
+                // each part holds its sweep only (the imported section is gone), the mitred joint included
+                AssertNear(SectionArea * 1.5, Host.Components.Sum(c => OnlyBody(c).Shape.Volume), 1e-6);
+                Assert.Contains(validate, Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands); // its tool again
             }
-            var imported = Assert.Single(Host.Components);
-            Assert.Equal(size, imported.Content.Name);
-            Assert.Equal("tube", imported.Content.Master.CustomProperties["classification"].Value);
-            Assert.Equal(Point.Create(0, 1, 0), imported.Placement * Point.Origin); // moved to the curve's start
-            Assert.Empty(imported.Content.Bodies);
         }
 
         [Fact]
-        public void ScdocSquareProfileLoadsTheDocumentFindsNoCurvesAndHasNothingToSweep()
+        public void ScdocSquareProfileSweepsTheSectionSavedInTheLibraryAlongEachLine()
         {
+            // the user draws the section at the origin and saves it in the library, as the host program's save does
             Host.NewWindow();
-            var line = Host.Line(0, 0, 0, 1, 0, 0);
-            string size = Command.GetCommand(Square).Text;
-            Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareProfilSCDOCValidate"), ToolGuide("Weldments_v25r1.InsertSquareProfilSCDOC"));
-            using (Library(Path.Combine("profil_standard", "tube_carre", size + ".scdoc"), out string file))
+            foreach (var (x0, y0, x1, y1) in new[] { (-20, -20, 20, -20), (20, -20, 20, 20), (20, 20, -20, 20), (-20, 20, -20, -20) })
+                Host.Line(x0 * 1e-3, y0 * 1e-3, 0, x1 * 1e-3, y1 * 1e-3, 0);
+            DesignCurve.Create(Host.MainPart, CurveSegment.Create(Circle.Create(Frame.World, 0.015)));
+            string size = Command.GetCommand(Square).Text, file = Path.Combine("profil_standard", "tube_carre", size + ".scdoc");
+            using (Host.Library((file, "")))
             {
-                // the tool guide's tool: a click on the curve runs the validate, whose loaded document is empty
+                Window.ActiveWindow.Document.Save(Path.Combine((string)Host.Settings["folderPerso"], file));
+
+                // the tool guide's tool: a click on a curve runs the validate
+                Host.NewWindow();
+                var line = Host.Line(0, 0, 0, 1, 0, 0);
+                Assert.Contains(Command.GetCommand("Weldments_v25r1.InsertSquareProfilSCDOCValidate"), ToolGuide("Weldments_v25r1.InsertSquareProfilSCDOC"));
                 Host.Execute("Weldments_v25r1.InsertSquareProfilToolGuide");
-                var e = Assert.Throws<ArgumentException>(() => Window.ActiveWindow.ActiveTool.Click(line, Point.Create(0.5, 0, 0)));
-                Assert.Contains("no curves", e.Message);
-                Assert.Equal("Load " + file, Document.Journal.Last());
-                Assert.Equal(size, Assert.Single(Host.Components).Content.Name);
-                Assert.Empty(Host.Components[0].Content.Bodies);
+                Window.ActiveWindow.ActiveTool.Click(line, Point.Create(0.5, 0, 0));
+                var tube = Assert.Single(Host.Components);
+                Assert.Equal(size, tube.Content.Name);
+                AssertNear(SectionArea, OnlyBody(tube).Shape.Volume, 1e-6);
+                Assert.Equal(Box.Create(Point.Create(0, -0.02, -0.02), Point.Create(1, 0.02, 0.02)).MaxCorner, OnlyBody(tube).Shape.GetBoundingBox(Matrix.Identity).MaxCorner);
+
+                // the validate on two lines: one tube each
+                Host.NewWindow();
+                Host.Select(Host.Line(0, 0, 0, 1, 0, 0), Host.Line(0, 1, 0, 0, 1, 1));
+                Host.Execute("Weldments_v25r1.InsertSquareProfilSCDOCValidate");
+                AssertNear(SectionArea * 2, Host.Components.Sum(c => OnlyBody(c).Shape.Volume), 1e-6);
 
                 // the tool guide's own validate shows the selection count, then finds no datum plane in the document
-                Host.Select(line);
+                Host.Select(Host.Line(0, 2, 0, 1, 2, 0));
                 var messages = new List<string>();
                 Assert.Throws<IndexOutOfRangeException>(() => HostProgram.AnsweringDialogs<object>(() => { Command.Execute("Weldments_v25r1.InsertSquareProfilToolGuideValidate"); return null; }, messages.Add));
                 Assert.Equal(new[] { "1" }, messages);

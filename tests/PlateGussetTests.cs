@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Linq;
 using SpaceClaim.Api.V22;
 using SpaceClaim.Api.V22.Geometry;
@@ -107,7 +106,7 @@ namespace Weldments.Tests
 
         static object Setting(string name, object value)
         {
-            var settings = (ApplicationSettingsBase)Type.GetType("SpaceClaim.Api.V22.Examples.Properties.Settings, Weldments_v25r1").GetProperty("Default").GetValue(null);
+            var settings = Host.Settings;
             object old = settings[name];
             settings[name] = value;
             return old;

@@ -31,7 +31,8 @@ namespace SpaceClaim.Host
   pick <id>                        click on an object while a tool is active
   props                            the registered properties of the selection
   handlers                         what the selection handlers offer for the selection
-  options [save]                   show the options page (save: press OK)
+  options [box=value ...] [save]   show the options page, typing the values into its boxes (save: press OK)
+  save <path>                      save the document (File > Save): its curves and datum planes
   tree | ribbon | tool | help | quit";
 
         readonly TextWriter output;
@@ -134,7 +135,11 @@ namespace SpaceClaim.Host
                     PrintHandlers();
                     break;
                 case "options":
-                    ShowOptions(w.Length > 1 && w[1] == "save");
+                    ShowOptions(w.Skip(1).Where(x => x.Contains("=")).Select(x => x.Split(new[] { '=' }, 2)).ToDictionary(x => x[0], x => x[1]), w.Last() == "save");
+                    break;
+                case "save":
+                    Window.ActiveWindow.Document.Save(rest);
+                    output.WriteLine("saved: " + rest);
                     break;
                 case "tree":
                     PrintTree();
@@ -393,13 +398,15 @@ namespace SpaceClaim.Host
                 }
         }
 
-        void ShowOptions(bool save)
+        void ShowOptions(Dictionary<string, string> typed, bool save)
         {
             foreach (var page in Application.OptionsPages)
             {
                 var control = page.CreateControl();
                 page.OnLoad(control);
                 output.WriteLine($"options page {page.Command.Text}");
+                foreach (var c in Flatten(control).Where(c => typed.ContainsKey(c.Name)))
+                    c.Text = typed[c.Name];
                 foreach (var c in Flatten(control).Where(c => c is Forms.TextBox || c is Forms.CheckBox || c is Forms.ComboBox))
                     output.WriteLine($"  {c.Name} = {(c is Forms.CheckBox cb ? cb.Checked.ToString() : c.Text)}");
                 if (save)

@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using SpaceClaim.Api.V22.Geometry;
@@ -257,7 +258,11 @@ namespace SpaceClaim.Api.V22
             return doc;
         }
 
-        /// <summary>Loads a file without a window (the importer is a stand-in: it records the file).</summary>
+        /// <summary>First line of a document the stand-in saves: then its main part's loose curves, its datum planes
+        /// and their curves, one a line ("line part|plane" ends, "arc part|plane" circle frame, radius, bounds; "plane" frame).</summary>
+        const string SavedForm = "# design curves and datum planes (host stand-in)";
+
+        /// <summary>Loads a file without a window: a document the stand-in saved gives its curves and planes back, any other is recorded and empty.</summary>
         public static Document Load(string path)
         {
             Journal.Add("Load " + path);
@@ -266,6 +271,19 @@ namespace SpaceClaim.Api.V22
             var doc = Create();
             doc.Path = path;
             doc.MainPart.name = System.IO.Path.GetFileNameWithoutExtension(path);
+            string[] lines = File.ReadAllLines(path);
+            DatumPlane plane = null;
+            foreach (string[] w in lines.Skip(1).Where(l => lines[0] == SavedForm).Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)))
+            {
+                double[] n = w.Skip(w[0] == "plane" ? 1 : 2).Select(x => double.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+                Point At(int i) => Point.Create(n[i], n[i + 1], n[i + 2]);
+                Frame FrameAt(int i) => Frame.Create(At(i), Direction.Create(n[i + 3], n[i + 4], n[i + 5]), Direction.Create(n[i + 6], n[i + 7], n[i + 8]));
+                if (w[0] == "plane")
+                    plane = DatumPlane.Create(doc.MainPart, "Plane", Plane.Create(FrameAt(0)));
+                else
+                    new DesignCurve(w[1] == "plane" ? (DocObject)plane : doc.MainPart, w[0] == "line" ? CurveSegment.Create(At(0), At(3))
+                        : CurveSegment.Create(Circle.Create(FrameAt(0), n[9]), Interval.Create(n[10], n[11])));
+            }
             return doc;
         }
 
@@ -284,10 +302,25 @@ namespace SpaceClaim.Api.V22
 
         public Layer GetLayer(string name) => layers.FirstOrDefault(l => l.Name == name);
 
+        /// <summary>Writes the main part's lines, arcs and circles and its datum planes with theirs, in the form Load reads.</summary>
         public void Save(string path)
         {
             Path = path;
             Journal.Add("Save " + path);
+            string Numbers(params double[] x) => string.Join(" ", x.Select(d => d.ToString("R", CultureInfo.InvariantCulture)));
+            string Vectors(params Vector[] v) => Numbers(v.SelectMany(x => new[] { x.X, x.Y, x.Z }).ToArray());
+            string OfFrame(Frame f) => Vectors(f.Origin.Vector, f.DirX.UnitVector, f.DirY.UnitVector);
+            string OfCurve(DesignCurve c, string owner) => c.Shape.Geometry is Circle circle
+                ? $"arc {owner} {OfFrame(circle.Frame)} {Numbers(circle.Radius, c.Shape.Bounds.Start, c.Shape.Bounds.End)}"
+                : $"line {owner} {Vectors(c.Shape.StartPoint.Vector, c.Shape.EndPoint.Vector)}";
+            var lines = new List<string> { SavedForm };
+            lines.AddRange(MainPart.Curves.Where(c => c.Shape.Geometry is Line || c.Shape.Geometry is Circle).Select(c => OfCurve(c, "part")));
+            foreach (DatumPlane plane in MainPart.DatumPlanes)
+            {
+                lines.Add("plane " + OfFrame(plane.Shape.Geometry.Frame));
+                lines.AddRange(plane.Curves.Where(c => c.Shape.Geometry is Line || c.Shape.Geometry is Circle).Select(c => OfCurve(c, "plane")));
+            }
+            File.WriteAllLines(path, lines);
         }
 
     }
@@ -636,7 +669,7 @@ namespace SpaceClaim.Api.V22
     public class DesignCurve : DocObject, IDesignCurve
     {
         ITrimmedCurve shape;
-        internal DesignCurve(Part parent, ITrimmedCurve shape) : base(parent)
+        internal DesignCurve(DocObject parent, ITrimmedCurve shape) : base(parent)
         {
             this.shape = shape;
             Layer = parent.Document?.DefaultLayer;
@@ -696,7 +729,12 @@ namespace SpaceClaim.Api.V22
         public string Name { get; set; }
         public DatumPlaneShape Shape => new DatumPlaneShape(plane);
         public ICollection<DesignCurve> Curves => children.OfType<DesignCurve>().ToList();
-        public void Transform(Matrix trans) => plane = trans * plane;
+        public void Transform(Matrix trans)
+        {
+            plane = trans * plane;
+            foreach (DesignCurve curve in Curves)
+                curve.Transform(trans);
+        }
     }
 
     public class DatumLineShape : IShape

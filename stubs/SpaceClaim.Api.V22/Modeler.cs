@@ -182,6 +182,7 @@ namespace SpaceClaim.Api.V22.Modeler
     {
         internal List<Piece> Pieces = new List<Piece>();
         internal List<Face> FreeFaces = new List<Face>(); // faces of a surface body
+        internal bool Planar;                              // a sheet: each piece is its one prism's start face
         List<Face> faces;
         List<Edge> edges;
         List<Vertex> vertices;
@@ -295,6 +296,15 @@ namespace SpaceClaim.Api.V22.Modeler
 
         public static Body ExtrudeProfile(Profile profile, Vector height) =>
             Vector.Dot(height, profile.Plane.Frame.DirZ) >= 0 ? ExtrudeProfile(profile, height.Magnitude) : ExtrudeProfile(profile, -height.Magnitude);
+
+        /// <summary>A sheet body: the region of the plane within the curves' loops (outer and inner).</summary>
+        internal static Body CreatePlanarBody(Plane plane, IEnumerable<ITrimmedCurve> boundary)
+        {
+            var prism = new Prism { Frame = plane.Frame, Loops = BuildLoops(boundary, plane.Frame), Start = Plane.Create(Frame.Create(plane.Frame.Origin, -plane.Frame.DirZ)), End = plane };
+            var body = new Body { Planar = true };
+            body.Pieces.Add(new Piece { Prisms = { prism } });
+            return body;
+        }
 
         /// <summary>A surface body made of copies of the given faces.</summary>
         public static Body CreateSurfaceBody(IEnumerable<Face> faces)
@@ -474,6 +484,14 @@ namespace SpaceClaim.Api.V22.Modeler
             for (int pi = 0; pi < Pieces.Count; pi++)
             {
                 var piece = Pieces[pi];
+                if (Planar)
+                {
+                    Face sheet = Reuse(oldFaces, pi, 0, -1, -1, FaceRole.Start);
+                    faces.Add(sheet);
+                    foreach (var seg in piece.Prisms[0].Loops.SelectMany(l => l))
+                        AddEdge(CapCurve(piece.Prisms[0], piece.Prisms[0].Start, seg), sheet, sheet);
+                    continue;
+                }
                 var sides = new Dictionary<(int, int, int), Face>();
                 for (int ci = 0; ci < piece.Prisms.Count; ci++)
                 {
@@ -536,7 +554,8 @@ namespace SpaceClaim.Api.V22.Modeler
             var e = new Edge(this, curve, a, b);
             edges.Add(e);
             a.EdgeList.Add(e);
-            b.EdgeList.Add(e);
+            if (b != a)
+                b.EdgeList.Add(e);
         }
 
         internal static CurveSegment CapCurve(Prism prism, Plane cap, Seg seg)
@@ -632,7 +651,7 @@ namespace SpaceClaim.Api.V22.Modeler
 
         public Body Copy()
         {
-            var b = new Body { Pieces = Pieces.Select(p => p.Clone()).ToList() };
+            var b = new Body { Pieces = Pieces.Select(p => p.Clone()).ToList(), Planar = Planar };
             foreach (Face f in FreeFaces)
                 b.FreeFaces.Add(Face.Free(b, f));
             return b;
@@ -848,7 +867,7 @@ namespace SpaceClaim.Api.V22.Modeler
         {
             Body = body;
             Segment = segment;
-            faces = new List<Face> { a, b };
+            faces = a == b ? new List<Face> { a } : new List<Face> { a, b };   // a sheet's edges have one face
         }
 
         public Body Body { get; }
