@@ -320,7 +320,7 @@ namespace Weldments.Tests
                 var tube = Assert.Single(Host.Components);
                 Assert.Equal(size, tube.Content.Name);
                 AssertNear(SectionArea, OnlyBody(tube).Shape.Volume, 1e-6);
-                Assert.Equal(Box.Create(Point.Create(0, -0.02, -0.02), Point.Create(1, 0.02, 0.02)).MaxCorner, OnlyBody(tube).Shape.GetBoundingBox(Matrix.Identity).MaxCorner);
+                Assert.Equal(Point.Create(1, 0.02, 0.02), OnlyBody(tube).Shape.GetBoundingBox(Matrix.Identity).MaxCorner);   // along the line, centred on it
 
                 // the validate on two lines: one tube each
                 Host.NewWindow();

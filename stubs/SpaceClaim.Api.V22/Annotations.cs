@@ -30,7 +30,7 @@ namespace SpaceClaim.Api.V22
                 throw new FileNotFoundException("File not found", path);
             var part = Part.Create(parent.Document, Path.GetFileNameWithoutExtension(path));
             CoordinateSystem.Create(part, "Origin", Frame.World);
-            var section = Path.GetExtension(path).ToLowerInvariant() == ".stp" || Path.GetExtension(path).ToLowerInvariant() == ".step" ? StepSection.Read(path) : new List<ITrimmedCurve>();
+            var section = new[] { ".stp", ".step" }.Contains(Path.GetExtension(path).ToLowerInvariant()) ? StepSection.Read(path) : new List<ITrimmedCurve>();
             if (section.Count > 0)
             {
                 var points = section.SelectMany(c => Curves.Sample(c, 8)).ToList();

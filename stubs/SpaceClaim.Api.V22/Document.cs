@@ -1,6 +1,6 @@
 // Stand-in for the CAD host's document tree (SpaceClaim.Api.V22), written from the add-in's call
-// sites: documents, parts, components with placement and occurrences, design bodies, faces, edges,
-// curves, datum planes and lines, coordinate systems, layers, custom properties, text attributes,
+// sites: documents (saved and loaded in a plain text form of their curves and datum planes), parts,
+// components with placement and occurrences, design bodies, faces, edges, curves, datum planes and lines, coordinate systems, layers, custom properties, text attributes,
 // colours and visibility, sheet-metal parts (thickness and bends read off their bodies' faces, forms).
 // Objects seen through a component are occurrences (the *General classes): their shapes are copies
 // of the master's, placed by the components' placements.
@@ -310,15 +310,15 @@ namespace SpaceClaim.Api.V22
             string Numbers(params double[] x) => string.Join(" ", x.Select(d => d.ToString("R", CultureInfo.InvariantCulture)));
             string Vectors(params Vector[] v) => Numbers(v.SelectMany(x => new[] { x.X, x.Y, x.Z }).ToArray());
             string OfFrame(Frame f) => Vectors(f.Origin.Vector, f.DirX.UnitVector, f.DirY.UnitVector);
-            string OfCurve(DesignCurve c, string owner) => c.Shape.Geometry is Circle circle
-                ? $"arc {owner} {OfFrame(circle.Frame)} {Numbers(circle.Radius, c.Shape.Bounds.Start, c.Shape.Bounds.End)}"
-                : $"line {owner} {Vectors(c.Shape.StartPoint.Vector, c.Shape.EndPoint.Vector)}";
+            IEnumerable<string> OfCurves(IEnumerable<DesignCurve> curves, string owner) => curves.Where(c => c.Shape.Geometry is Line || c.Shape.Geometry is Circle)
+                .Select(c => c.Shape.Geometry is Circle circle ? $"arc {owner} {OfFrame(circle.Frame)} {Numbers(circle.Radius, c.Shape.Bounds.Start, c.Shape.Bounds.End)}"
+                    : $"line {owner} {Vectors(c.Shape.StartPoint.Vector, c.Shape.EndPoint.Vector)}");
             var lines = new List<string> { SavedForm };
-            lines.AddRange(MainPart.Curves.Where(c => c.Shape.Geometry is Line || c.Shape.Geometry is Circle).Select(c => OfCurve(c, "part")));
+            lines.AddRange(OfCurves(MainPart.Curves, "part"));
             foreach (DatumPlane plane in MainPart.DatumPlanes)
             {
                 lines.Add("plane " + OfFrame(plane.Shape.Geometry.Frame));
-                lines.AddRange(plane.Curves.Where(c => c.Shape.Geometry is Line || c.Shape.Geometry is Circle).Select(c => OfCurve(c, "plane")));
+                lines.AddRange(OfCurves(plane.Curves, "plane"));
             }
             File.WriteAllLines(path, lines);
         }
