@@ -275,6 +275,7 @@ namespace Weldments.Tests
             int started = Excel.Application.Started.Count;
             Assert.Empty(Export());
             AssertSheet(started, "Rep|Designation|Qté|Epaisseur|Nb plis|Format|Perimètre|Decoupe", "1|Equerre|2|3|1|200x110|620|laser", "2|Equerre bis|2|3|1|200x110|620|laser");
+            File.Delete(Host.MainPart.Document.Path);   // the host's save wrote it
         }
 
         [Fact]

@@ -66,14 +66,7 @@ namespace Weldments.Tests
                     c.ControlState = SpinBoxState.Create(Convert.ToDouble(value), s.MinimumValue, s.MaximumValue);
                 }
             }
-            return new Undo(() => old.ForEach(o => { o.c.ControlState = o.ControlState; o.c.Text = o.Text; o.c.IsChecked = o.IsChecked; }));
-        }
-
-        class Undo : IDisposable
-        {
-            readonly Action action;
-            public Undo(Action action) { this.action = action; }
-            public void Dispose() => action();
+            return new Host.Undo(() => old.ForEach(o => { o.c.ControlState = o.ControlState; o.c.Text = o.Text; o.c.IsChecked = o.IsChecked; }));
         }
 
         /// <summary>Runs the tool command and checks that its guide offers the validate command.</summary>

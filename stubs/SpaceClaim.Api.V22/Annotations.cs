@@ -59,7 +59,8 @@ namespace SpaceClaim.Api.V22
             List<object> Of(object id, string type) => entities.TryGetValue((string)id, out var e) && e.type == type ? e.args : null;
             double Number(object o) => double.Parse((string)o, CultureInfo.InvariantCulture);
             Vector Triple(object id, string type) { var c = (List<object>)Of(id, type)[1]; return Vector.Create(Number(c[0]), Number(c[1]), c.Count > 2 ? Number(c[2]) : 0); }
-            Point At(object vertex) => Point.Origin + Triple(Of(vertex, "VERTEX_POINT")[1], "CARTESIAN_POINT") * unit;
+            Point Cartesian(object id) => Point.Origin + Triple(id, "CARTESIAN_POINT") * unit;
+            Point At(object vertex) => Cartesian(Of(vertex, "VERTEX_POINT")[1]);
 
             var curves = new List<ITrimmedCurve>();
             foreach (var edge in entities.Values.Where(e => e.type == "EDGE_CURVE"))
@@ -71,7 +72,7 @@ namespace SpaceClaim.Api.V22
                 else if (circle != null)
                 {
                     List<object> placement = Of(circle[1], "AXIS2_PLACEMENT_3D");
-                    Point centre = Point.Origin + Triple(placement[1], "CARTESIAN_POINT") * unit;
+                    Point centre = Cartesian(placement[1]);
                     Direction axis = (string)placement[2] == "$" ? Direction.DirZ : Triple(placement[2], "DIRECTION").Direction;
                     Direction x = (string)placement[3] == "$" ? axis.ArbitraryPerpendicular : Triple(placement[3], "DIRECTION").Direction;
                     if ((string)edge.args[1] == (string)edge.args[2] || (end - start).Magnitude < 1e-12)
