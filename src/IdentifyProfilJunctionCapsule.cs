@@ -309,10 +309,10 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Each row compares the largest diameter and the half-difference, both
 							// rounded to one decimal. The first row whose two values match writes
-							// "rond", and the rest of the chain is skipped. Example: 20.04 and
+							// "round", and the rest of the chain is skipped. Example: 20.04 and
 							// 1.96 round to 20.0 and 2.0 and land here.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -322,7 +322,7 @@ namespace SpaceClaim.Api.V22.Examples
 							// only by the half-difference: 2.3 lands here and 3.2 on the following
 							// row. A value of 2.75, which rounds to 2.8, matches neither.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -331,7 +331,7 @@ namespace SpaceClaim.Api.V22.Examples
 							// Trace: radii of 0.01065 and 0.00745 give diameters 21.3 and 14.9, so
 							// (21.3 - 14.9) / 2 = 3.2 and this row matches.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -341,7 +341,7 @@ namespace SpaceClaim.Api.V22.Examples
 							// only thing that matters is whether some row matches; which row it is
 							// never changes the value written.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -351,7 +351,7 @@ namespace SpaceClaim.Api.V22.Examples
 							// minus 0.05: a largest diameter from just above 26.85 to just below
 							// 26.95 counts as 26.9.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -360,7 +360,7 @@ namespace SpaceClaim.Api.V22.Examples
 							// Trace: 26.9 with a second diameter of 20.5 gives (26.9 - 20.5) / 2 =
 							// 3.2.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -370,7 +370,7 @@ namespace SpaceClaim.Api.V22.Examples
 							// 33.7 with 29.7 gives (33.7 - 29.7) / 2 = 2.0, which reaches this
 							// row.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -378,7 +378,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 33.7 with 28.5 gives 2.6.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -386,7 +386,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 33.7 with 27.3 gives 3.2.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -396,7 +396,7 @@ namespace SpaceClaim.Api.V22.Examples
 							// one decimal, so 3.96 (rounds to 4.0) matches here while 4.06 (rounds
 							// to 4.1) does not.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -404,7 +404,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 42.4 with 37.2 gives 2.6.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -412,7 +412,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 42.4 with 36.0 gives 3.2.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -420,7 +420,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 42.4 with 34.4 gives 4.0.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -428,7 +428,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 48.3 with 43.1 gives 2.6.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -436,7 +436,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 48.3 with 42.5 gives 2.9.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -444,7 +444,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 48.3 with 41.9 gives 3.2.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -452,7 +452,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 48.3 with 40.3 gives 4.0.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -462,7 +462,7 @@ namespace SpaceClaim.Api.V22.Examples
 							// half-difference between the listed ones, such as 3.6, matches none
 							// of them.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -470,14 +470,14 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 60.3 with 54.5 gives 2.9.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 60.3 & Math.Round(DiametreRond, 1) == 3.2)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -485,14 +485,14 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 60.3 with 52.3 gives 4.0.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 60.3 & Math.Round(DiametreRond, 1) == 5)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -500,28 +500,28 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 76.1 with 70.3 gives 2.9.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 76.1 & Math.Round(DiametreRond, 1) == 3.2)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 76.1 & Math.Round(DiametreRond, 1) == 4)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 76.1 & Math.Round(DiametreRond, 1) == 5)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -529,28 +529,28 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 88.9 with 84.9 gives 2.0.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 88.9 & Math.Round(DiametreRond, 1) == 3.2)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 88.9 & Math.Round(DiametreRond, 1) == 4)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 88.9 & Math.Round(DiametreRond, 1) == 5)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -558,7 +558,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 88.9 with 76.3 gives 6.3.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -566,28 +566,28 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 101.6 with 94.4 gives 3.6.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 101.6 & Math.Round(DiametreRond, 1) == 5)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 101.6 & Math.Round(DiametreRond, 1) == 6.3)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 101.6 & Math.Round(DiametreRond, 1) == 8)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -595,35 +595,35 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 101.6 with 81.6 gives 10.0.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 114.3 & Math.Round(DiametreRond, 1) == 3.6)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 114.3 & Math.Round(DiametreRond, 1) == 5)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 114.3 & Math.Round(DiametreRond, 1) == 6.3)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 114.3 & Math.Round(DiametreRond, 1) == 8)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -631,42 +631,42 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 114.3 with 93.7 gives 10.3.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 139.7 & Math.Round(DiametreRond, 1) == 4)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 139.7 & Math.Round(DiametreRond, 1) == 5)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 139.7 & Math.Round(DiametreRond, 1) == 6.3)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 139.7 & Math.Round(DiametreRond, 1) == 8)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
 						else if (Math.Round(DiametreExtRond, 1) == 139.7 & Math.Round(DiametreRond, 1) == 10)
 						{
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -674,7 +674,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 139.7 with 114.7 gives 12.5.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -682,7 +682,7 @@ namespace SpaceClaim.Api.V22.Examples
 						{
 							// Trace: 168.3 with 159.3 gives 4.5.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -691,7 +691,7 @@ namespace SpaceClaim.Api.V22.Examples
 							// Last round row. A pair not listed in any row reaches the else below,
 							// which moves on to the next body without writing a label.
 							string ProfilRef = "profil";
-							string ProfilRondPlein = "rond";
+							string ProfilRondPlein = "round";
 
 							JunctionType(fCmp, ProfilRondPlein);
 						}
@@ -1594,7 +1594,7 @@ namespace SpaceClaim.Api.V22.Examples
 						else if (Math.Round(double.Parse(Dimension1)) == 50 & Math.Round(double.Parse(Dimension2)) == 20 & Math.Round(double.Parse(DimensionEpaisseur), 1) == 2)
 						{
 							string ProfilRef = "profil";
-							string ProfilRectangle = "Tube rectangle";
+							string ProfilRectangle = "rectangle";
 							JunctionType(fCmp, ProfilRectangle);
 						}
 						else if (Math.Round(double.Parse(Dimension1)) == 50 & Math.Round(double.Parse(Dimension2)) == 25 & Math.Round(double.Parse(DimensionEpaisseur), 1) == 2.5)

@@ -161,6 +161,7 @@ namespace SpaceClaim.Api.V22.Examples
             List<IDocObject> groupes = new List<IDocObject>();
 
             DesignBody db = null;
+            List<DesignBody> bodies = new List<DesignBody>();
             
             
            //création des tubes de profil UPN selon le balayage de la trajectoire
@@ -207,6 +208,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             db = DesignBody.Create(newPart, "solid", Ctube);
             db.Layer = layer;
+            bodies.Add(db);
 
             //on transforme les courbes de créations du profil C en l'inverse de la matrice de transformation pour a revenir sur la courbe de trajectoire
             foreach (DesignCurve dc in curves2)
@@ -296,6 +298,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 db = DesignBody.Create(newPart, "solid", Ctube);
                 db.Layer = layer;
+                bodies.Add(db);
 
                 //on transforme les courbes de créations du profil C en l'inverse de la matrice de transformation pour a revenir sur la courbe de trajectoire
                 foreach (DesignCurve dc in curves2)
@@ -308,8 +311,8 @@ namespace SpaceClaim.Api.V22.Examples
             }
             }
 
-            ICollection<DesignFace> design_faces = db.Faces;
-            foreach (IDesignFace face in design_faces)
+            foreach (DesignBody body in bodies)
+            foreach (IDesignFace face in body.Faces)
             {
                 //si la face n'est pas plane on continue
                 string classfaces = ((SpaceClaim.Api.V22.Geometry.ISurfaceShape)face.Shape).Geometry.ToString();

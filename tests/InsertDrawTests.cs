@@ -200,6 +200,12 @@ namespace Weldments.Tests
             double area = (2 * 1.580 * 0.296 + (4 - 2 * 0.296) * 0.184) * 25.4 * 25.4;
             Assert.Equal(area * 1e-6, body.Shape.Volume, 1e-9);
             Assert.Equal(2, body.Faces.Count(f => Host.Tag(f, "facetoconnect") == "oui" && Host.Tag(f, "profil") == "UPN"));
+
+            // two lines in one validate: each channel gets its own component and its two tagged end faces
+            Host.NewWindow();
+            Host.Select(Host.Line(0, 0, 0, 1, 0, 0), Host.Line(1, 0, 0, 1, 1, 0));
+            Assert.Empty(Sized("USprofilCfichierTexteType", "C4x5.4", () => Command.Execute(W + "USprofilCfichierTexteCValidate")));
+            Assert.Equal(new[] { 2, 2 }, Host.Components.Select(k => k.Content.Bodies.Single().Faces.Count(f => Host.Tag(f, "facetoconnect") == "oui" && Host.Tag(f, "profil") == "UPN")));
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using SpaceClaim.Api.V22;
 using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Api.V22.Modeler;
 using Xunit;
 using Point = SpaceClaim.Api.V22.Geometry.Point;
 
@@ -372,6 +373,17 @@ namespace Weldments.Tests
             PickCorner(tube1, tube2);
             Assert.Equal(new[] { "Already done" }, Host.Execute(P + "JunctionMasterBiseau"));
             AssertEnd(end1, 1, 0, 0, 1, 0, 0, "Biseau");
+
+            // round tubes take the label the masters read: the mitre master then mitres them
+            Host.NewWindow();
+            (tube1, tube2) = WithCombo("InsertTubeProfilType", "26.9x2.3", () => Pair((a, b, c, d, e, f) => Insert("InsertTubeDrawValidate", a, b, c, d, e, f), 1, 1, 0));
+            End(tube1, Corner).SetTextAttribute("profil", "");
+            Host.Select(End(tube1, Corner), End(tube2, Corner));
+            Assert.Empty(Host.Execute(P + "AddJunctionTypeNull"));
+            Assert.Equal("round", Host.Tag(End(tube1, Corner), "profil"));
+            PickCorner(tube1, tube2);
+            Assert.Empty(Host.Execute(P + "JunctionMasterBiseau"));
+            Assert.Equal(1 + 0.0269 / 2, Host.Components.First().Content.Bodies.Single().Shape.GetBoundingBox(Matrix.Identity).MaxCorner.X, 6);
         }
 
         [Fact]
@@ -385,8 +397,16 @@ namespace Weldments.Tests
             Assert.Empty(Host.Execute(P + "IdentifyProfilJunction"));
             Host.Select(End(round, Point.Origin), End(rectangle, Point.Origin));
             Assert.Empty(Host.Execute(P + "IdentifyProfilJunction"));
+            // a 50x20x2 rectangular tube, which no size combo lists, built in a part of its own
+            Part part50 = Part.Create(Window.ActiveWindow.Document, "50x20x2");
+            Component.Create(Host.MainPart, part50);
+            DesignBody.Create(part50, "solid", Body.ExtrudeProfile(new Profile(Plane.PlaneXY,
+                new RectangleProfile(Plane.PlaneXY, 0.05, 0.02).Boundary.Concat(new RectangleProfile(Plane.PlaneXY, 0.046, 0.016).Boundary)), 1));
+            IDesignBody rectangle50 = Host.Components.Last().Content.Bodies.Single();
+            Host.Select(rectangle50.Faces.First(), End(hea, Point.Origin));
+            Assert.Empty(Host.Execute(P + "IdentifyProfilJunction"));
             // a 40x20x2 rectangular tube is not in the catalogue: no label
-            Assert.Equal(new[] { "HEA", "T", "rond", null }, new[] { hea, tee, round, rectangle }.Select(JunctionType));
+            Assert.Equal(new[] { "HEA", "T", "round", null, "rectangle" }, new[] { hea, tee, round, rectangle, rectangle50 }.Select(JunctionType));
             Assert.Empty(Window.ActiveWindow.ActiveContext.Selection);
         }
 
