@@ -30,6 +30,9 @@ namespace Weldments.Tests
         static IDesignBody Square(double x1, double y1, double z1, double x2, double y2, double z2) =>
             WithCombo("InsertSquareDrawType", "40x40x3", () => Insert("InsertSquareDrawValidate", x1, y1, z1, x2, y2, z2));
 
+        /// <summary>A round tube of the size the combo shows along a line.</summary>
+        static IDesignBody Round(double x1, double y1, double z1, double x2, double y2, double z2) => Insert("InsertTubeDrawValidate", x1, y1, z1, x2, y2, z2);
+
         static T WithCombo<T>(string combo, string size, Func<T> action)
         {
             string old = Command.GetCommand(P + combo).Text;
@@ -164,7 +167,7 @@ namespace Weldments.Tests
         public void MasterDroitButtJointsAndSwapsRoundTubes()
         {
             Host.NewWindow();
-            var (tube1, tube2) = Pair((a, b, c, d, e, f) => Insert("InsertTubeDrawValidate", a, b, c, d, e, f), 1, 1, 0);
+            var (tube1, tube2) = Pair(Round, 1, 1, 0);
             Assert.Equal("round", Host.Tag(End(tube1, Corner), "profil"));
             double r = 0.0213 / 2;
 
@@ -183,7 +186,7 @@ namespace Weldments.Tests
         public void MasterBiseauMitresRoundTubesAtTheCorner()
         {
             Host.NewWindow();
-            var (tube1, tube2) = Pair((a, b, c, d, e, f) => Insert("InsertTubeDrawValidate", a, b, c, d, e, f), 1, 1, 0);
+            var (tube1, tube2) = Pair(Round, 1, 1, 0);
             double r = 0.0213 / 2, volume = tube1.Shape.Volume;
             PickCorner(tube1, tube2);
             Assert.Empty(Host.Execute(P + "JunctionMasterBiseau"));
@@ -376,7 +379,7 @@ namespace Weldments.Tests
 
             // round tubes take the label the masters read: the mitre master then mitres them
             Host.NewWindow();
-            (tube1, tube2) = WithCombo("InsertTubeProfilType", "26.9x2.3", () => Pair((a, b, c, d, e, f) => Insert("InsertTubeDrawValidate", a, b, c, d, e, f), 1, 1, 0));
+            (tube1, tube2) = WithCombo("InsertTubeProfilType", "26.9x2.3", () => Pair(Round, 1, 1, 0));
             End(tube1, Corner).SetTextAttribute("profil", "");
             Host.Select(End(tube1, Corner), End(tube2, Corner));
             Assert.Empty(Host.Execute(P + "AddJunctionTypeNull"));
