@@ -43,7 +43,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (IsGenuine_ == Cryptlex.LexActivator.LA_OK || IsTrialGenuineResult == Cryptlex.LexActivator.LA_OK)
                 {
                     string message = "License is activated: " + IsGenuine_;
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
