@@ -52,7 +52,7 @@ namespace SpaceClaim.Api.V22.Examples
                     //Weldments Command
                     string text = "License is activated: " + isLicense;
                     // set up command
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
@@ -80,11 +80,13 @@ namespace SpaceClaim.Api.V22.Examples
             }
             IDesignFace selected1 = selection2[0] as IDesignFace;
             IDesignFace selected2 = selection2[1] as IDesignFace;
+            if (selected1 == null || selected2 == null)
+                return;
             IComponent occ1 = selected1.GetAncestor<IComponent>();
             IComponent occ2 = selected2.GetAncestor<IComponent>();
             SpaceClaim.Api.V22.Command.Execute("Weldments_v25r1.IdentifyProfilJunction");
             string junctionT = "";
-            if (occ1.Content.Master.CustomProperties.ContainsKey("JunctionType")){
+            if (occ1 != null && occ1.Content.Master.CustomProperties.ContainsKey("JunctionType")){
                 junctionT = occ1.Content.Master.CustomProperties["JunctionType"].Value.ToString();
             }
             selected1.Master.SetTextAttribute("facetoconnect", "oui");
