@@ -65,13 +65,15 @@ namespace SpaceClaim.Api.V22.Examples
             }
             IDesignFace selectMinorFace = docObj[0] as IDesignFace;
             IDesignFace selectMajorFace = docObj[1] as IDesignFace;
+            if (selectMinorFace == null || selectMajorFace == null)
+                return;
 
             IComponent ParentMinor = selectMinorFace.GetAncestor<IComponent>();
             IComponent ParentMajor = selectMajorFace.GetAncestor<IComponent>();
             Command.Execute("Weldments_v25r1.IdentifyProfilJunction");
             string profileToConnect = "";
 
-            if (ParentMinor.Content.Master.CustomProperties.ContainsKey("JunctionType"))
+            if (ParentMinor != null && ParentMinor.Content.Master.CustomProperties.ContainsKey("JunctionType"))
             {
                 profileToConnect = ParentMinor.Content.Master.CustomProperties["JunctionType"].Value.ToString();
             }
