@@ -52,6 +52,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (designFace.Master.TryGetTextAttribute("coupe", out value) == false)
             {
                 System.Windows.Forms.MessageBox.Show($"no attribute");
+                return;
             }
 
             System.Windows.Forms.MessageBox.Show(value);
