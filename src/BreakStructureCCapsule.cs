@@ -3,7 +3,8 @@
  * components directly through the API instead of through a script. OnUpdate enables it only when
  * the licence or trial is genuine. OnExecute calls BreakStructure, which shows a warning and then,
  * for every design body found under the main part, creates a new part and component holding a copy
- * of that body's master shape. It finally deletes the main part's components. Bodies are collected
+ * of that body's master shape. It finally deletes the main part's components and the bodies held
+ * directly in it. Bodies are collected
  * before any new part is made, and deletion comes last so that every shape is copied while its
  * source still exists.
  */
@@ -35,6 +36,7 @@ using System.Security.Cryptography;
 using SpaceClaim.Api.V22.MenusAndToolbars;
 using SpaceClaim.Api.V22.Examples;
 using SpaceClaim.Api.V22.Examples.ScriptingExtensions;
+using System.Linq;
 
 #endregion
 namespace SpaceClaim.Api.V22.Examples
@@ -160,7 +162,9 @@ namespace SpaceClaim.Api.V22.Examples
                 Component cnew = Component.Create(part_2, Pnew);
                 // Uses a copy of the master body's shape so that the new body's geometry survives
                 // the deletion of the original components below.
-                DesignBody bt1 = DesignBody.Create(Pnew, BodyC.Name, BodyC.Master.Shape.Copy());
+                Body shapeCopy = BodyC.Master.Shape.Copy();
+                shapeCopy.Transform(BodyC.TransformToMaster.Inverse);
+                DesignBody bt1 = DesignBody.Create(Pnew, BodyC.Name, shapeCopy);
 
             }
             // Runs only after every copy exists; deleting first would remove the source bodies
@@ -168,6 +172,10 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (Component composant in composants)
             {
                 ((DocObject)composant).Delete();
+            }
+            foreach (DesignBody corps in part_2.Bodies.ToList())
+            {
+                corps.Delete();
             }
         }
 
