@@ -106,6 +106,8 @@ namespace SpaceClaim.Api.V22.Examples
 				int qty = 1;
 				bool exist = false;
 				IComponent iComp = designbody.GetAncestor<IComponent>();
+				if (iComp == null)
+					continue;
 				Matrix compMatrix = iComp.Master.Placement;
 
 				if (Properties.Settings.Default.checkBoxQtySheetMetalPartsText.Equals(false))
@@ -140,6 +142,8 @@ namespace SpaceClaim.Api.V22.Examples
 				foreach (IDesignBody refDesignbody in descendants)//pour chaque body de référence
 				{
 					tmpc = refDesignbody.GetAncestor<IComponent>();
+					if (tmpc == null)
+						continue;
 
 					if (tmpc.Content.Master.CustomProperties.ContainsKey("done"))
 					{
@@ -171,7 +175,6 @@ namespace SpaceClaim.Api.V22.Examples
 
 					if (set)
 					{
-						exist = true;
 						ICollection<IDesignFace> faceBody = designbody.Faces;
 						ICollection<IDesignFace> faceBodyOri = refDesignbody.Faces;
 						List<double> lbodyPart = new List<double>();
@@ -299,6 +302,11 @@ namespace SpaceClaim.Api.V22.Examples
 
 								}
 							}
+							else
+							{
+								DirBodyX = body.MassProperties.PrincipleAxes.DirX;
+								DirBodyY = body.MassProperties.PrincipleAxes.DirY;
+							}
 
 
 							if (desFaceMaxOri.Shape.Geometry.ToString() == "SpaceClaim.Api.V22.Geometry.Plane")
@@ -329,6 +337,11 @@ namespace SpaceClaim.Api.V22.Examples
 										DirPartY = DirPartX.ArbitraryPerpendicular;
 									}
 								}
+							}
+							else
+							{
+								DirPartX = bodyOri.MassProperties.PrincipleAxes.DirX;
+								DirPartY = bodyOri.MassProperties.PrincipleAxes.DirY;
 							}
 							try { pBody = body.MassProperties.PrincipleAxes.Origin; }
 							catch (InvalidOperationException e)
@@ -451,7 +464,7 @@ namespace SpaceClaim.Api.V22.Examples
 									Body tmpdesignbodyOri = bodyOri1.Copy();
 
 									symcount++;
-									Line Axis1 = Line.Create(Point.Origin, tmpdesignbody.MassProperties.PrincipleAxes.DirX);
+									Line Axis1 = Line.Create(Point.Origin, tmpdesignbody.MassProperties.PrincipleAxes.DirY);
 									double Angle = ((Math.PI / 180) * (90 * k));
 									
 
@@ -508,6 +521,9 @@ namespace SpaceClaim.Api.V22.Examples
 
 								continue;
 							}
+							exist = true;
+							if (!comps.Contains(iComp))
+								comps.Add(iComp);
 							comps.Add(tmpc);
 							desBodyList.Add(designbody);
 							qty++;

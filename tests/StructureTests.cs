@@ -443,7 +443,7 @@ namespace Weldments.Tests
             Run("CalculBodyQtySymDuplicateVertexTEST");
 
             Assert.Equal(new[] { "qty2", "qty2", "Tube carré_40x40x3" }, Host.Components.Select(c => c.Name));
-            Assert.Equal(new[] { null, "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
+            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
             Assert.Equal("True", Host.Prop(Host.Components[1], "Occ"));
         }
 
