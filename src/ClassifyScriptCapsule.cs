@@ -55,7 +55,7 @@ namespace SpaceClaim.Api.V22.Examples
         /// <summary>
         /// Recomputes whether the command is enabled each time the host refreshes its state. It
         /// starts from disabled, registers the product with LexActivator, queries both the licence
-        /// and the trial, and enables the command when either query returns 0. A
+        /// and the trial, and enables the command when either query returns 0 and a window is open. A
         /// LexActivatorException from any of these calls is caught and ignored, so a failure leaves
         /// the command disabled rather than breaking the refresh.
         /// </summary>
@@ -90,7 +90,7 @@ namespace SpaceClaim.Api.V22.Examples
                     // This is the only assignment that turns the flag on. Because the catch block
                     // below is empty, an exception thrown after the setters leaves the earlier
                     // false in place.
-                    command.IsEnabled = true;
+                    command.IsEnabled = Window.ActiveWindow != null;
                 }
             }
             catch (LexActivatorException e)
@@ -438,9 +438,9 @@ namespace SpaceClaim.Api.V22.Examples
                         }
                     }
                     // Sort followed by Reverse gives descending order, so index 0 is the largest
-                    // diameter and index 1 the next. Duplicates are kept: an outer surface split
-                    // into two faces gives [48.3, 48.3, 41.9], so diam2 is 48.3, epais is 0 and no
-                    // row matches.
+                    // diameter and index 1 the next. Duplicates are removed first: an outer surface
+                    // split into two faces gives [48.3, 48.3, 41.9], which becomes [48.3, 41.9].
+                    listDiam = listDiam.Distinct().ToList();
                     listDiam.Sort();
                     listDiam.Reverse();
                     if (listDiam.Count >= 2)
@@ -2404,7 +2404,7 @@ namespace SpaceClaim.Api.V22.Examples
                             continue;
                         }
                         // 120 x 60 with a 5.0 gap.
-                        if (Math.Round(double.Parse(plan1)) == 120 && Math.Round(double.Parse(plan2)) == 60 && Math.Round(double.Parse(planRE), 1) == 5)
+                        if (Math.Round(double.Parse(plan1)) == 120 && Math.Round(double.Parse(plan2)) == 60 && Math.Round(double.Parse(planRE), 1) == 5 && int.Parse(anglTot) == 8 && int.Parse(anglTot2) == 8)
                         {
                             NomProfil = "profil";
                             string PROFIL = "Tube rectangle";
@@ -3232,8 +3232,8 @@ namespace SpaceClaim.Api.V22.Examples
                         }
 
                         // 120 x 60 with a 5 gap and chains 1 and 5. The rectangular tube 120 x 60
-                        // x 5 row tests no chains and comes earlier, so it takes such a body
-                        // first.
+                        // x 5 row requires both chains to be 8, so such a body reaches this
+                        // row.
                         if (Math.Round(double.Parse(plan1)) == 120 && Math.Round(double.Parse(plan2)) == 60 && Math.Round(double.Parse(planRE), 1) == 5 && int.Parse(anglTot) == 1 && int.Parse(anglTot2) == 5)
                         {
                             NomProfil = "profil";
@@ -4238,6 +4238,11 @@ namespace SpaceClaim.Api.V22.Examples
                             AddPropertyTube(b, PROFIL, layerTube);
                             continue;
                         }
+                    }
+                    if (plan2 == "")
+                    {
+                        b.Master.Layer = layerDivers;
+                        continue;
                     }
                     // Platine test: the smallest box size must equal the gap at one decimal,
                     // exactly two faces must share the maximum area, and the gap must be at most
