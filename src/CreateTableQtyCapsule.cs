@@ -115,9 +115,10 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 // delete previous plane
                 ICollection<DatumPlane> notes = selectPartMaster.DatumPlanes;
-                foreach (DatumPlane note in notes)
+                foreach (DatumPlane note in notes.ToList())
                 {
-                    note.Delete();
+                    if (note.Name == "Annotation Plane")
+                        note.Delete();
                 }
                 Plane datumPlane = null;
                 PointUV center = PointUV.Origin;
@@ -373,7 +374,7 @@ private static void CreateNotePlane(DatumPlane datum, PointUV center, Dictionary
         kkk = kkk + 5;
     }
 
-    PointUV position = PointUV.Create(0.05, 0.05);
+    PointUV position = center;
     // create a body list note
     Table note = Table.Create(datum, position, LocationPoint.RightMid, 80e-3, 1e+0, 40e-3, contenu1);
     note.Columns[1].Width = 200e-3;
