@@ -84,7 +84,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             List<Point> centers = new List<Point>();
             List<Plane> planes = new List<Plane>();
-            Point center = itrimmedcurve.GetGeometry<Circle>().Axis.Origin;
+            Point center = itrimmedcurve.GetGeometry<Circle>()?.Axis.Origin ?? Point.Origin;
             foreach (int i in Enumerable.Range(0, lstAllCurveOutToolWeld.Count())) //contours
             {
                 CurvePoint[] _curvePoint = lstAllCurveOutToolWeld[i].GetChildren<CurvePoint>().ToArray();
