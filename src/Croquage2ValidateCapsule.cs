@@ -67,6 +67,7 @@ namespace SpaceClaim.Api.V22.Examples
             ITrimmedCurve itrimmedcurve = obj[0];
             Plane plane1 = itrimmedcurve as Plane;
             Plane plane2 = itrimmedcurve.GetGeometry<Plane>();
+            cvsgmtGap /= itrimmedcurve.Length;
             parameter = 0;
 
 
@@ -86,7 +87,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             List<Point> centers = new List<Point>();
             List<Plane> planes = new List<Plane>();
-            Point center = itrimmedcurve.GetGeometry<Circle>().Axis.Origin;
+            Circle circle = itrimmedcurve.GetGeometry<Circle>();
+            Point center = circle != null ? circle.Axis.Origin : Point.Origin;
             foreach (int i in Enumerable.Range(0, lstAllCurveOutToolWeld.Count())) //contours
             {
                 CurvePoint[] _curvePoint = lstAllCurveOutToolWeld[i].GetChildren<CurvePoint>().ToArray();
@@ -109,11 +111,10 @@ namespace SpaceClaim.Api.V22.Examples
             }
             foreach (Point point in centers)
             {
+                if (circle == null) break;
                 ITrimmedCurve line = SpaceClaim.Api.V22.Geometry.CurveSegment.Create(center, point);
                 DesignCurve designCurve = DesignCurve.Create(part, line);
             }
-
-            System.Windows.Forms.MessageBox.Show("7");
 
             foreach (SpaceClaim.Api.V22.DesignCurve a in lstAllCurveOutToolWeld)
             {
