@@ -58,12 +58,12 @@ namespace SpaceClaim.Api.V22.Examples
             designCurve_selected.Master.SetVisibility(null, false);
             
             double parameter = 0;
-            double cvsgmtGap = double.Parse(CroquageGapTextBox.Command.Text)*0.001;
-            double cvsgmtSNB = (double)1 / (double)(CroquageNB * 2);
-            double cvsgmtGNB = (double)1 / (double)((CroquageNB + 1) * 2);
+            double cvsgmtGap; double.TryParse(CroquageGapTextBox.Command.Text, out cvsgmtGap); cvsgmtGap *= 0.001;
             var obj = SpaceClaim.AddInLibrary.SpaceClaimExtensions.GetAllSelectedITrimmedCurves(Window.ActiveWindow).ToArray();
             if (obj.Length != 1) Debug.Fail("Need exactly one curves");
             ITrimmedCurve itrimmedcurve = obj[0];
+            double cvsgmtGNB = cvsgmtGap / itrimmedcurve.Length;
+            double cvsgmtSNB = (1 - cvsgmtGNB * (CroquageNB + 1)) / CroquageNB;
             SpaceClaim.Api.V22.Geometry.Plane plane1 = itrimmedcurve as Plane;
             SpaceClaim.Api.V22.Geometry.Plane plane2 = itrimmedcurve.GetGeometry<Plane>();
             foreach (int i in Enumerable.Range(1, CroquageNB+1))
