@@ -72,8 +72,11 @@ namespace SpaceClaim.Api.V22.Examples
             Part part = window.Document.MainPart;
 
             ICollection<IDesignCurve> designCurves = part.GetDescendants<IDesignCurve>();
-            foreach (DesignCurve oldcurve in designCurves)
+            foreach (IDesignCurve item in designCurves)
             {
+                DesignCurve oldcurve = item as DesignCurve;
+                if (oldcurve == null)
+                    continue;
                 DesignCurve newcurve = DesignCurve.Create(part, oldcurve.Shape);
                 oldcurve.Delete();
             }
