@@ -84,6 +84,8 @@ namespace SpaceClaim.Api.V22.Examples
     protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
     {
       Window window = Window.ActiveWindow;
+      if (window == null)
+        return;
       window.SetTool(new EmboutRond());
     }
 
@@ -155,7 +157,7 @@ namespace SpaceClaim.Api.V22.Examples
 
     protected override void OnUpdate(Command command)
     {
-      command.IsEnabled = (Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 1 );
+      command.IsEnabled = (Window.ActiveWindow != null && Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 1 );
     }
     protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
     {
@@ -176,15 +178,21 @@ namespace SpaceClaim.Api.V22.Examples
         Part part = window.Document.MainPart;
         Debug.Assert(part != null, "part != null");
 
-        double gap = double.Parse(Examples.EmboutRondGapTextBox.Command.Text)*1.0E-3;
-        double ep = double.Parse(Examples.EmboutRondEpTextBox.Command.Text)*1.0E-3;
+        double gap;
+        double ep;
+        if (!double.TryParse(Examples.EmboutRondGapTextBox.Command.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out gap) ||
+            !double.TryParse(Examples.EmboutRondEpTextBox.Command.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out ep))
+          return;
+        gap = gap * 1.0E-3;
+        ep = ep * 1.0E-3;
 
         Window win = Window.ActiveWindow;
         ICollection<IDocObject> CSelection = win.ActiveContext.Selection;
         List<IDocObject> Selection = new List<IDocObject>();
 
         foreach (IDocObject io in CSelection)
-          Selection.Add(io);
+          if (io is IDesignFace)
+            Selection.Add(io);
 
         IDesignFace face = Selection[0] as IDesignFace;
 
@@ -199,6 +207,8 @@ namespace SpaceClaim.Api.V22.Examples
         double r1 = SizeFace[0];
         double r2 = SizeFace[1];
         Geom.Plane planeF = face.Shape.GetGeometry<Geom.Plane>();
+        if (planeF == null)
+          return;
         Geom.Profile profil = new Geom.CircleProfile(planeF, r1/2 - gap, pointUV, 0);
 
         Geom.ITrimmedSurface currentSurface = face.Shape as Geom.ITrimmedSurface;
