@@ -69,6 +69,8 @@ namespace SpaceClaim.Api.V22.Examples
 		protected override void OnExecute( Command command, ExecutionContext context, Rectangle buttonRect )
 		{
 			Window window = Window.ActiveWindow;
+			if ( window == null )
+				return;
 			window.SetTool( new EmboutSimple() );
 		}
 
@@ -140,7 +142,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 	    protected override void OnUpdate( Command command )
 	    {
-	        command.IsEnabled = Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 1;
+	        command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 1;
 	    }
 
 	    protected override void OnExecute( Command command, ExecutionContext context, Rectangle buttonRect )
@@ -166,7 +168,10 @@ namespace SpaceClaim.Api.V22.Examples
 			        Debug.Assert( part != null, "part != null" );
 
 			        double gap = EmboutSimpleGapSpinBox.Value * 0.001;
-			        double epLame = double.Parse( EmboutSimpleEpTextBox.Command.Text ) * 0.001;
+			        double epLame;
+			        if ( !double.TryParse( EmboutSimpleEpTextBox.Command.Text.Replace( ',', '.' ), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out epLame ) )
+			            return;
+			        epLame *= 0.001;
 			        double round = EmboutSimpleRoundSpinBox.Value * 0.001;
 
 
@@ -177,7 +182,8 @@ namespace SpaceClaim.Api.V22.Examples
 
 			        foreach (IDocObject item in selectedItems)
 			        {
-			            list.Add(item);
+			            if (item is IDesignFace)
+			                list.Add(item);
 			        }
 
 			        IDesignFace ideFace = list[0] as IDesignFace;
@@ -198,6 +204,8 @@ namespace SpaceClaim.Api.V22.Examples
 			        double heigthFace = list2[1];
 
 			        Plane planeFrontre = ideFace.Shape.GetGeometry<Plane>();
+			        if (planeFrontre == null)
+			            return;
 
 			        Profile profile = new RectangleProfile(planeFrontre,
 			            widthFace - (gap * 2), heigthFace - (gap * 2),
@@ -219,7 +227,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 			        foreach (Edge edge in myMama.Edges)
 			        {
-			            if (edge.Length < 0.016)
+			            if (edge.Geometry is Line line && line.Direction.IsParallel(planeFrontre.Frame.DirZ))
 			            {
 			                EdgesToRound.Add(new KeyValuePair<Edge, EdgeRound>(edge, round0));
 			            }
