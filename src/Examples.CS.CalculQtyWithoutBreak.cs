@@ -123,6 +123,7 @@ namespace SpaceClaim.Api.V22.Examples
                         }
                     }
                     // write qty for the first tole
+                    if (ComposantAncestor == null) continue;
                     if (ComposantAncestor.Content.Master.CustomProperties.ContainsKey("Qty"))
                     {
                         // update value
@@ -209,6 +210,8 @@ namespace SpaceClaim.Api.V22.Examples
                 listSelect.Add(x);
             }
 
+            if (listSelect.Count < 2) return;
+
             // get the face or the body in 2 selections
             IDesignFace faceSelection1 = listSelect[0] as IDesignFace;
             IDesignFace faceSelection2 = listSelect[1] as IDesignFace;
@@ -229,7 +232,10 @@ namespace SpaceClaim.Api.V22.Examples
 
             #region code distance face & recup des composants en x,y
 
-            Point PointSelection_Sheet = Window.ActiveWindow.ActiveContext.GetSelectionPoint(faceSelection1).Value;
+            if (faceSelection1 == null || faceSelection2 == null) return;
+            var selPoint1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(faceSelection1);
+            if (!selPoint1.HasValue) return;
+            Point PointSelection_Sheet = selPoint1.Value;
 
             double distance = Double.PositiveInfinity;
             ICollection<IDesignEdge> edgeSheet1 = faceSelection1.Edges;
@@ -257,7 +263,9 @@ namespace SpaceClaim.Api.V22.Examples
 
 
 
-            Point PointSelection_Profile = Window.ActiveWindow.ActiveContext.GetSelectionPoint(faceSelection2).Value;
+            var selPoint2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(faceSelection2);
+            if (!selPoint2.HasValue) return;
+            Point PointSelection_Profile = selPoint2.Value;
 
             double distance1 = Double.PositiveInfinity;
             IDesignFace groupeEdges_designface2 = null; // Face du composant2
@@ -285,6 +293,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             #region code diameter selected face
 
+            if (groupeEdges_designface1 == null || groupeEdges_designface2 == null) return;
             ICollection<IDesignEdge> edges1 = groupeEdges_designface1.Edges;
             ICollection<IDesignEdge> edges2 = groupeEdges_designface2.Edges;
 
@@ -293,7 +302,9 @@ namespace SpaceClaim.Api.V22.Examples
 
             foreach (IDesignEdge edge in edges1)
             {
-                var radius_1 = edge.Shape.GetGeometry<Circle>().Radius;
+                var circle_1 = edge.Shape.GetGeometry<Circle>();
+                if (circle_1 == null) continue;
+                var radius_1 = circle_1.Radius;
 
                 if (radius_1 > radius1_)
                 {
@@ -306,7 +317,9 @@ namespace SpaceClaim.Api.V22.Examples
 
             foreach (IDesignEdge edge in edges2)
             {
-                var radius_2 = edge.Shape.GetGeometry<Circle>().Radius;
+                var circle_2 = edge.Shape.GetGeometry<Circle>();
+                if (circle_2 == null) continue;
+                var radius_2 = circle_2.Radius;
 
                 if (radius_2 > radius2_)
                 {
