@@ -225,6 +225,8 @@ namespace SpaceClaim.Api.V22.Examples
 		{
             // set the tool for the current window
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
             window.SetTool(new Gousset());
         }
         private class Gousset : Tool
