@@ -51,7 +51,7 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnUpdate(Command command)
         {
             // Enable the Validate button when two faces are selected
-            command.IsEnabled = Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 2;
+            command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 2;
         }
 
         /// <summary>
@@ -98,13 +98,16 @@ namespace SpaceClaim.Api.V22.Examples
 
                 foreach (IDocObject docObject in docObjects1)
                 {
-                    designobjectlist.Add(docObject);
+                    if (docObject is IDesignFace)
+                        designobjectlist.Add(docObject);
                 }
 
                 var face1 = designobjectlist[0] as IDesignFace;
                 var face2 = designobjectlist[1] as IDesignFace;
                 var plane1 = face1.Shape.GetGeometry<Plane>();
                 var plane2 = face2.Shape.GetGeometry<Plane>();
+                if (plane1 == null || plane2 == null)
+                    return;
                 var directioncrosplanes = Direction.Cross(plane1.Frame.DirZ,plane2.Frame.DirZ);
 
                 var surface1 = face1.Shape.GetGeometry<Surface>();
@@ -165,7 +168,7 @@ namespace SpaceClaim.Api.V22.Examples
                 trimmedCurves.Add(segmentsier);
 
 
-                var frameplat = Frame.Create(point, directionnormal, directionnormal2);
+                var frameplat = Frame.Create(point, directionnormal, Direction.Cross(Direction.Cross(directionnormal, directionnormal2), directionnormal));
                 var plane = Plane.Create(frameplat);
                 var profileplat = new Profile(plane, trimmedCurves);
                 var extrudeplat = Body.ExtrudeProfile(profileplat, gousset_ep);
