@@ -24,7 +24,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnUpdate(Command command)
         {
             // 两次选择才能点击创建板子
-            command.IsEnabled = Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 2;
+            Window activeWindow = Window.ActiveWindow;
+            command.IsEnabled = activeWindow is object && activeWindow.GetAllSelectedIDesignFaces().Count == 2;
         }
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
@@ -55,18 +56,29 @@ namespace SpaceClaim.Api.V22.Examples
                 List<IDocObject> list = new List<IDocObject>();
                 foreach (IDocObject docObject in selection)
                 {
-                    list.Add(docObject);
+                    if (docObject is IDesignFace)
+                    {
+                        list.Add(docObject);
+                    }
                 }
 
                 IDesignFace facePart1 = list[0] as IDesignFace;
                 IDesignFace facePart2 = list[1] as IDesignFace;
                 Plane plane1 = facePart1.Shape.GetGeometry<Plane>();
                 Plane plane2 = facePart2.Shape.GetGeometry<Plane>();
+                if (plane1 is null || plane2 is null)
+                {
+                    return;
+                }
                 Direction crossDirection = Direction.Cross(plane1.Frame.DirZ, plane2.Frame.DirZ);
 
                 Surface surface1 = facePart1.Shape.GetGeometry<Surface>();
                 Surface surface2 = facePart2.Shape.GetGeometry<Surface>();
                 ICollection<ITrimmedCurve> curves = surface1.IntersectSurface(surface2).Curves;
+                if (curves.Count == 0)
+                {
+                    return;
+                }
                 foreach(ITrimmedCurve curve in curves)
                 {
                     var boundedCurve = CurveSegment.Create(curve.GetGeometry<Curve>(), Interval.Create(0.0, 0.1));
@@ -113,7 +125,7 @@ namespace SpaceClaim.Api.V22.Examples
                 segments.Add(seg2);
                 segments.Add(segBridge);
 
-                Frame frame = Frame.Create(commonPoint, dir1, dir2);
+                Frame frame = Frame.Create(commonPoint, dir1, Direction.Cross(Direction.Cross(dir1, dir2), dir1));
                 Plane profilePlane = Plane.Create(frame);
                 Profile profile = new Profile(profilePlane, segments);
 
