@@ -49,7 +49,7 @@ namespace SpaceClaim.Api.V22.Examples
         /// you may take are to rename the command, change its text and more.</param>
         protected override void OnUpdate(Command command)
         {
-            command.IsEnabled = Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 2;
+            command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 2;
         }
 
         /// <summary>
@@ -94,13 +94,16 @@ namespace SpaceClaim.Api.V22.Examples
 
                 foreach (IDocObject docObject in docObjects1)
                 {
-                    designobjectlist.Add(docObject);
+                    if (docObject is IDesignFace)
+                        designobjectlist.Add(docObject);
                 }
 
                 var face1 = designobjectlist[0] as IDesignFace;
                 var face2 = designobjectlist[1] as IDesignFace;
 
                 var p = Window.ActiveWindow.ActiveContext.GetSelectionPoint(face1);
+                if (!p.HasValue)
+                    return;
                 var point = p.Value;
                 IDesignEdge closestEdge = null;
                 double closestDistance = Double.PositiveInfinity;
@@ -159,7 +162,7 @@ namespace SpaceClaim.Api.V22.Examples
                 trimmedCurves.Add(segmenttop);
 
 
-                var frameplat = Frame.Create(pedge, directionnormal, directionnormal2);
+                var frameplat = Frame.Create(pedge, directionnormal, Direction.Cross(Direction.Cross(directionnormal, directionnormal2), directionnormal));
                 var plane = Plane.Create(frameplat);
                 var profileplat = new Profile(plane, trimmedCurves);
                 var extrudeplat = Body.ExtrudeProfile(profileplat, gousset_ep);
