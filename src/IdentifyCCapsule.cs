@@ -34,7 +34,7 @@ namespace SpaceClaim.Api.V22.Examples
                 int isTrialGenuine = LexActivator.IsTrialGenuine();
                 if(isGeniune == 0 | isTrialGenuine == 0)
                 {
-                command.IsEnabled = true;
+                command.IsEnabled = Window.ActiveWindow != null;
                 }
             }
             catch (LexActivatorException ex)
@@ -70,6 +70,8 @@ namespace SpaceClaim.Api.V22.Examples
 			foreach (IDesignBody body in acorps)
 			{
 				IComponent compo = body.GetAncestor<SpaceClaim.Api.V22.IComponent>();//détermine la relation avec le composant, désormais supprimé
+				if (compo == null)
+				{ continue; }
 
 				string nom = compo.Content.Master.Name;
 
@@ -331,8 +333,7 @@ namespace SpaceClaim.Api.V22.Examples
 					attributeMaster2.Add((int)F2);
 					attributeMaster2.Add(Math.Round(B2, 6));
 					attributeMaster2.Add(Math.Round(le2, 5));
-					HashSet<double> acheck = new HashSet<double>(attributeMaster);
-					bool atest = acheck.SetEquals(attributeMaster2);
+					bool atest = attributeMaster.SequenceEqual(attributeMaster2);
 					if (atest == true)
 					{
 						orig.Layer = lay;
@@ -460,7 +461,7 @@ namespace SpaceClaim.Api.V22.Examples
 									ICollection<Body> bodies4 = new List<Body>();
 									bodies4.Add(body7.Copy());
 									Body body9 = body5.Copy();
-									body9.Transform(Matrix.CreateRotation(Line.Create(point2, dir11), ((Math.PI / 180) * (90 * i))));
+									body9.Transform(Matrix.CreateRotation(Line.Create(point4, dir11), ((Math.PI / 180) * (90 * i))));
 									body9.Fuse(bodies4);
 									test2 = body9.IsManifold;
 								}
@@ -478,7 +479,7 @@ namespace SpaceClaim.Api.V22.Examples
 										ICollection<Body> bodies5 = new List<Body>();
 										bodies5.Add(body7.Copy());
 										Body body10 = body5.Copy();
-										body10.Transform(Matrix.CreateRotation(Line.Create(point2, dir11), ((Math.PI / 180) * (90 * i))));
+										body10.Transform(Matrix.CreateRotation(Line.Create(point4, dir11), ((Math.PI / 180) * (90 * i))));
 										body10.Fuse(bodies5);
 										test2 = body10.IsManifold;
 										if (test2 == false)
@@ -514,7 +515,7 @@ namespace SpaceClaim.Api.V22.Examples
 								composant1.Transform(compy.Placement);
 								composant1.Transform(matrix.Inverse);
 								composant1.Transform(matrix2);
-								composant1.Transform(Matrix.CreateRotation(Line.Create(point2, dir11), ((Math.PI / 180) * (90 * angle))));
+								composant1.Transform(Matrix.CreateRotation(Line.Create(point4, dir11), ((Math.PI / 180) * (90 * angle))));
 
 							}
 
