@@ -135,8 +135,12 @@ namespace SpaceClaim.Api.V22.Examples
 			}
 
 			// Only the first two selected items are used; any further selection is ignored.
+			if (ListeSelection.Count < 2)
+				return;
 			IDesignFace facemaxbout1 = ListeSelection[0] as IDesignFace;
 			IDesignFace facemaxbout2 = ListeSelection[1] as IDesignFace;
+			if (facemaxbout1 == null || facemaxbout2 == null)
+				return;
 			// The parent of a design face is the body that owns it, and that body, not the face,
 			// is what gets measured.
 			IDesignBody bodybout1 = facemaxbout1.Parent;
@@ -158,6 +162,8 @@ namespace SpaceClaim.Api.V22.Examples
 				// The component that contains the body; the label is written to it, so the
 				// measured body and the labelled component are linked only through this ancestry.
 				IComponent fCmp = F.GetAncestor<IComponent>();
+				if (fCmp == null)
+					continue;
 				// Emptied so that the selection built for this body does not carry over the
 				// previous body.
 				Newcomp.Clear();
@@ -814,7 +820,7 @@ namespace SpaceClaim.Api.V22.Examples
 						// 3.2 becomes 3.2, 5.0.
 						DimDistance.Sort();
 
-						double distancevert = DimDistance[0];
+						double distancevert = DimDistance.Count > 0 ? DimDistance[0] : 0;
 
 
 						// These strings are filled in the block below and parsed back into numbers
@@ -874,7 +880,7 @@ namespace SpaceClaim.Api.V22.Examples
 							Dimension2 = Dim[0].ToString();
 							// Distance to the nearest parallel face, in millimetres and unrounded;
 							// each row rounds it to one decimal.
-							DimensionEpaisseur = DimDistance[0].ToString();
+							DimensionEpaisseur = distancevert.ToString();
 							LongueurEpaisseur = Dim[2].ToString();
 							// The face counts are doubles, and whole numbers print without
 							// decimals, so 8 becomes "8" and int.Parse in the rows accepts it.
@@ -1535,7 +1541,9 @@ namespace SpaceClaim.Api.V22.Examples
 						else if (Math.Round(double.Parse(Dimension1)) == 250 & Math.Round(double.Parse(Dimension2)) == 250 & Math.Round(double.Parse(DimensionEpaisseur), 1) == 10 & int.Parse(LongueurProfil) == 8 & int.Parse(LongueurPiquage) == 8)
 						{
 							//Square-Square
-							continue;
+							string ProfilRef = "profil";
+							string ProfilSquare = "square";
+							JunctionType(fCmp, ProfilSquare);
 						}
 						else if (Math.Round(double.Parse(Dimension1)) == 250 & Math.Round(double.Parse(Dimension2)) == 250 & Math.Round(double.Parse(DimensionEpaisseur), 1) == 12 & int.Parse(LongueurProfil) == 8 & int.Parse(LongueurPiquage) == 8)
 						{
