@@ -72,6 +72,10 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (IDesignBody unebody in allbodies)
             {
                 IComponent parent = unebody.GetAncestor<IComponent>();
+                if (parent == null)
+                {
+                    continue;
+                }
                 if (parent.Content.Master.Type.ToString() == "SheetMetal")
                 {
                 }
@@ -142,7 +146,7 @@ namespace SpaceClaim.Api.V22.Examples
                 tubeOptions.Add(Math.Round(length_edge, 5));
                 Direction trace = Direction.Zero;
                 Direction Axis = Direction.Zero;
-                if (arete_interet.Shape.Geometry.ToString() == "Circle")
+                if (arete_interet.Shape.Geometry is Circle)
                 {
                     continue;
                 }
@@ -164,6 +168,10 @@ namespace SpaceClaim.Api.V22.Examples
                 foreach (IDesignBody design_body_autre in allbodies)
                 {
                     IComponent currentparent = design_body_autre.GetAncestor<IComponent>();
+                    if (currentparent == null)
+                    {
+                        continue;
+                    }
                     if (currentparent.Content.Master.Type.ToString() == "SheetMetal")
                     {
                     }
@@ -223,8 +231,7 @@ namespace SpaceClaim.Api.V22.Examples
                     tubeOptionsaux.Add((int)Nb_Faces);
                     tubeOptionsaux.Add(Math.Round(Volume, 7));
                     tubeOptionsaux.Add(Math.Round(length_Edge, 5));
-                    HashSet<double> test = new HashSet<double>(tubeOptions);
-                    bool isSame = test.SetEquals(tubeOptionsaux);
+                    bool isSame = tubeOptions.SequenceEqual(tubeOptionsaux);
                     if (isSame)
                     {
                         CustomPartProperty.Create(currentparent.Content.Master, "done", "ok");
@@ -260,8 +267,8 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                             Body copyRefPart = unebody.Master.Shape.Copy();
-                            copyRefPart.Transform(rotMatrix.Inverse);
                             copyRefPart.Transform(parent.Master.Placement);
+                            copyRefPart.Transform(rotMatrix.Inverse);
                             copyRefPart.Transform(rotMatrix2);
                             Body RefBody = copyRefPart.Copy();
 
@@ -274,6 +281,7 @@ namespace SpaceClaim.Api.V22.Examples
                             if (copyRefPart.IsManifold && copyRefPart.PieceCount > 1)
                             {
                                 MessageBox.Show("le composant contient plusieurs pièces");
+                                CompToSuppr.Remove(currentparent);
                             }
                             if (copyRefPart.IsManifold && copyRefPart.PieceCount == 1)
                             {
@@ -302,7 +310,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             fuseBody2.Add(voulueCopyBody.Copy());
 
                                             goodbody = RefBody.Copy();
-                                            goodbody.Transform(Matrix.CreateRotation(Line.Create(mainorigin, trace_aux), (Math.PI / 180) * (90 * n)));
+                                            goodbody.Transform(Matrix.CreateRotation(Line.Create(voulueCOM, trace_aux), (Math.PI / 180) * (90 * n)));
                                             goodbody.Fuse(fuseBody2, true);
                                             is90degbody = goodbody.IsManifold;
                                         }
@@ -315,7 +323,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         newCompInstance2.Transform(parent.Master.Placement);
                                         newCompInstance2.Transform(rotMatrix.Inverse);
                                         newCompInstance2.Transform(rotMatrix2);
-                                        newCompInstance2.Transform(Matrix.CreateRotation(Line.Create(mainorigin, trace_aux), (Math.PI / 180) * (90 * multiplier)));
+                                        newCompInstance2.Transform(Matrix.CreateRotation(Line.Create(voulueCOM, trace_aux), (Math.PI / 180) * (90 * multiplier)));
                                         break;
                                     }
                                     // si on trouve qu'aucun body ne correspond on cree un body non manifold on la separe de ses composants et on recupere le body le plus proche du body de base. 
@@ -347,6 +355,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         {
                                             MessageBox.Show("composant mal aligné! - Pièce symétrique ? ");
                                             copyListBodies.Remove(design_body_autre.Master);
+                                            CompToSuppr.Remove(currentparent);
                                         }
                                         
                                     }
