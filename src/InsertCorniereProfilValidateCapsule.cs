@@ -53,7 +53,7 @@ namespace SpaceClaim.Api.V22.Examples
 			WriteBlock.ExecuteTask(CommandName, (Task)(() =>
 			{
 				//récupération de l'objet sélectionné 
-				ICollection<IDocObject> selection = window.ActiveContext.Selection; ;
+				ICollection<IDocObject> selection = new List<IDocObject>(window.ActiveContext.GetSelection<IDesignCurve>()); ;
 
 				//creation du calque qui contiendra les pièces de tube 
 				Layer colorTubeLayer = doc.GetLayer("tube");
@@ -67,8 +67,8 @@ namespace SpaceClaim.Api.V22.Examples
 				List<ITrimmedCurve> listEdgeBrowser = new List<ITrimmedCurve>();
 
 				//Extrusion au niveau
-				if (InsertCorniereBalayageComboBox.Command.Text == "Oui" ||
-					InsertCorniereBalayageComboBox.Command.Text == "Yes")
+				if ((InsertCorniereBalayageComboBox.Command.Text == "Oui" ||
+					InsertCorniereBalayageComboBox.Command.Text == "Yes") && selection.Count > 0)
 				{
 					foreach (var item in selection)
 					{
@@ -81,8 +81,8 @@ namespace SpaceClaim.Api.V22.Examples
 					Point end = listEdgeBrowser[0].EndPoint;
 
 					//récupération du sense de la ligne
-					Line line = Line.CreateThroughPoints(start, end);
-					Direction direction = line.Direction;
+					CurveEvaluation startEval = listEdgeBrowser[0].Geometry.ProjectPoint(start);
+					Direction direction = listEdgeBrowser[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
 
 					//création de l'origine
 					Frame origin = Frame.Create(start, direction);
@@ -132,6 +132,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 					//création du corps pour faire apparaître le tube dans le browser
 					DesignBody db2 = DesignBody.Create(cornierePart.Content.Master, "solid", body);
+					db2.Layer = colorTubeLayer;
 
 					//déplacement du tube calculé précédemment
 					ICollection<ICoordinateSystem> collectionCS = cornierePart.Content.CoordinateSystems;
@@ -165,8 +166,8 @@ namespace SpaceClaim.Api.V22.Examples
 						Point end = element.Shape.EndPoint;
 
 						//récupération du sense de la ligne
-						Line line = Line.CreateThroughPoints(start, end);
-						Direction direction = line.Direction;
+						CurveEvaluation startEval = element.Shape.Geometry.ProjectPoint(start);
+						Direction direction = element.Shape.IsReversed ? -startEval.Tangent : startEval.Tangent;
 
 						//création de l'origine
 						Frame origin = Frame.Create(start, direction);
