@@ -56,10 +56,12 @@ namespace SpaceClaim.Api.V22.Examples
 
             //verification de si le choix est bien une line ou un cercle
 
-            foreach (IDesignCurve designCurvetest in selectedcurves)
+            foreach (IDocObject selectedObject in selectedcurves)
             {
-                if (designCurvetest.Shape.Geometry.GetType().Name != "Line" &
-                    designCurvetest.Shape.Geometry.GetType().Name != "Circle")
+                IDesignCurve designCurvetest = selectedObject as IDesignCurve;
+                if (designCurvetest == null ||
+                    (designCurvetest.Shape.Geometry.GetType().Name != "Line" &
+                    designCurvetest.Shape.Geometry.GetType().Name != "Circle"))
                 {
                     MessageBox.Show(Properties.Resources.MessageSelectionCourbeTrajectoire);
                     return;
@@ -73,6 +75,7 @@ namespace SpaceClaim.Api.V22.Examples
             double comptf = 0;
             double compcfBH = 0;
             double comptw = 0;
+            bool sectionTrouvee = false;
 
             //recuperation des donnees CSV(txt)
             if (System.IO.File.Exists(componentSpecificProfilPath))
@@ -88,16 +91,23 @@ namespace SpaceClaim.Api.V22.Examples
 
                         if (cvsTab[0].Equals(comboboxSelectedType))
                         {
-                            compcfAH = double.Parse(cvsTab[1]) * 0.001; //cfAH = x;
-                            compbfR = double.Parse(cvsTab[2]) * 0.001; // bfR = y;
+                            compcfAH = double.Parse(cvsTab[1], System.Globalization.CultureInfo.InvariantCulture) * 0.001; //cfAH = x;
+                            compbfR = double.Parse(cvsTab[2], System.Globalization.CultureInfo.InvariantCulture) * 0.001; // bfR = y;
 
-                            comptf = double.Parse(cvsTab[3]) * 0.001;
+                            comptf = double.Parse(cvsTab[3], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
 
-                            compcfBH = double.Parse(cvsTab[4]) * 0.001;
-                            comptw = double.Parse(cvsTab[5]) * 0.001;
+                            compcfBH = double.Parse(cvsTab[4], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            comptw = double.Parse(cvsTab[5], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            sectionTrouvee = true;
                         }
                     }
                 }
+            }
+
+            if (!sectionTrouvee)
+            {
+                MessageBox.Show("Section introuvable : " + comboboxSelectedType);
+                return;
             }
 
             Point pt0 = Point.Create((compcfAH - compcfBH), (comptf - compcfBH), 0);
@@ -184,13 +194,25 @@ namespace SpaceClaim.Api.V22.Examples
 
                 SpaceClaim.Api.V22.Geometry.Point startpoint = curvesToConvert[0].StartPoint;
                 SpaceClaim.Api.V22.Geometry.Point endpoint = curvesToConvert[0].EndPoint;
-                SpaceClaim.Api.V22.Geometry.Line vectorline = SpaceClaim.Api.V22.Geometry.Line.CreateThroughPoints(startpoint, endpoint);
-                SpaceClaim.Api.V22.Geometry.Direction vectorDir = vectorline.Direction;
+                SpaceClaim.Api.V22.Geometry.Direction vectorDir;
+                if ((endpoint - startpoint).Magnitude < Accuracy.LinearResolution)
+                {
+                    vectorDir = curvesToConvert[0].Geometry.Evaluate(curvesToConvert[0].Bounds.Start).Tangent;
+                }
+                else
+                {
+                    SpaceClaim.Api.V22.Geometry.Line vectorline = SpaceClaim.Api.V22.Geometry.Line.CreateThroughPoints(startpoint, endpoint);
+                    vectorDir = vectorline.Direction;
+                }
                 Frame vectoraxis = Frame.Create(startpoint, vectorDir);
 
                 Part ProfilParent = Part.Create(document, comboboxSelectedType);
                 SpaceClaim.Api.V22.IComponent newCompProfil = Component.Create(part/*to get the position of the component*/,
                 ProfilParent);
+                CustomPartProperty.Create(newCompProfil.Content.Master, "classification", "tube");
+                CustomPartProperty.Create(newCompProfil.Content.Master, "ProfilName", profilcompoName_L);
+                CustomPartProperty.Create(newCompProfil.Content.Master, "ProfilSection", comboboxSelectedType);
+                validatedBodies.Add(newCompProfil);
 
                 //
                 // A-Create geom
@@ -237,6 +259,21 @@ namespace SpaceClaim.Api.V22.Examples
 
                 foreach (IDesignCurve designCurve in selectedcurves)
                 {
+                    if (designCurve.Master.GetColor(null) == Properties.Settings.Default.ComboBoxColorCurves)
+                    {
+                        MessageBox.Show(Properties.Resources.MessageProfilAppliqueText);
+
+                        foreach (DesignCurve dc in designCurveParentMaster)
+                        {
+                            dc.Delete();
+                        }
+
+                        return;
+                    }
+                }
+
+                foreach (IDesignCurve designCurve in selectedcurves)
+                {
                     curvesToConvert.Clear();
 
 
@@ -268,7 +305,7 @@ namespace SpaceClaim.Api.V22.Examples
                     if (designCurve.Master.Shape.Geometry.GetType().Name == "Circle")
                     {
                         //get the startpoint from the circle
-                        eval = designCurve.Shape.Geometry.Evaluate(0);
+                        eval = designCurve.Shape.Geometry.Evaluate(designCurve.Shape.Bounds.Start);
                         startpoint = eval.Point;
                         vectorDir = eval.Tangent;
                     }
@@ -370,7 +407,8 @@ namespace SpaceClaim.Api.V22.Examples
             get
             {
                 Window window = Window.ActiveWindow;
-                return window?.ActiveContext.Selection ?? new IDesignCurve[0];
+                ICollection<IDocObject> curves = window?.ActiveContext.GetSelection<IDesignCurve>().Cast<IDocObject>().ToList();
+                return curves ?? new IDesignCurve[0];
             }
         }
 
