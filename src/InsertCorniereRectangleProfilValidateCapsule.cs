@@ -54,7 +54,7 @@ namespace SpaceClaim.Api.V22.Examples
 			WriteBlock.ExecuteTask(CommandName, (Task)(() =>
 			{
 				//récupération de l'objet sélectionné 
-				ICollection<IDocObject> selection = window.ActiveContext.Selection; ;
+				ICollection<IDocObject> selection = new List<IDocObject>(window.ActiveContext.GetSelection<IDesignCurve>()); ;
 
 				//creation du calque qui contiendra les pièces de tube 
 				Layer colorTubeLayer = doc.GetLayer("tube");
@@ -68,8 +68,8 @@ namespace SpaceClaim.Api.V22.Examples
 				List<ITrimmedCurve> listEdgeBrowser = new List<ITrimmedCurve>();
 
 				//Extrusion au niveau
-				if (InsertCorniereRectangleBalayageComboBox.Command.Text == "Oui" ||
-					InsertCorniereRectangleBalayageComboBox.Command.Text == "Yes")
+				if (selection.Count > 0 && (InsertCorniereRectangleBalayageComboBox.Command.Text == "Oui" ||
+					InsertCorniereRectangleBalayageComboBox.Command.Text == "Yes"))
 				{
 					foreach (var item in selection)
 					{
@@ -82,8 +82,8 @@ namespace SpaceClaim.Api.V22.Examples
 					Point end = listEdgeBrowser[0].EndPoint;
 
 					//récupération du sense de la ligne
-					Line line = Line.CreateThroughPoints(start, end);
-					Direction direction = line.Direction;
+					CurveEvaluation startEval = listEdgeBrowser[0].Geometry.ProjectPoint(start);
+					Direction direction = listEdgeBrowser[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
 
 					//création de l'origine
 					Frame origin = Frame.Create(start, direction);
@@ -133,6 +133,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 					//création du corps pour faire apparaître le tube dans le browser
 					DesignBody db2 = DesignBody.Create(cornierePart.Content.Master, "solid", body);
+					db2.Layer = colorTubeLayer;
 
 					//déplacement du tube calculé précédemment
 					ICollection<ICoordinateSystem> collectionCS = cornierePart.Content.CoordinateSystems;
@@ -166,8 +167,8 @@ namespace SpaceClaim.Api.V22.Examples
 						Point end = element.Shape.EndPoint;
 
 						//récupération du sense de la ligne
-						Line line = Line.CreateThroughPoints(start, end);
-						Direction direction = line.Direction;
+						CurveEvaluation startEval = element.Shape.Geometry.ProjectPoint(start);
+						Direction direction = element.Shape.IsReversed ? -startEval.Tangent : startEval.Tangent;
 
 						//création de l'origine
 						Frame origin = Frame.Create(start, direction);
