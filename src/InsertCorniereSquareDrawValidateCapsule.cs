@@ -44,9 +44,10 @@ namespace SpaceClaim.Api.V22.Examples
             List<ITrimmedCurve> path3D = new List<ITrimmedCurve>();
 
 
-            foreach (IDesignCurve designcurve in selection)
+            foreach (IDocObject selectedItem in selection)
             {
-                if (designcurve.Shape.Geometry.GetType().Name != "Line" && designcurve.Shape.Geometry.GetType().Name != "Circle")
+                IDesignCurve designcurve = selectedItem as IDesignCurve;
+                if (designcurve == null || (designcurve.Shape.Geometry.GetType().Name != "Line" && designcurve.Shape.Geometry.GetType().Name != "Circle"))
                 {
                     System.Windows.Forms.MessageBox.Show(Properties.Resources.MessageSelectionCourbeTrajectoire);
                     return;
@@ -60,6 +61,7 @@ namespace SpaceClaim.Api.V22.Examples
             double thi = 0;
             double w = 0;
             double wi = 0;
+            bool found = false;
 
             if (File.Exists(path))
             {
@@ -71,14 +73,21 @@ namespace SpaceClaim.Api.V22.Examples
                         string[] tab = line.Split(';');
                         if (tab[0].Equals(type))
                         {
-                            a = double.Parse(tab[1]) * 0.001;
-                            b = double.Parse(tab[2]) * 0.001;
-                            thi = double.Parse(tab[3]) * 0.001;
-                            w = double.Parse(tab[4]) * 0.001;
-                            wi = double.Parse(tab[5]) * 0.001;
+                            a = double.Parse(tab[1], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            b = double.Parse(tab[2], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            thi = double.Parse(tab[3], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            w = double.Parse(tab[4], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            wi = double.Parse(tab[5], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            found = true;
                         }
                     }
                 }
+            }
+
+            if (!found)
+            {
+                System.Windows.Forms.MessageBox.Show("Section introuvable : " + type);
+                return;
             }
 
             Point p0 = Point.Create(a - w, thi - w, 0);
@@ -144,11 +153,14 @@ namespace SpaceClaim.Api.V22.Examples
 
                 Point p1f = path3D[0].StartPoint;
                 Point p2f = path3D[0].EndPoint;
-                Line l = Line.CreateThroughPoints(p1f, p2f);
-                Direction dir = l.Direction;
+                Direction dir = p1f == p2f ? path3D[0].Geometry.Evaluate(path3D[0].Bounds.Start).Tangent : Line.CreateThroughPoints(p1f, p2f).Direction;
                 Frame frame1 = Frame.Create(p1f, dir);
                 Part pathBody = Part.Create(doc, type);
                 IComponent c1 = Component.Create(part, pathBody);
+                CustomPartProperty.Create(c1.Content.Master, "classification", "tube");
+                CustomPartProperty.Create(c1.Content.Master, "ProfilName", profilname);
+                CustomPartProperty.Create(c1.Content.Master, "ProfilSection", type);
+                list_test.Add(c1);
 
                 Matrix map = Matrix.CreateMapping(frame1);
                 List<ITrimmedCurve> path_projection = new List<ITrimmedCurve>();
@@ -172,6 +184,19 @@ namespace SpaceClaim.Api.V22.Examples
             }
             if (InsertCorniereBalayageComboBox.Command.Text == "Non" || InsertCorniereBalayageComboBox.Command.Text == "No")
             {
+
+                foreach (IDesignCurve designcurve in selection)
+                {
+                    if (designcurve.Master.GetColor(null) == Properties.Settings.Default.ComboBoxColorCurves)
+                    {
+                        System.Windows.Forms.MessageBox.Show(Properties.Resources.MessageProfilAppliqueText);
+                        foreach (DesignCurve curve in curves)
+                        {
+                            curve.Delete();
+                        }
+                        return;
+                    }
+                }
 
                 foreach (IDesignCurve designcurve in selection)
                 {
@@ -203,7 +228,7 @@ namespace SpaceClaim.Api.V22.Examples
                     if (designcurve.Shape.Geometry.ToString() == "SpaceClaim.Api.V22.Geometry.Circle")
                     {
                         p0 = path3D[0].StartPoint;
-                        dir = designcurve.Shape.Geometry.Evaluate(0).Tangent;
+                        dir = designcurve.Shape.Geometry.Evaluate(designcurve.Shape.Bounds.Start).Tangent;
                         frame1 = Frame.Create(p0, dir);
                     }
 
