@@ -44,10 +44,10 @@ namespace SpaceClaim.Api.V22.Examples
             ICollection<IDocObject> selection = window.ActiveContext.Selection;
             List<ITrimmedCurve> circleTrajectory = new List<ITrimmedCurve>();
 
-            foreach (IDesignCurve curv in selection)
+            foreach (IDocObject selObj in selection)
             {
-
-                if ((curv.Shape.Geometry.GetType().Name != "Line") & (curv.Shape.Geometry.GetType().Name != "Circle"))
+                IDesignCurve curv = selObj as IDesignCurve;
+                if ((curv == null) || (curv.Shape.Geometry.GetType().Name != "Line") & (curv.Shape.Geometry.GetType().Name != "Circle"))
                 {
                     System.Windows.Forms.MessageBox.Show(SpaceClaim.Api.V22.Examples.Properties.Resources.MessageSelectionCourbeTrajectoire);
                     return;
@@ -75,15 +75,21 @@ namespace SpaceClaim.Api.V22.Examples
                         string[] splittedLine = reader.Split(new char[] { ';' });
                         if (splittedLine[0].Equals(type))
                         {
-                            aileHauteur = double.Parse(splittedLine[2]) * 0.001;
-                            aileLargeur = double.Parse(splittedLine[1]) * 0.001;
-                            ameHauteur = double.Parse(splittedLine[3]) * 0.001;
-                            ameEpaisseur = double.Parse(splittedLine[4]) * 0.001;
-                            rayon = double.Parse(splittedLine[5]) * 0.001;
+                            aileHauteur = double.Parse(splittedLine[2], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            aileLargeur = double.Parse(splittedLine[1], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            ameHauteur = double.Parse(splittedLine[3], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            ameEpaisseur = double.Parse(splittedLine[4], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            rayon = double.Parse(splittedLine[5], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
 
                         }
                     }
                 }
+            }
+
+            if (aileHauteur == 0 && aileLargeur == 0)
+            {
+                System.Windows.Forms.MessageBox.Show("Section introuvable : " + type);
+                return;
             }
 
             Point p1 = Point.Create((ameHauteur / 2) + rayon, (aileHauteur / 2) - ameEpaisseur - rayon, 0);//1
@@ -174,12 +180,15 @@ namespace SpaceClaim.Api.V22.Examples
 
                 Point p = circleTrajectory[0].StartPoint;
                 Point pEnd = circleTrajectory[0].EndPoint;
-                Line ln = Line.CreateThroughPoints(p, pEnd);
-                Direction dir = ln.Direction;
+                Direction dir = p == pEnd ? circleTrajectory[0].Geometry.Evaluate(circleTrajectory[0].Bounds.Start).Tangent : Line.CreateThroughPoints(p, pEnd).Direction;
                 Frame frame = Frame.Create(p, dir);
 
                 Part thePart = Part.Create(doc, type);
                 Component myComp = Component.Create(mainpart, thePart);
+                CustomPartProperty property = CustomPartProperty.Create(myComp.Content.Master, "classification", "tube");
+                CustomPartProperty property2 = CustomPartProperty.Create(myComp.Content.Master, "ProfilName", ProfilXmlName);
+                CustomPartProperty property3 = CustomPartProperty.Create(myComp.Content.Master, "ProfilSection", type);
+                listeMetal.Add(myComp);
                 
                 Matrix matrix = Matrix.CreateMapping(frame);
                 List<ITrimmedCurve> circleTrajectoryMapped = new List<ITrimmedCurve>();
@@ -208,6 +217,18 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 foreach (IDesignCurve curv in selection)
                 {
+                    if (curv.Master.GetColor(null) == Settings.Default.ComboBoxColorCurves)
+                    {
+                        System.Windows.Forms.MessageBox.Show(Resources.MessageProfilAppliqueText);
+                        foreach (DesignCurve de in circleShape)
+                        {
+                            de.Delete();
+                        }
+                        return;
+                    }
+                }
+                foreach (IDesignCurve curv in selection)
+                {
                     circleTrajectory.Clear();
                     circleTrajectory.Add(curv.Shape);
                     if (curv.Master.GetColor(null) == Settings.Default.ComboBoxColorCurves)
@@ -227,7 +248,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Direction dir = Direction.Zero;
                     if (curv.Master.Shape.Geometry.GetType().Name == "Circle")
                     {
-                        ce = curv.Shape.Geometry.Evaluate(0);
+                        ce = curv.Shape.Geometry.Evaluate(curv.Shape.Bounds.Start);
                         p = ce.Point;
                         dir = ce.Tangent;
                     }
