@@ -39,7 +39,7 @@ namespace SpaceClaim.Api.V22.Examples
             WriteBlock.ExecuteTask("GWeldments_v25r1.InsertHEAProfilValidate", (Task)(() =>
             {
                 // gets the current selection
-                ICollection<IDocObject> docobject_selectionTest = myWindow.ActiveContext.Selection;
+                ICollection<IDocObject> docobject_selectionTest = new List<IDocObject>(myWindow.ActiveContext.GetSelection<IDesignCurve>());
                 Layer layer1 = doc.GetLayer("tube");
                 System.Drawing.Color AttColor = Properties.Settings.Default.CB_colorText;
                 if (layer1 == null)
@@ -49,7 +49,7 @@ namespace SpaceClaim.Api.V22.Examples
                 List<IDocObject> docobject_selection_System = new List<IDocObject>();
                 List<ITrimmedCurve> newItems = new List<ITrimmedCurve>();
                 #region profilAvecBalayage
-                if (InsertHEABalayageComboBox.Command.Text == "Oui" || InsertHEABalayageComboBox.Command.Text == "Yes")
+                if ((InsertHEABalayageComboBox.Command.Text == "Oui" || InsertHEABalayageComboBox.Command.Text == "Yes") && docobject_selectionTest.Count > 0)
                 {
                     foreach (IDesignCurve docobject_selection_1 in docobject_selectionTest)
                     {
@@ -58,8 +58,8 @@ namespace SpaceClaim.Api.V22.Examples
                     Window.ActiveWindow.ActiveContext.Selection = (ICollection<IDocObject>)null;
                     Point startPoint = newItems[0].StartPoint;
                     Point endPoint = newItems[0].EndPoint;
-                    Line line = Line.CreateThroughPoints(startPoint, endPoint);
-                    Direction vector = line.Direction;
+                    CurveEvaluation startEval = newItems[0].Geometry.ProjectPoint(startPoint);
+                    Direction vector = newItems[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
                     Frame createFrame = Frame.Create(startPoint, vector);
                     //récupération du type de profil
                     string folderPerso = Properties.Settings.Default.folderPerso;
@@ -96,6 +96,8 @@ namespace SpaceClaim.Api.V22.Examples
                     SpaceClaim.Api.V22.Modeler.Body bodyHEA = SpaceClaim.Api.V22.Modeler.Body.SweepProfile(profileHEA, (ICollection<ITrimmedCurve>)newItems);
                     //création du nouveau body
                     DesignBody profilHEA = DesignBody.Create(importedComponentHEA.Content.Master, "solid", bodyHEA);
+                    // changement du layer 
+                    profilHEA.Layer = layer1;
                     //revient à l'origine
                     ICollection<ICoordinateSystem> coordinateSystemsHEA = importedComponentHEA.Content.CoordinateSystems;
                     List<Frame> frameCoordinatesHEA = new List<Frame>();
@@ -120,8 +122,8 @@ namespace SpaceClaim.Api.V22.Examples
                         Window.ActiveWindow.ActiveContext.Selection = (ICollection<IDocObject>)null;
                         Point startPoint = docobject_selection_1.Shape.StartPoint;
                         Point endPoint = docobject_selection_1.Shape.EndPoint;
-                        Line line = Line.CreateThroughPoints(startPoint, endPoint);
-                        Direction vector = line.Direction;
+                        CurveEvaluation startEval = docobject_selection_1.Shape.Geometry.ProjectPoint(startPoint);
+                        Direction vector = docobject_selection_1.Shape.IsReversed ? -startEval.Tangent : startEval.Tangent;
                         Frame createFrame = Frame.Create(startPoint, vector);
                         //récupération du type de profil
                         string folderPerso = Properties.Settings.Default.folderPerso;
