@@ -30,7 +30,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
             Window window = Window.ActiveWindow;
 
-            command.IsEnabled = SelectedDesignCurve.Count != 0 && SelectedComp.Count == 0;
+            command.IsEnabled = SelectedDesignCurve.Count != 0 && SelectedComp.Count == 0
+                && window.ActiveContext.GetSelection<IDesignCurve>().Count == SelectedDesignCurve.Count;
         }
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
@@ -80,14 +81,20 @@ namespace SpaceClaim.Api.V22.Examples
                         string[] valeurs = ligne.Split(';');
                         if (valeurs[0].Equals(type))
                         {
-                            hauteur = double.Parse(valeurs[2])*0.001;
-                            largeur = double.Parse(valeurs[3])*0.001;
-                            aenglobe = double.Parse(valeurs[4])*0.001;
-                            rayonligne = double.Parse(valeurs[5])*0.001;
-                            ameparallele = double.Parse(valeurs[1])*0.001;
+                            hauteur = double.Parse(valeurs[2], System.Globalization.CultureInfo.InvariantCulture)*0.001;
+                            largeur = double.Parse(valeurs[3], System.Globalization.CultureInfo.InvariantCulture)*0.001;
+                            aenglobe = double.Parse(valeurs[4], System.Globalization.CultureInfo.InvariantCulture)*0.001;
+                            rayonligne = double.Parse(valeurs[5], System.Globalization.CultureInfo.InvariantCulture)*0.001;
+                            ameparallele = double.Parse(valeurs[1], System.Globalization.CultureInfo.InvariantCulture)*0.001;
                         }
                     }
                 }
+            }
+
+            if (hauteur == 0 && largeur == 0)
+            {
+                MessageBox.Show("Section introuvable : " + type);
+                return;
             }
 
             //Ajout des points à la section
@@ -181,12 +188,17 @@ namespace SpaceClaim.Api.V22.Examples
 
                 Point startPoint = trajectoire[0].StartPoint;
                 Point endPoint = trajectoire[0].EndPoint;
-                Line line = Line.CreateThroughPoints(startPoint, endPoint);
-                Direction xdirection = line.Direction;
+                Direction xdirection = startPoint == endPoint
+                    ? trajectoire[0].Geometry.ProjectPoint(startPoint).Tangent
+                    : Line.CreateThroughPoints(startPoint, endPoint).Direction;
                 Frame baseFrame = Frame.Create(startPoint, xdirection);
 
                 Part guidePart = Part.Create(doc, type);
                 Component comptube = Component.Create(mainPart, guidePart);
+                CustomPartProperty.Create(comptube.Content.Master, "classification", "tube");
+                CustomPartProperty.Create(comptube.Content.Master, "ProfilName", profilname_HEB);
+                CustomPartProperty.Create(comptube.Content.Master, "ProfilSection", type);
+                tubes.Add(comptube);
 
                 Matrix trans_mat = Matrix.CreateMapping(baseFrame);
 
@@ -216,6 +228,18 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 foreach (IDesignCurve dc in selection)
                 {
+                    if (dc.Master.GetColor(null) == Settings.Default.ComboBoxColorCurves)
+                    {
+                        MessageBox.Show(Resources.MessageProfilAppliqueText);
+                        foreach (DesignCurve ligne in lignes)
+                        {
+                            ligne.Delete();
+                        }
+                        return;
+                    }
+                }
+                foreach (IDesignCurve dc in selection)
+                {
                     
                     trajectoire.Clear();
                     trajectoire.Add(dc.Shape);
@@ -238,7 +262,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Direction xdirection = Direction.Zero;
                     if (dc.Master.Shape.Geometry.GetType().Name == "Circle")
                     {
-                        arc = dc.Shape.Geometry.Evaluate(0);
+                        arc = dc.Shape.Geometry.ProjectPoint(startPoint);
                         startPoint = arc.Point;
                         xdirection = arc.Tangent;
                     }
