@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using SpaceClaim.Api.V22;
@@ -48,15 +49,20 @@ namespace SpaceClaim.Api.V22.Examples
                 #region profilAvecBalayage
                 if (InsertHEBBalayageComboBox.Command.Text == "Oui" || InsertHEBBalayageComboBox.Command.Text == "Yes")
                 {
-                    foreach (IDesignCurve docobject_selection_1 in docobject_selectionTest)
+                    foreach (IDesignCurve docobject_selection_1 in docobject_selectionTest.OfType<IDesignCurve>())
                     {
                         newItems.Add(docobject_selection_1.Shape);
+                    }
+                    if (newItems.Count == 0)
+                    {
+                        Command.Execute("Weldments_v25r1.InsertHEBProfil");
+                        return;
                     }
                     Window.ActiveWindow.ActiveContext.Selection = (ICollection<IDocObject>)null;
                     Point startPoint = newItems[0].StartPoint;
                     Point endPoint = newItems[0].EndPoint;
-                    Line line = Line.CreateThroughPoints(startPoint, endPoint);
-                    Direction vector = line.Direction;
+                    CurveEvaluation startEval = newItems[0].Geometry.ProjectPoint(startPoint);
+                    Direction vector = newItems[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
                     Frame createFrame = Frame.Create(startPoint, vector);
                     //récupération du type de profil
                     string folderPerso = Properties.Settings.Default.folderPerso;
@@ -93,6 +99,8 @@ namespace SpaceClaim.Api.V22.Examples
                     SpaceClaim.Api.V22.Modeler.Body bodyHEB = SpaceClaim.Api.V22.Modeler.Body.SweepProfile(profileHEB, (ICollection<ITrimmedCurve>)newItems);
                     //création du nouveau body
                     DesignBody profilHEB = DesignBody.Create(importedComponentHEB.Content.Master, "solid", bodyHEB);
+                    // changement du layer 
+                    profilHEB.Layer = layer1;
                     //revient à l'origine
                     ICollection<ICoordinateSystem> coordinateSystemsHEB = importedComponentHEB.Content.CoordinateSystems;
                     List<Frame> frameCoordinatesHEB = new List<Frame>();
@@ -110,15 +118,15 @@ namespace SpaceClaim.Api.V22.Examples
                 #region profilSansBalayage
                 if (InsertHEBBalayageComboBox.Command.Text == "Non" || InsertHEBBalayageComboBox.Command.Text == "No")
                 {
-                    foreach (IDesignCurve docobject_selection_1 in docobject_selectionTest)
+                    foreach (IDesignCurve docobject_selection_1 in docobject_selectionTest.OfType<IDesignCurve>())
                     {
                         newItems.Clear();
                         newItems.Add(docobject_selection_1.Shape);
                         Window.ActiveWindow.ActiveContext.Selection = (ICollection<IDocObject>)null;
                         Point startPoint = docobject_selection_1.Shape.StartPoint;
                         Point endPoint = docobject_selection_1.Shape.EndPoint;
-                        Line line = Line.CreateThroughPoints(startPoint, endPoint);
-                        Direction vector = line.Direction;
+                        CurveEvaluation startEval = docobject_selection_1.Shape.Geometry.ProjectPoint(startPoint);
+                        Direction vector = docobject_selection_1.Shape.IsReversed ? -startEval.Tangent : startEval.Tangent;
                         Frame createFrame = Frame.Create(startPoint, vector);
                         //récupération du type de profil
                         string folderPerso = Properties.Settings.Default.folderPerso;
