@@ -47,6 +47,7 @@ namespace SpaceClaim.Api.V22.Examples
             string filePath = Properties.Settings.Default.textBoxSpecificProfilPath + @"\profil_IPE.txt";
             StreamReader sr = new StreamReader(filePath);
             string sortie = sr.ReadLine();
+            sr.Dispose();
             string[] outputnomprofil = sortie.Split(';');
             string nomprofil = outputnomprofil[0];
             Properties.Settings.Default.profilname_IPE = nomprofil;
@@ -92,11 +93,11 @@ namespace SpaceClaim.Api.V22.Examples
                         string[] output = sortie.Split(';');
                         if (output[0].Equals(type))
                         {
-                            h = double.Parse(output[1]) * 0.001;
-                            w = double.Parse(output[2]) * 0.001;
-                            e2 = double.Parse(output[4]) * 0.001;
-                            e1 = double.Parse(output[3]) * 0.001;
-                            r = double.Parse(output[5]) * 0.001;
+                            h = double.Parse(output[1], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            w = double.Parse(output[2], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            e2 = double.Parse(output[4], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            e1 = double.Parse(output[3], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            r = double.Parse(output[5], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
                         }
                     }
                 }
@@ -105,6 +106,11 @@ namespace SpaceClaim.Api.V22.Examples
                     if (reader != null)
                         reader.Dispose();
                 }
+            }
+            if (h == 0 && w == 0)
+            {
+                MessageBox.Show("Section introuvable : " + type);
+                return;
             }
             //On va prendre par convention le sens trigonométrique pour le sens orthohoraire
             Point PK01 = Point.Create(e1 / 2 + r, h / 2 - e2 - r, 0);
@@ -200,8 +206,18 @@ namespace SpaceClaim.Api.V22.Examples
                 //Preparation Matrix Mapping
                 Point basePoint = contourselection[0].StartPoint;
                 Point endPoint = contourselection[0].EndPoint;
-                Geometry.Line axis = Geometry.Line.CreateThroughPoints(basePoint, endPoint);
-                Geometry.Direction dir = axis.Direction;
+                Geometry.Direction dir;
+                if (contourselection[0].Geometry.GetType().Name == "Circle")
+                {
+                    Geometry.CurveEvaluation dataOrient = contourselection[0].Geometry.Evaluate(contourselection[0].Bounds.Start);
+                    basePoint = dataOrient.Point;
+                    dir = dataOrient.Tangent;
+                }
+                else
+                {
+                    Geometry.Line axis = Geometry.Line.CreateThroughPoints(basePoint, endPoint);
+                    dir = axis.Direction;
+                }
                 Geometry.Frame frame = Geometry.Frame.Create(basePoint, dir);
 
 
@@ -210,6 +226,10 @@ namespace SpaceClaim.Api.V22.Examples
                 //Preparation profil direct comp
                 Part masterCompDirect = Part.Create(doc, type);
                 IComponent compDirect = Component.Create(master_comp_coupe, masterCompDirect);
+                CustomPartProperty.Create(compDirect.Content.Master, "classification", "tube");//***creation de la propriété sur le composant
+                CustomPartProperty.Create(compDirect.Content.Master, "ProfilName", nomprofil);//***creation de la propriété sur le composant
+                CustomPartProperty.Create(compDirect.Content.Master, "ProfilSection", type);//***creation de la propriété sur le composant
+                returnData.Add(compDirect);
 
 
 
@@ -250,6 +270,18 @@ namespace SpaceClaim.Api.V22.Examples
 
             else if (InsertIPEBalayageComboBox.Command.Text == "Non" || InsertIPEBalayageComboBox.Command.Text == "No")
             {
+                foreach (IDesignCurve desigcurve in selection)
+                {
+                    if (desigcurve.Master.GetColor(null) == Properties.Settings.Default.ComboBoxColorCurves)
+                    {
+                        MessageBox.Show(Properties.Resources.MessageProfilAppliqueText);
+                        foreach (DesignCurve designcurvetodelete in designCurveToDelete)
+                        {
+                            designcurvetodelete.Delete();
+                        }
+                        return;
+                    }
+                }
                 //Balayage dans Non
                 foreach (IDesignCurve desigcurve in selection)
                 {
@@ -293,7 +325,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     if (desigcurve.Master.Shape.Geometry.GetType().Name == "Circle")
                     {
-                        dataOrient = desigcurve.Shape.Geometry.Evaluate(0.0);
+                        dataOrient = desigcurve.Shape.Geometry.Evaluate(desigcurve.Shape.Bounds.Start);
                         basePoint = dataOrient.Point;
                         dir = dataOrient.Tangent;
                     }
@@ -395,7 +427,11 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 Window window = Window.ActiveWindow;
                 if (window != null)
-                    return window.ActiveContext.Selection;
+                {
+                    ICollection<IDocObject> selection = window.ActiveContext.Selection;
+                    if (window.ActiveContext.GetSelection<IDesignCurve>().Count == selection.Count)
+                        return selection;
+                }
                 return new IDesignCurve[0];
             }
         }
