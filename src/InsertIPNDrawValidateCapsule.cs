@@ -63,9 +63,10 @@ namespace SpaceClaim.Api.V22.Examples
             ICollection<IDocObject> selections = window.ActiveContext.Selection;
             List<ITrimmedCurve> MyCurve = new List<ITrimmedCurve>();
 
-            foreach (IDesignCurve curve in selections)
+            foreach (IDocObject item in selections)
             {
-                if (curve.Shape.Geometry.GetType().Name != "Line" && curve.Shape.Geometry.GetType().Name != "Circle")
+                IDesignCurve curve = item as IDesignCurve;
+                if (curve == null || (curve.Shape.Geometry.GetType().Name != "Line" && curve.Shape.Geometry.GetType().Name != "Circle"))
                 {
                     MessageBox.Show(Properties.Resources.MessageSelectionCourbeTrajectoire);
                     return;//on ne continue pas si la courbe n'est pas droite ou un cercle
@@ -277,8 +278,16 @@ namespace SpaceClaim.Api.V22.Examples
                 Point point1 = MyCurve[0].StartPoint;
                 Point point2 = MyCurve[0].EndPoint;
 
-                SpaceClaim.Api.V22.Geometry.Line line = SpaceClaim.Api.V22.Geometry.Line.CreateThroughPoints(point1, point2);
-                Direction normal = line.Direction;
+                Direction normal;
+                if (MyCurve[0].Geometry is Circle)
+                {
+                    normal = MyCurve[0].Geometry.Evaluate(MyCurve[0].Bounds.Start).Tangent;
+                }
+                else
+                {
+                    SpaceClaim.Api.V22.Geometry.Line line = SpaceClaim.Api.V22.Geometry.Line.CreateThroughPoints(point1, point2);
+                    normal = line.Direction;
+                }
                 Frame frame = Frame.Create(point1, normal);
 
                 //Création de la part et du composant
@@ -318,6 +327,18 @@ namespace SpaceClaim.Api.V22.Examples
             //Encore un sweep mais qui utilise une var = nécessaire pour la réapparition des ports
             if (InsertIPNBalayageComboBox.Command.Text == "Non" || InsertIPNBalayageComboBox.Command.Text == "No")
             {
+                foreach (IDesignCurve curve in selections)
+                {
+                    if (curve.Master.GetColor(null) == Properties.Settings.Default.ComboBoxColorCurves)
+                    {
+                        MessageBox.Show(Properties.Resources.MessageProfilAppliqueText);
+                        foreach (DesignCurve profil_curve in curves)
+                        {
+                            profil_curve.Delete();
+                        }
+                        return;
+                    }
+                }
 
                 foreach (IDesignCurve curve in selections)
                 {
@@ -347,7 +368,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     if (curve.Master.Shape.Geometry.GetType().Name == "Circle")
                     {
-                        evaluation = curve.Shape.Geometry.Evaluate(0);
+                        evaluation = curve.Shape.Geometry.Evaluate(curve.Shape.Bounds.Start);
                         point1 = evaluation.Point;
                         normal = evaluation.Tangent;
                     }
