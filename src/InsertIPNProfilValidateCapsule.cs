@@ -37,7 +37,7 @@ namespace SpaceClaim.Api.V22.Examples
             Part mainPart = (Part)window.Document.MainPart;
             WriteBlock.ExecuteTask("GWeldments_v25r1.InsertIPNProfilValidate", (Task)(() =>
             {
-                ICollection<IDocObject> selection = window.ActiveContext.Selection;
+                ICollection<IDocObject> selection = new List<IDocObject>(window.ActiveContext.GetSelection<IDesignCurve>());
                 Layer currentLayer = doc.GetLayer("tube");            
                 System.Drawing.Color backgroundColor = Settings.Default.CB_colorText;
                 
@@ -49,7 +49,7 @@ namespace SpaceClaim.Api.V22.Examples
                 List<IDocObject> selectedList = new List<IDocObject>();
                 List<ITrimmedCurve> TrimmedCurveList = new List<ITrimmedCurve>();
 
-                if (InsertIPNBalayageComboBox.Command.Text == "Oui" || InsertIPNBalayageComboBox.Command.Text == "Yes")
+                if ((InsertIPNBalayageComboBox.Command.Text == "Oui" || InsertIPNBalayageComboBox.Command.Text == "Yes") && selection.Count > 0)
                 {
                     foreach (IDesignCurve ic in selection)
                     {
@@ -59,8 +59,8 @@ namespace SpaceClaim.Api.V22.Examples
 
                     Point point1 = TrimmedCurveList[0].StartPoint;
                     Point point2 = TrimmedCurveList[0].EndPoint;
-                    Line line = Line.CreateThroughPoints(point1, point2);
-                    Direction dir = line.Direction;
+                    CurveEvaluation startEval = TrimmedCurveList[0].Geometry.ProjectPoint(point1);
+                    Direction dir = TrimmedCurveList[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
                     Frame newFrame = Frame.Create(point1, dir);
 
                     string dossier_parent = Settings.Default.folderPerso;
@@ -98,6 +98,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Profile profile1 = new Profile(plane1, TrimmedCurveList_IPN);
                     Body body1 = Body.SweepProfile(profile1, TrimmedCurveList);
                     DesignBody solid1 = DesignBody.Create(component.Content.Master, "solid", body1);
+                    solid1.Layer = currentLayer;
 
                     ICollection<ICoordinateSystem> colCoordinateSystems = component.Content.CoordinateSystems;
                     List<Frame> listFrame = new List<Frame>();
@@ -120,8 +121,8 @@ namespace SpaceClaim.Api.V22.Examples
 
                         Point point1 = ic.Shape.StartPoint;
                         Point point2 = ic.Shape.EndPoint;
-                        Line line = Line.CreateThroughPoints(point1, point2);
-                        Direction dir = line.Direction;
+                        CurveEvaluation startEval = ic.Shape.Geometry.ProjectPoint(point1);
+                        Direction dir = ic.Shape.IsReversed ? -startEval.Tangent : startEval.Tangent;
                         Frame newFrame = Frame.Create(point1, dir);
 
                         string dossier_parent = Settings.Default.folderPerso;
