@@ -63,6 +63,8 @@ namespace SpaceClaim.Api.V22.Examples
     protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
     {
       Window window = Window.ActiveWindow;
+      if (window == null)
+          return;
       window.SetTool(new InsertSquareDraw());
     }
 
@@ -269,9 +271,19 @@ namespace SpaceClaim.Api.V22.Examples
       List<Geom.ITrimmedCurve> curveSelection = new List<Geom.ITrimmedCurve>();
       List<IDocObject> Selection = new List<IDocObject>();
 
-      foreach (IDesignCurve design in selectionCourbe)
+      foreach (IDocObject selected in selectionCourbe)
       {
-        curveSelection.Add(design.Shape);
+        var design = selected as IDesignCurve;
+        if (design != null)
+          curveSelection.Add(design.Shape);
+      }
+      if (curveSelection.Count == 0)
+      {
+        foreach (var item in designcurveOnSection)
+        {
+          item.Delete();
+        }
+        return;
       }
       window.ActiveContext.Selection = null;
       #endregion
@@ -280,8 +292,7 @@ namespace SpaceClaim.Api.V22.Examples
 
       var pointMatrix1 = curveSelection[0].StartPoint;
       var pointMatrix2 = curveSelection[0].EndPoint;
-      Geom.Line lineMatrix = Geom.Line.CreateThroughPoints(pointMatrix1, pointMatrix2);
-      Geom.Direction dirMatrix = lineMatrix.Direction;
+      Geom.Direction dirMatrix = curveSelection[0].Geometry.Evaluate(curveSelection[0].Bounds.Start).Tangent;
       Geom.Frame frameMatrix = Geom.Frame.Create(pointMatrix1, dirMatrix);
 
       #region Creation du composant
