@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using SpaceClaim.Api.V22.Examples.Properties;
@@ -27,7 +28,7 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnUpdate(Command command)
         {
-            command.IsEnabled = SelectedDesignCurve.Count != 0;
+            command.IsEnabled = SelectedDesignCurve.OfType<IDesignCurve>().Any();
         }
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
@@ -126,7 +127,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             if (BalayageCheckBox.Command.IsChecked.Equals(true))
             {
-                foreach (IDesignCurve designCurve in selection)
+                foreach (IDesignCurve designCurve in selection.OfType<IDesignCurve>())
                 {
                     curvesSelec.Add(designCurve.Shape);
                 }
@@ -136,8 +137,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Point origin = curvesSelec[0].StartPoint;
                 Point pointX = curvesSelec[0].EndPoint;
 
-                Line directionTangent = Line.CreateThroughPoints(origin, pointX);
-                Direction xAxis = directionTangent.Direction;
+                Direction xAxis = curvesSelec[0].Geometry.Evaluate(curvesSelec[0].Bounds.Start).Tangent;
 
                 Frame frame = Frame.Create(origin, xAxis);
 
@@ -189,7 +189,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             if (BalayageCheckBox.Command.IsChecked.Equals(false))
             {
-                foreach (IDesignCurve designCurve in selection)
+                foreach (IDesignCurve designCurve in selection.OfType<IDesignCurve>())
                 {
                     curvesSelec.Clear();
                     curvesSelec.Add(designCurve.Shape);
@@ -200,9 +200,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Point origin = curvesSelec[0].StartPoint;
                     Point pointX = curvesSelec[0].EndPoint;
 
-                    Line directionTangent = Line.CreateThroughPoints(origin, pointX);
-                    origin = directionTangent.Evaluate(0).Point;
-                    Direction xAxis = designCurve.Shape.Geometry.Evaluate(0).Tangent;
+                    Direction xAxis = designCurve.Shape.Geometry.Evaluate(designCurve.Shape.Bounds.Start).Tangent;
 
                     Frame frame = Frame.Create(origin, xAxis);
 
