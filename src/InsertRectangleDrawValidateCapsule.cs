@@ -54,7 +54,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             foreach (var obj in selectedProfileIds)
             {
-                if ((((IDesignCurve)obj).Shape).Geometry.GetType().Name != "Line" && (((IDesignCurve)obj).Shape).Geometry.GetType().Name != "Circle")
+                var selCurve = obj as IDesignCurve;
+                if (selCurve == null || (selCurve.Shape.Geometry.GetType().Name != "Line" && selCurve.Shape.Geometry.GetType().Name != "Circle"))
                 {
                     MessageBox.Show(Resources.MessageSelectionCourbeTrajectoire);
                     return;
@@ -153,12 +154,15 @@ namespace SpaceClaim.Api.V22.Examples
                 // Check disconnected curves
                 var p1c = curves[0].StartPoint;
                 var p2c = curves[0].EndPoint;
-                var dist = Line.CreateThroughPoints(p1c, p2c);
-                var ev = dist.Evaluate(0);
-                p1c = ev.Point;
+                if (p1c != p2c)
+                {
+                    var dist = Line.CreateThroughPoints(p1c, p2c);
+                    var ev = dist.Evaluate(0);
+                    p1c = ev.Point;
+                }
 
                 // Building one Profil frame per curve
-                var dir1 = (design.Shape.Geometry.Evaluate(0)).Tangent;
+                var dir1 = (design.Shape.Geometry.Evaluate(design.Shape.Bounds.Start)).Tangent;
                 var profilFrame = Frame.Create(p1c, dir1);
 
                 Part profilContainer = Part.Create(doc, nom + separateur + RectStyle);
