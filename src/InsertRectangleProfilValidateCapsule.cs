@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 using SpaceClaim.Api.V22.Extensibility;
@@ -68,11 +69,11 @@ namespace SpaceClaim.Api.V22.Examples
 
 
 
-                if (InsertRectangleBalayageComboBox.Command.Text == "Oui" || InsertRectangleBalayageComboBox.Command.Text == "Yes")
+                if ((InsertRectangleBalayageComboBox.Command.Text == "Oui" || InsertRectangleBalayageComboBox.Command.Text == "Yes") && selection.OfType<IDesignCurve>().Any())
                 {
 
                     //Récupère toute la sélection
-                    foreach (IDesignCurve designCurve in selection)
+                    foreach (IDesignCurve designCurve in selection.OfType<IDesignCurve>())
                     {
                         balayageList.Add(designCurve.Shape);
                     }
@@ -83,8 +84,8 @@ namespace SpaceClaim.Api.V22.Examples
                     Point p1 = balayageList[0].StartPoint;
                     Point p2 = balayageList[0].EndPoint;
 
-                    Line line1 = Line.CreateThroughPoints(p1, p2);
-                    Direction direction = line1.Direction;
+                    CurveEvaluation startEval = balayageList[0].Geometry.ProjectPoint(p1);
+                    Direction direction = balayageList[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
                     Frame frame = Frame.Create(p1, direction);
 
                     string folderPerso = Settings.Default.folderPerso;
@@ -134,6 +135,8 @@ namespace SpaceClaim.Api.V22.Examples
                     //Creates the Profil Body as a solid
                     DesignBody solid = DesignBody.Create(component.Content.Master, "solid", result);
 
+                    solid.Layer = layerTube;
+
                     // Creates the Transform
                     ICollection<ICoordinateSystem> coordinateSystems = component.Content.CoordinateSystems;
 
@@ -154,7 +157,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (InsertRectangleBalayageComboBox.Command.Text == "Non" || InsertRectangleBalayageComboBox.Command.Text == "No")
                 {
                     //Récupère toute la sélection
-                    foreach (IDesignCurve designCurve in selection)
+                    foreach (IDesignCurve designCurve in selection.OfType<IDesignCurve>())
                     {
 
                         balayageList.Clear();
@@ -166,8 +169,8 @@ namespace SpaceClaim.Api.V22.Examples
                         Point p1 = designCurve.Shape.StartPoint;
                         Point p2 = designCurve.Shape.EndPoint;
 
-                        Line line1 = Line.CreateThroughPoints(p1, p2);
-                        Direction direction = line1.Direction;
+                        CurveEvaluation startEval = balayageList[0].Geometry.ProjectPoint(p1);
+                        Direction direction = balayageList[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
                         Frame frame = Frame.Create(p1, direction);
 
                         string folderPerso = Settings.Default.folderPerso;
