@@ -123,9 +123,17 @@ namespace SpaceClaim.Api.V22.Examples
 
             // getting the selected entities
             List<ITrimmedCurve> curvesSelec = new List<ITrimmedCurve>();
-            foreach (IDesignCurve designCurve in selection)
+            foreach (IDocObject selectedObject in selection)
             {
-                curvesSelec.Add(designCurve.Shape);
+                IDesignCurve designCurve = selectedObject as IDesignCurve;
+                if (designCurve != null)
+                    curvesSelec.Add(designCurve.Shape);
+            }
+            if (curvesSelec.Count == 0)
+            {
+                foreach (DesignCurve origCurvProfile in designCurves)
+                    origCurvProfile.Delete();
+                return;
             }
             Window.ActiveWindow.ActiveContext.Selection = null;
 
@@ -135,9 +143,9 @@ namespace SpaceClaim.Api.V22.Examples
             CurveEvaluation Evaluation = null;
             Direction xAxis = Direction.Zero;
             
-            if (curvesSelec[0].Geometry.GetType().Name.ToString() == "Circle")
+            if (curvesSelec[0].Geometry.GetType().Name.ToString() != "Line")
             {
-                Evaluation =  curvesSelec[0].Geometry.Evaluate(0);
+                Evaluation =  curvesSelec[0].Geometry.Evaluate(curvesSelec[0].Bounds.Start);
                 origin = Evaluation.Point;
                 xAxis = Evaluation.Tangent;
             }
