@@ -65,6 +65,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
             window.SetTool(new InsertSquareDraw());
         }
 
@@ -251,7 +253,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
 
-            foreach (IDesignCurve codop1 in codops)
+            foreach (IDesignCurve codop1 in codops.OfType<IDesignCurve>())
             {
                 if (codop1.Shape.Geometry.GetType().Name == "Line")
                 {
@@ -265,6 +267,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                     param = 0;
+                    codop.Clear();
 
                     foreach (int i in Enumerable.Range(1, n))
                     {
@@ -300,9 +303,8 @@ namespace SpaceClaim.Api.V22.Examples
                     double l1 = l + 1 * 0.001;
                     double L2 = L - (e * 2);
                     double l2 = l - (e * 2) - e2;
-                    double distance = double.Parse(CroquageGapTextBox.Command.Text) * 0.0001;
+                    double distance = double.Parse(CroquageGapTextBox.Command.Text) * 0.001;
                     List<Body> brutinttmp = new List<Body>();
-                    MessageBox.Show(points.Count.ToString());
                     foreach (Point p in points)
                     {
                         ITrimmedCurve linecarre = CurveSegment.Create(originn, p);
@@ -328,6 +330,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             }
             Window.ActiveWindow.ActiveContext.Selection = null;
+            if (codopdesignlines.Count == 0)
+                return;
 
             Point pathstart = codopdesignlines[0].StartPoint;
             Point pathend = codopdesignlines[0].EndPoint;
