@@ -152,7 +152,15 @@ namespace SpaceClaim.Api.V22.Examples
                 cutList2.Add(docObject);
             }
             // on masque la courbe sélectionnée
-            IDesignCurve curve1 = cutList2[0] as IDesignCurve;
+            IDesignCurve curve1 = cutList2.Count > 0 ? cutList2[0] as IDesignCurve : null;
+            if (curve1 == null || curve1.Shape.GetGeometry<Circle>() == null)
+            {
+                foreach (DesignCurve createdCurve in designCurves)
+                {
+                    createdCurve.Delete();
+                }
+                return;
+            }
             curve1.Master.SetVisibility(null, false);
 
             var rayon = 0.0;
@@ -200,7 +208,7 @@ namespace SpaceClaim.Api.V22.Examples
             var rectWidth = width + 1.0 * 0.001;
             var cutInternalHeight = height - depth * 2;
             var cutInternalWidth = width - depth * 2 - thickness;
-            var lenght = double.Parse(CroquageGapTextBox.Command.Text) * 0.0001; // demi-longueur d'extrusion des corps
+            var lenght = double.Parse(CroquageGapTextBox.Command.Text) * 0.001; // demi-longueur d'extrusion des corps
             var bodyLarge = new List<Body>();
             var bodySmall = new List<Body>();
             var bodyEmpty = new List<Body>();
@@ -227,8 +235,8 @@ namespace SpaceClaim.Api.V22.Examples
                 bodySmallHigh.Unite(bodySmallLow);
                 bodySmallHigh.Transform(Matrix.CreateTranslation(tangentVector * cutInternalHeight / 2.0));
 
-                DesignBody.Create(mainPart, "large", bodyBig);
-                DesignBody.Create(mainPart, "small", bodySmallHigh);
+                bodyBig.Subtract(new List<Body> { bodySmallHigh });
+                bodyEmpty.Add(bodyBig);
             }
 
 
