@@ -68,8 +68,11 @@ namespace SpaceClaim.Api.V22.Examples
 			}
 		   
 			List<ITrimmedCurve> itc = new List<ITrimmedCurve>();
-			foreach ( IDesignCurve designCurve in selection )
+			foreach ( IDocObject selectedObject in selection )
 			{
+				IDesignCurve designCurve = selectedObject as IDesignCurve;
+				if ( designCurve == null )
+					continue;
 				itc.Clear();
 				itc.Add( designCurve.Shape );
 				Window.ActiveWindow.ActiveContext.Selection = null;
@@ -97,9 +100,9 @@ namespace SpaceClaim.Api.V22.Examples
 					reverseCurveList.Add(edge);
 				}
 
-				foreach ( ITrimmedCurve edge in mybox1.Boundary )
+				foreach ( ITrimmedCurve edge in new RectangleProfile( profilPlane, length - 0.004, width - 0.004 ).Boundary )
 				{
-					edge.Offset( profilPlane, 0.002 );
+					reverseCurveList.Add( edge );
 				}
 
 				Profile profil = new Profile( profilPlane, reverseCurveList );
