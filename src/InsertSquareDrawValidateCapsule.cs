@@ -137,8 +137,11 @@ namespace SpaceClaim.Api.V22.Examples
 
             DesignBody body = null;
 
-            foreach (IDesignCurve profile in selection)
+            foreach (IDocObject selectedObject in selection)
             {
+                IDesignCurve profile = selectedObject as IDesignCurve;
+                if (profile == null)
+                    continue;
                 profilCurve.Clear();
                 profilCurve.Add(profile.Shape);
 
@@ -162,7 +165,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Direction dir1 = Direction.Zero;
                 if (profile.Master.Shape.Geometry.GetType().Name == "Circle")
                 {
-                    evaluation1 = profile.Shape.Geometry.Evaluate(0);
+                    evaluation1 = profile.Shape.Geometry.Evaluate(profile.Shape.Bounds.Start);
                     point0 = evaluation1.Point;
                     dir1 = evaluation1.Tangent;
             }
@@ -177,7 +180,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 if (profile.Master.Shape.Geometry.GetType().Name == "NurbsCurve")
                 {
-                    evaluation1 = profile.Shape.Geometry.Evaluate(0);
+                    evaluation1 = profile.Shape.Geometry.Evaluate(profile.Shape.Bounds.Start);
                     point0 = evaluation1.Point;
                     dir1 = evaluation1.Tangent;
                 }
