@@ -81,7 +81,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             //initialize
             List<ITrimmedCurve> AllSelectedLines = new List<ITrimmedCurve>();
-            foreach (IDesignCurve line in AllSelectedLines0)
+            foreach (IDesignCurve line in AllSelectedLines0.OfType<IDesignCurve>())
             {
                 AllSelectedLines.Clear();
                 AllSelectedLines.Add(line.Shape);
@@ -148,6 +148,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
             }
+            docprofil.Close();
 
         }
     }

@@ -289,6 +289,9 @@ namespace SpaceClaim.Api.V22
 
         public static Document Load(string path, ImportOptions options) => Load(path);
 
+        /// <summary>Closes a document the add-in loaded; the stand-in keeps no list of them and only records it.</summary>
+        public void Close() => Journal.Add("Close " + Path);
+
         public Part MainPart { get; internal set; }
         public ICollection<Part> Parts => parts.Where(p => !p.IsDeleted).ToList();
         public ICollection<Layer> Layers => layers.ToList();
