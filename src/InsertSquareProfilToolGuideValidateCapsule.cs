@@ -120,7 +120,7 @@ namespace SpaceClaim.Api.V22.Examples
 			double valueY = double.Parse(array11[1]) * 0.001;
 
 			// Keep the shape of the last selected curve
-			foreach (IDesignCurve curve in docItf)
+			foreach (IDesignCurve curve in docItf.OfType<IDesignCurve>())
 			{
 				listCurve.Clear();
 				listCurve.Add(curve.Shape);
@@ -128,6 +128,12 @@ namespace SpaceClaim.Api.V22.Examples
 
 			// clear the selection
 			Window.ActiveWindow.ActiveContext.Selection = null;
+
+			if (listCurve.Count == 0)
+			{
+				doc2.Close();
+				return;
+			}
 
 			////get the start point of the first curve selected
 			SpaceClaim.Api.V22.Geometry.Point start = listCurve[0].StartPoint;
@@ -150,6 +156,9 @@ namespace SpaceClaim.Api.V22.Examples
 
 			//create a component with the above part and attach to the main part
 			Component comp = Component.Create(part, part9);
+
+			// close the profile document once it is no longer needed
+			doc2.Close();
 
 		}
 	}
