@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using SpaceClaim.Api.V22.Examples.Properties;
 using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Geometry;
@@ -96,11 +97,17 @@ namespace SpaceClaim.Api.V22.Examples
                 if (InsertSquareBalayageComboBox.Command.Text == "Oui" || InsertSquareBalayageComboBox.Command.Text == "Yes")
                 {
                     //Retrieves the lines
-                    foreach (IDesignCurve curve in Selection)
+                    foreach (IDocObject obj in Selection)
                     {
+                        IDesignCurve curve = obj as IDesignCurve;
+                        if (curve == null)
+                            continue;
 
                         selectedCurve.Add(curve.Shape);
                     }
+
+                    if (selectedCurve.Count == 0)
+                        return;
 
                     //Clears the selection
                     Window.ActiveWindow.ActiveContext.Selection = null;
@@ -109,8 +116,8 @@ namespace SpaceClaim.Api.V22.Examples
                     //Retrieves the point
                     SpaceClaim.Api.V22.Geometry.Point point0 = selectedCurve[0].StartPoint;
                     SpaceClaim.Api.V22.Geometry.Point point1 = selectedCurve[0].EndPoint;
-                    Line curLine = SpaceClaim.Api.V22.Geometry.Line.CreateThroughPoints(point0, point1);
-                    SpaceClaim.Api.V22.Geometry.Direction curLineDirection = curLine.Direction;
+                    CurveEvaluation startEval = selectedCurve[0].Geometry.ProjectPoint(point0);
+                    SpaceClaim.Api.V22.Geometry.Direction curLineDirection = selectedCurve[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
                     Frame frame0 = Frame.Create(point0, curLineDirection);
 
                     //Gets the path of the file
@@ -164,6 +171,10 @@ namespace SpaceClaim.Api.V22.Examples
                     //Creates the beam
                     DesignBody sweep = DesignBody.Create(component.Content.Master, "solid", bodySweep);
 
+                    sweep.Layer = layer;
+
+                    CustomPartProperty custom = CustomPartProperty.Create(component.Content.Master, "classification", "tube");
+
 
 
                     //Creates the orientation local reference
@@ -189,7 +200,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (InsertSquareBalayageComboBox.Command.Text == "Non" || InsertSquareBalayageComboBox.Command.Text == "No")
                 {
                     //Retrieves the lines
-                    foreach (IDesignCurve curve in Selection)
+                    foreach (IDesignCurve curve in Selection.OfType<IDesignCurve>())
                     {
                         selectedCurve.Clear();
                         selectedCurve.Add(curve.Shape);
@@ -200,8 +211,8 @@ namespace SpaceClaim.Api.V22.Examples
                         //Retrieves the point
                         SpaceClaim.Api.V22.Geometry.Point point0 = curve.Shape.StartPoint;
                         SpaceClaim.Api.V22.Geometry.Point point1 = curve.Shape.EndPoint;
-                        Line curLine = SpaceClaim.Api.V22.Geometry.Line.CreateThroughPoints(point0, point1);
-                        SpaceClaim.Api.V22.Geometry.Direction curLineDirection = curLine.Direction;
+                        CurveEvaluation startEval = selectedCurve[0].Geometry.ProjectPoint(point0);
+                        SpaceClaim.Api.V22.Geometry.Direction curLineDirection = selectedCurve[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
                         Frame frame0 = Frame.Create(point0, curLineDirection);
 
                         //Gets the path of the file
