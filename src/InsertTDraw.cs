@@ -71,6 +71,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
             window.SetTool(new InsertTDraw());
         }
 
@@ -130,7 +132,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             private void typeCommand_TextChanged(object sender, CommandTextChangedEventArgs e)
             {
-                type = InsertHEAProfilComboBox.Command.Text;
+                type = InsertTProfilComboBox.Command.Text;
             }
 
             protected override void OnEnable(bool enable)
