@@ -40,8 +40,8 @@ namespace SpaceClaim.Api.V22.Examples
             string properties = InsertTubeProfilComboBox.Command.Text;
             char[] delimiterChars = { 'x' };
             string[] profilTube = properties.Split(delimiterChars);
-            double diameter = double.Parse(profilTube[0]) * 0.001;
-            double thickness = double.Parse(profilTube[1]) * 0.001;
+            double diameter = double.Parse(profilTube[0], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+            double thickness = double.Parse(profilTube[1], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
 
             // calculate generatrix offset
             Circle circle = Circle.Create(Frame.World, diameter / 2);
@@ -68,9 +68,17 @@ namespace SpaceClaim.Api.V22.Examples
                 curveLayer = Layer.Create(doc, "tube", color0);
             }
             List<ITrimmedCurve> list = new List<ITrimmedCurve>();
-            foreach (IDesignCurve curve in selection)
+            foreach (IDocObject obj in selection)
             {
-                list.Add(curve.Shape);
+                IDesignCurve curve = obj as IDesignCurve;
+                if (curve != null)
+                    list.Add(curve.Shape);
+            }
+            if (list.Count == 0)
+            {
+                foreach (DesignCurve curve in list4)
+                    curve.Delete();
+                return;
             }
             Window.ActiveWindow.ActiveContext.Selection = null;
 
@@ -80,7 +88,7 @@ namespace SpaceClaim.Api.V22.Examples
             Direction direction0 = Direction.Zero;
             if (list[0].Geometry.GetType().Name == "Circle")
             {
-                crvEval = list[0].Geometry.Evaluate(0.0);
+                crvEval = list[0].Geometry.Evaluate(list[0].Bounds.Start);
                 point0 = crvEval.Point;
                 direction0 = crvEval.Tangent;
             }
@@ -90,6 +98,12 @@ namespace SpaceClaim.Api.V22.Examples
                 point1 = list[0].EndPoint;
                 Line line = Line.CreateThroughPoints(point0, point1);
                 direction0 = line.Direction;
+            }
+            if (list[0].Geometry.GetType().Name != "Circle" && list[0].Geometry.GetType().Name != "Line")
+            {
+                crvEval = list[0].Geometry.Evaluate(list[0].Bounds.Start);
+                point0 = crvEval.Point;
+                direction0 = crvEval.Tangent;
             }
             Frame frame = Frame.Create(point0, direction0);
 
