@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -67,8 +68,8 @@ namespace SpaceClaim.Api.V22.Examples
             double profilLong = 0;
             char[] charSeparators = new char[] { 'x' };
             string[] profilExtLong = profilSection.Split(charSeparators);
-            profilExt = double.Parse(profilExtLong[0]) * 0.001;
-            profilLong = double.Parse(profilExtLong[1]) * 0.001;
+            profilExt = double.Parse(profilExtLong[0], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+            profilLong = double.Parse(profilExtLong[1], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
 
             Circle templateCircle = Circle.Create(Frame.World, profilExt / 2);
             ITrimmedCurve templateTrimCurve = CurveSegment.Create(templateCircle);
@@ -98,12 +99,12 @@ namespace SpaceClaim.Api.V22.Examples
             }
 
 
-            foreach (IDesignCurve curve in selection)
+            foreach (IDesignCurve curve in selection.OfType<IDesignCurve>())
             {
                 profilCurve.Add(curve.Shape);
             }
 
-            foreach (IDesignCurve designCurve in selection)
+            foreach (IDesignCurve designCurve in selection.OfType<IDesignCurve>())
             {
                 profilCurve.Clear();
                 profilCurve.Add(designCurve.Shape);
@@ -130,7 +131,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Direction dir = Direction.Zero;
                 if (designCurve.Master.Shape.Geometry.GetType().Name == "Circle")
                 {
-                    evaluation = designCurve.Shape.Geometry.Evaluate(0);
+                    evaluation = designCurve.Shape.Geometry.Evaluate(designCurve.Shape.Bounds.Start);
                     point = evaluation.Point;
                     dir = evaluation.Tangent;
                 }
