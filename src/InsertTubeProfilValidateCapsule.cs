@@ -1,5 +1,6 @@
  using System.Drawing;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 using SpaceClaim.Api.V22.Extensibility;
@@ -68,11 +69,11 @@ namespace SpaceClaim.Api.V22.Examples
 
 
 
-                if (InsertTubeBalayageComboBox.Command.Text == "Oui" || InsertTubeBalayageComboBox.Command.Text == "Yes")
+                if ((InsertTubeBalayageComboBox.Command.Text == "Oui" || InsertTubeBalayageComboBox.Command.Text == "Yes") && selection.OfType<IDesignCurve>().Any())
                 {
 
                     //Récupère toute la sélection
-                    foreach (IDesignCurve designCurve in selection)
+                    foreach (IDesignCurve designCurve in selection.OfType<IDesignCurve>())
                     {
                         balayageList.Add(designCurve.Shape);
                         // setting color for the curve append 
@@ -85,8 +86,8 @@ namespace SpaceClaim.Api.V22.Examples
                     Point p1 = balayageList[0].StartPoint;
                     Point p2 = balayageList[0].EndPoint;
 
-                    Line line1 = Line.CreateThroughPoints(p1, p2);
-                    Direction direction = line1.Direction;
+                    CurveEvaluation startEval = balayageList[0].Geometry.ProjectPoint(p1);
+                    Direction direction = balayageList[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
                     Frame frame = Frame.Create(p1, direction);
 
                     string folderPerso = Settings.Default.folderPerso;
@@ -158,7 +159,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (InsertTubeBalayageComboBox.Command.Text == "Non" || InsertTubeBalayageComboBox.Command.Text == "No")
                 {
                     //Récupère toute la sélection
-                    foreach (IDesignCurve designCurve in selection)
+                    foreach (IDesignCurve designCurve in selection.OfType<IDesignCurve>())
                     {
 
                         balayageList.Clear();
@@ -170,8 +171,8 @@ namespace SpaceClaim.Api.V22.Examples
                         Point p1 = designCurve.Shape.StartPoint;
                         Point p2 = designCurve.Shape.EndPoint;
 
-                        Line line1 = Line.CreateThroughPoints(p1, p2);
-                        Direction direction = line1.Direction;
+                        CurveEvaluation startEval = designCurve.Shape.Geometry.ProjectPoint(p1);
+                        Direction direction = designCurve.Shape.IsReversed ? -startEval.Tangent : startEval.Tangent;
                         Frame frame = Frame.Create(p1, direction);
 
                         string folderPerso = Settings.Default.folderPerso;
