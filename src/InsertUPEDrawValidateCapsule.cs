@@ -38,14 +38,16 @@ namespace SpaceClaim.Api.V22.Examples
             string path = Properties.Settings.Default.textBoxSpecificProfilPath + "\\"+ "profil_UPE.txt";
             StreamReader file = new StreamReader(path);
             string lineCSV = file.ReadLine();
+            file.Dispose();
             string[] valuesCSV = lineCSV.Split(';');
             string profilname = Properties.Settings.Default.profilname_UPE;
 
             ICollection<IDocObject> selection = window.ActiveContext.Selection;
             List<ITrimmedCurve> pathBody = new List<ITrimmedCurve>();
-            foreach (IDesignCurve item in selection)
+            foreach (IDocObject obj in selection)
             {
-                if (item.Shape.Geometry.GetType().Name != "Line" && item.Shape.Geometry.GetType().Name != "Circle")
+                IDesignCurve item = obj as IDesignCurve;
+                if (item == null || (item.Shape.Geometry.GetType().Name != "Line" && item.Shape.Geometry.GetType().Name != "Circle"))
                 {
                     MessageBox.Show(Properties.Resources.MessageSelectionCourbeTrajectoire);
                     return;
@@ -72,11 +74,11 @@ namespace SpaceClaim.Api.V22.Examples
 
                         if (textLineComponent[0].Equals(valueselect))
                         {
-                            h = double.Parse(textLineComponent[1]) * 0.001;
-                            b = double.Parse(textLineComponent[2]) * 0.001;
-                            tslSup = double.Parse(textLineComponent[3]) * 0.001;
-                            tfSup = double.Parse(textLineComponent[4]) * 0.001;
-                            tami = double.Parse(textLineComponent[5]) * 0.001;
+                            h = double.Parse(textLineComponent[1], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            b = double.Parse(textLineComponent[2], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            tslSup = double.Parse(textLineComponent[3], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            tfSup = double.Parse(textLineComponent[4], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            tami = double.Parse(textLineComponent[5], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
 
                         }
                     }
@@ -151,8 +153,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Window.ActiveWindow.ActiveContext.Selection = null;
                 Point start = pathBody[0].StartPoint;
                 Point end = pathBody[0].EndPoint;
-                Line axis = Line.CreateThroughPoints(start, end);
-                Direction profileNormal = axis.Direction;
+                Direction profileNormal = pathBody[0].Geometry.Evaluate(pathBody[0].Bounds.Start).Tangent;
                 Frame frame = Frame.Create(start, profileNormal);
 
                 Part part1 = Part.Create(doc, valueselect);
@@ -184,6 +185,19 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 foreach (IDesignCurve itemCS in selection)
                 {
+                    if (itemCS.Master.GetColor(null) == Properties.Settings.Default.ComboBoxColorCurves)
+                    {
+                        MessageBox.Show(Properties.Resources.MessageProfilAppliqueText);
+                        foreach (DesignCurve PW in newPath)
+                        {
+                            PW.Delete();
+                        }
+
+                        return;
+                    }
+                }
+                foreach (IDesignCurve itemCS in selection)
+                {
                     pathBody.Clear();
                     pathBody.Add(itemCS.Shape);
                     if (itemCS.Master.GetColor(null) == Properties.Settings.Default.ComboBoxColorCurves)
@@ -204,7 +218,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Direction profileNormalEval = Direction.Zero;
                     if (itemCS.Master.Shape.Geometry.GetType().Name == "Circle")
                     {
-                        eval = itemCS.Shape.Geometry.Evaluate(0);
+                        eval = itemCS.Shape.Geometry.Evaluate(itemCS.Shape.Bounds.Start);
                         start = eval.Point;
                         profileNormalEval = eval.Tangent;
                     }
