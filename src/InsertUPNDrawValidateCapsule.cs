@@ -44,9 +44,10 @@ namespace SpaceClaim.Api.V22.Examples
 
             ICollection<IDocObject> docs = window.ActiveContext.Selection;
             List<ITrimmedCurve> ReducedTraj = new List<ITrimmedCurve>();
-            foreach (IDesignCurve docUPN in docs)
+            foreach (IDocObject docObj in docs)
             {
-                if (((ICurveShape)docUPN.Shape).Geometry.GetType().Name != "Line" & ((ICurveShape)docUPN.Shape).Geometry.GetType().Name != "Circle")
+                IDesignCurve docUPN = docObj as IDesignCurve;
+                if (docUPN == null || (((ICurveShape)docUPN.Shape).Geometry.GetType().Name != "Line" & ((ICurveShape)docUPN.Shape).Geometry.GetType().Name != "Circle"))
                 {
                     MessageBox.Show(Properties.Resources.MessageSelectionCourbeTrajectoire);
                     return;
@@ -296,8 +297,18 @@ namespace SpaceClaim.Api.V22.Examples
                 Window.ActiveWindow.ActiveContext.Selection = null;
                 Point orig = ReducedTraj[0].StartPoint;
                 Point dire1 = ReducedTraj[0].EndPoint;
-                Line l = Line.CreateThroughPoints(orig, dire1);
-                Direction dire2 = l.Direction;
+                Direction dire2;
+                if (((ICurveShape)ReducedTraj[0]).Geometry.GetType().Name == "Circle")
+                {
+                    CurveEvaluation startEval = ((ICurveShape)ReducedTraj[0]).Geometry.Evaluate(ReducedTraj[0].Bounds.Start);
+                    orig = startEval.Point;
+                    dire2 = startEval.Tangent;
+                }
+                else
+                {
+                    Line l = Line.CreateThroughPoints(orig, dire1);
+                    dire2 = l.Direction;
+                }
                 Frame fram = Frame.Create(orig, dire2);
                 Part part = Part.Create(com, profil);
                 IComponent comp = Component.Create(pare, part);
@@ -323,6 +334,18 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 foreach (IDesignCurve doc in docs)
                 {
+                    if (doc.Master.GetColor(null) == Properties.Settings.Default.ComboBoxColorCurves)
+                    {
+                        MessageBox.Show(Properties.Resources.MessageProfilAppliqueText);
+                        foreach (DesignCurve deletedoc in ReducedTraj1)
+                        {
+                            deletedoc.Delete();
+                        }
+                        return;
+                    }
+                }
+                foreach (IDesignCurve doc in docs)
+                {
                     ReducedTraj.Clear();
                     ReducedTraj.Add(doc.Shape);
                     if (doc.Master.GetColor(null) == Properties.Settings.Default.ComboBoxColorCurves)
@@ -343,7 +366,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Direction dire2 = Direction.Zero;
                     if (((ICurveShape)doc.Master.Shape).Geometry.GetType().Name == "Circle")
                     {
-                        param = ((ICurveShape)doc.Shape).Geometry.Evaluate(0);
+                        param = ((ICurveShape)doc.Shape).Geometry.Evaluate(doc.Shape.Bounds.Start);
                         orig = param.Point;
                         dire2 = param.Tangent;
                     }
@@ -410,7 +433,7 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 Window window = Window.ActiveWindow;
                 if (window != null)
-                    return window.ActiveContext.Selection;
+                    return window.ActiveContext.GetSelection<IDesignCurve>().Cast<IDocObject>().ToList();
                 else
                     return new IDesignCurve[] { };
             }
