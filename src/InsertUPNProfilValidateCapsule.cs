@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using SpaceClaim.Api.V22.Examples.Properties;
 using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Geometry;
@@ -93,10 +94,10 @@ namespace SpaceClaim.Api.V22.Examples
                 List<ITrimmedCurve> selectedCurve = new List<ITrimmedCurve>();
 
 
-                if (InsertUPNBalayageComboBox.Command.Text == "Oui" || InsertUPNBalayageComboBox.Command.Text == "Yes")
+                if ((InsertUPNBalayageComboBox.Command.Text == "Oui" || InsertUPNBalayageComboBox.Command.Text == "Yes") && Selection.OfType<IDesignCurve>().Any())
                 {
                     //Retrieves the lines
-                    foreach (IDesignCurve curve in Selection)
+                    foreach (IDesignCurve curve in Selection.OfType<IDesignCurve>())
                     {
 
                         selectedCurve.Add(curve.Shape);
@@ -110,8 +111,8 @@ namespace SpaceClaim.Api.V22.Examples
                     //Retrieves the point
                     SpaceClaim.Api.V22.Geometry.Point point0 = selectedCurve[0].StartPoint;
                     SpaceClaim.Api.V22.Geometry.Point point1 = selectedCurve[0].EndPoint;
-                    Line curLine = SpaceClaim.Api.V22.Geometry.Line.CreateThroughPoints(point0, point1);
-                    SpaceClaim.Api.V22.Geometry.Direction curLineDirection = curLine.Direction;
+                    CurveEvaluation startEval = selectedCurve[0].Geometry.ProjectPoint(point0);
+                    SpaceClaim.Api.V22.Geometry.Direction curLineDirection = selectedCurve[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
                     Frame frame0 = Frame.Create(point0, curLineDirection);
 
                     //Gets the path of the file
@@ -167,6 +168,8 @@ namespace SpaceClaim.Api.V22.Examples
                     //Creates the beam
                     DesignBody sweep = DesignBody.Create(component.Content.Master, "solid", bodySweep);
 
+                    sweep.Layer = layer;
+
                     //Creates the orientation local reference
 
                     //recovers all coordinates systems of the part
@@ -191,7 +194,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (InsertUPNBalayageComboBox.Command.Text == "Non" || InsertUPNBalayageComboBox.Command.Text == "No")
                 {
                     //Retrieves the lines
-                    foreach (IDesignCurve curve in Selection)
+                    foreach (IDesignCurve curve in Selection.OfType<IDesignCurve>())
                     {
                         selectedCurve.Clear();
                         selectedCurve.Add(curve.Shape);
@@ -204,8 +207,8 @@ namespace SpaceClaim.Api.V22.Examples
                         //Retrieves the point
                         SpaceClaim.Api.V22.Geometry.Point point0 = curve.Shape.StartPoint;
                         SpaceClaim.Api.V22.Geometry.Point point1 = curve.Shape.EndPoint;
-                        Line curLine = SpaceClaim.Api.V22.Geometry.Line.CreateThroughPoints(point0, point1);
-                        SpaceClaim.Api.V22.Geometry.Direction curLineDirection = curLine.Direction;
+                        CurveEvaluation startEval = selectedCurve[0].Geometry.ProjectPoint(point0);
+                        SpaceClaim.Api.V22.Geometry.Direction curLineDirection = selectedCurve[0].IsReversed ? -startEval.Tangent : startEval.Tangent;
                         Frame frame0 = Frame.Create(point0, curLineDirection);
 
 
