@@ -69,7 +69,7 @@ namespace SpaceClaim.Api.V22.Examples
             var selectedCurves = new List<ITrimmedCurve>();
 
             // single curve shape from database
-            foreach (IDesignCurve docObject in selection)
+            foreach (IDesignCurve docObject in selection.OfType<IDesignCurve>())
             {
                 selectedCurves.Clear();
                 selectedCurves.Add(docObject.Shape);
@@ -82,7 +82,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 var start = selectedCurves[0].StartPoint;
                 var end = selectedCurves[0].EndPoint;
-                var line = Line.CreateThroughPoints(start, end);
+                var line = Line.Create(start, selectedCurves[0].Geometry.Evaluate(selectedCurves[0].Bounds.Start).Tangent);
 
                 var direction = line.Direction;
 
@@ -104,6 +104,7 @@ namespace SpaceClaim.Api.V22.Examples
                 var owProfile = new Profile(owPlane, listPoints);
                 var SweepOw = Body.SweepProfile(owProfile, selectedCurves);
                 var back2Done = DesignBody.Create(curveBody, "solid", SweepOw);
+                back2Done.Layer = square1;
 
 
             }
