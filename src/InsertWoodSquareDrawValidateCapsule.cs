@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Drawing;
 using SpaceClaim.Api.V22;
 using SpaceClaim.Api.V22.Extensibility;
@@ -48,14 +49,14 @@ namespace SpaceClaim.Api.V22.Examples
                 layer = Layer.Create(doc, "tube", layerColor);
             }
             List<TrimmedCurve> trimmedCurves = new List<TrimmedCurve> { };
-            foreach (IDesignCurve iplines in selection)
+            foreach (IDesignCurve iplines in selection.OfType<IDesignCurve>())
             {
                 trimmedCurves.Clear();
                 trimmedCurves.Add(iplines.Shape);
                 Window.ActiveWindow.ActiveContext.Selection = null;
                 Point point1 = trimmedCurves[0].StartPoint;
                 Point point2 = trimmedCurves[0].EndPoint;
-                Line line = Line.CreateThroughPoints(point1, point2);
+                Line line = Line.Create(point1, trimmedCurves[0].Geometry.Evaluate(trimmedCurves[0].Bounds.Start).Tangent);
                 Direction dir1 = line.Direction;
                 Frame frame = Frame.Create(point1, dir1);
                 Part tubePart = Part.Create(doc, profilName);
@@ -70,6 +71,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Profile docProfile = new Profile(rectPlane, profileList);
                 Body body = Body.SweepProfile(docProfile, trimmedCurves);
                 DesignBody designBody = DesignBody.Create(tubePart, "solid", body);
+                designBody.Layer = layer;
             }
         }
     }
