@@ -97,6 +97,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             var facepourgauche1 = collectiondesfaces[0] as IDesignFace;
             var facepourdroite1 = collectiondesfaces[1] as IDesignFace;
+            if (facepourgauche1 == null || facepourdroite1 == null)
+                return;
 
        // récupération du parent des faces
             var bodycompgauche = facepourgauche1.Parent;
@@ -194,6 +196,9 @@ namespace SpaceClaim.Api.V22.Examples
                 }
             }
             
+            if (cote1 == null || cote2 == null)
+                return;
+
             cote1.Master.SetColor(null, Color.Black);
             cote2.Master.SetColor(null, Color.Black);
 
@@ -205,7 +210,6 @@ namespace SpaceClaim.Api.V22.Examples
             collecfaceleft.Add(facepourgauche1.Master.Shape);
             collecfaceright.Add(facepourdroite1.Master.Shape);
             
-            MessageBox.Show(angledegauche.ToString());
 
             bodycompgauche.Original.Master.Shape.TaperFaces(collecfaceleft, cote1.Master.Shape.GetGeometry<Plane>(), -angledegauche / 2);
             bodycompdroite.Original.Master.Shape.TaperFaces(collecfaceright, cote2.Master.Shape.GetGeometry<Plane>(), -angledegauche / 2);
