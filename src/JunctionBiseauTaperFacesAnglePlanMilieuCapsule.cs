@@ -97,6 +97,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             var facepourgauche1 = collectiondesfaces[0] as IDesignFace;
             var facepourdroite1 = collectiondesfaces[1] as IDesignFace;
+            if (facepourgauche1 == null || facepourdroite1 == null)
+                return;
 
        // récupération du parent des faces
             var bodycompgauche = facepourgauche1.Parent;
@@ -133,7 +135,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             if (angledegauche > Math.PI / 2)
             {
-                angledegauche = Math.Abs(Math.PI / 2 - angledegauche);
+                angledegauche = Math.PI - angledegauche;
             }
 
             var intersectionplanedroitegauche = AddInHelper.IntersectPlanes(facepourgauche1.Shape.GetGeometry<Plane>(),
@@ -155,17 +157,20 @@ namespace SpaceClaim.Api.V22.Examples
             
             
             //création du plan median:
-            var framespoint = Frame.Create(intersectionplanedroitegauche.Origin, intersectionplanedroitegauche.Direction);
+            var framespoint = Frame.Create(intersectionplanedroitegauche.Origin, intersectionplanedroitegauche.Direction,
+                Geometry.Direction.Create(directionNormaleFaceGauche.X + directionNormalFaceDroite.X,
+                                          directionNormaleFaceGauche.Y + directionNormalFaceDroite.Y,
+                                          directionNormaleFaceGauche.Z + directionNormalFaceDroite.Z));
             var planepourmedian = Plane.Create(framespoint);
 
             // Verification du bon calcul du cross !
             var definitionDirection =Geometry.Direction.Cross(directionNormaleFaceGauche, directionNormalFaceDroite);
             
-            //on obtien autre chose que le cross sans parantheses oO dans le create 
+            //on calcule le cross composante par composante dans le create 
             var cross2 = Vector.Create(
-                        directionNormaleFaceGauche.X * directionNormalFaceDroite.X,
-                        directionNormaleFaceGauche.Y * directionNormalFaceDroite.Y,
-                        directionNormaleFaceGauche.Z * directionNormalFaceDroite.Z);
+                        directionNormaleFaceGauche.Y * directionNormalFaceDroite.Z - directionNormaleFaceGauche.Z * directionNormalFaceDroite.Y,
+                        directionNormaleFaceGauche.Z * directionNormalFaceDroite.X - directionNormaleFaceGauche.X * directionNormalFaceDroite.Z,
+                        directionNormaleFaceGauche.X * directionNormalFaceDroite.Y - directionNormaleFaceGauche.Y * directionNormalFaceDroite.X);
         
             //on le transforme en direction avec un unit vector dans creation de la ligne:
             var direction2 = Geometry.Direction.Create(cross2.X, cross2.Y, cross2.Z);
@@ -173,8 +178,8 @@ namespace SpaceClaim.Api.V22.Examples
             //Second produit normal:
             var vecteur2= Vector.Create(
                 (directionNormaleFaceGauche.X+directionNormalFaceDroite.X)/2,
-                directionNormaleFaceGauche.Y*directionNormalFaceDroite.Y/2,
-                directionNormaleFaceGauche.Z*directionNormalFaceDroite.Z/2);
+                (directionNormaleFaceGauche.Y+directionNormalFaceDroite.Y)/2,
+                (directionNormaleFaceGauche.Z+directionNormalFaceDroite.Z)/2);
             
             var direction = Geometry.Direction.Create(vecteur2.X, vecteur2.Y, vecteur2.Z);
             
