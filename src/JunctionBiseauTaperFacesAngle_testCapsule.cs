@@ -39,7 +39,7 @@ namespace SpaceClaim.Api.V22.Examples
               if (isLicenseGenuine == LexStatusCodes.LA_OK || isTrialGenuine == LexStatusCodes.LA_OK)
               {
                   string message = "License is activated: " + isLicenseGenuine;
-                     command.IsEnabled = SpaceClaim.Api.V22.Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                     command.IsEnabled = SpaceClaim.Api.V22.Window.ActiveWindow != null && SpaceClaim.Api.V22.Window.ActiveWindow.ActiveContext.Selection.Count == 2;
               }
               else
               {
@@ -75,6 +75,8 @@ namespace SpaceClaim.Api.V22.Examples
 		// selection 2 faces
 		IDesignFace faceA = objects[0] as IDesignFace;	// plat 1
 		IDesignFace faceB = objects[1] as IDesignFace;	// plat 2
+		if (faceA == null || faceB == null)
+			return;
 		
 		// recupération des corps master
 		IDesignBody bodyA = faceA.Parent;	
