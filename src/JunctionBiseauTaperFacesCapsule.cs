@@ -45,7 +45,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (isInternetGenuine == 0 || isTrialGenuine == 0)
                 {
                     string message = "License is activated: " + isInternetGenuine;
-                    command.IsEnabled = (Window.ActiveWindow.ActiveContext.Selection.Count  == 2);
+                    command.IsEnabled = (Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count  == 2);
                 }
                 else
                 {
@@ -80,6 +80,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             IDesignFace face0 = selFace[0] as IDesignFace;
             IDesignFace face1 = selFace[1] as IDesignFace;
+
+            if (face0 == null || face1 == null || face0.Shape.GetGeometry<Plane>() == null || face1.Shape.GetGeometry<Plane>() == null) { return; }
 
             IDesignBody body0 = face0.Parent;
             IDesignBody body1 = face1.Parent;
@@ -116,10 +118,10 @@ namespace SpaceClaim.Api.V22.Examples
                 }
 
 
-                Matrix compMatrix0 = comp0.Master.Placement;
-                Matrix compMatrix1 = comp1.Master.Placement;
+                Matrix compMatrix0 = comp0 != null ? comp0.Master.Placement : Matrix.Identity;
+                Matrix compMatrix1 = comp1 != null ? comp1.Master.Placement : Matrix.Identity;
 
-                Matrix instanceMatrix = comp0.Content.Instance.Placement;
+                Matrix instanceMatrix = comp0 != null ? comp0.Content.Instance.Placement : Matrix.Identity;
 
                 // From body to part
                 Matrix toMaster = body0.TransformToMaster;
@@ -258,6 +260,8 @@ namespace SpaceClaim.Api.V22.Examples
                 faceoffsetface1.Sort();
                 faceoffsetface0.Reverse();
                 faceoffsetface1.Reverse();
+
+                if (faceoffsetface0.Count == 0 || faceoffsetface1.Count == 0) { return; }
 
                 double faceoffsetvalueface0 = faceoffsetface0[0];
                 double faceoffsetvalueface1 = faceoffsetface1[0];
