@@ -53,7 +53,7 @@ namespace SpaceClaim.Api.V22.Examples
                     if (isactivated == LexStatusCodes.LA_OK || istrialgenuine == LexStatusCodes.LA_OK)
                     {
                         string message = "License is activated: " + isactivated;
-                        command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2  ;
+                        command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2  ;
                     }
                     else
                     {
@@ -93,6 +93,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             IDesignFace face1 = selectedStuff[0] as IDesignFace;
             IDesignFace face2 = selectedStuff[1] as IDesignFace;
+            if (face1 == null || face2 == null)
+                return;
 
             IDesignBody body1 = face1.Parent;
             IDesignBody body2 = face2.Parent;
@@ -104,8 +106,8 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent CompActive = selectedStuff[0].GetAncestor<IComponent>();
             IComponent CompSelected = selectedStuff[1].GetAncestor<IComponent>();
 
-            Matrix MasterPlacementCompActive = CompActive.Master.Placement;
-            Matrix MasterPlacementCompSelected = CompSelected.Master.Placement;
+            Matrix MasterPlacementCompActive = CompActive != null ? CompActive.Master.Placement : Matrix.Identity;
+            Matrix MasterPlacementCompSelected = CompSelected != null ? CompSelected.Master.Placement : Matrix.Identity;
 
             //Get longest edge on each body to define the cut direction plane
             ICollection<IDesignEdge> DraftbodyEdgeList1 = body1.Edges;
@@ -162,6 +164,8 @@ namespace SpaceClaim.Api.V22.Examples
                 }
             }
 
+            if (longestFace1 == null)
+                return;
             SurfaceEvaluation planeEval1 = longestFace1.Shape.Geometry.Evaluate(PointUV.Create(0, 0));
             Direction Dir11 = planeEval1.Normal.UnitVector.Direction;
 
@@ -187,6 +191,8 @@ namespace SpaceClaim.Api.V22.Examples
 
 
 
+            if (longestFace2 == null)
+                return;
             double BodiesFaceDist = 0;
 
             //Get body's faces that are paralell to cut plane
