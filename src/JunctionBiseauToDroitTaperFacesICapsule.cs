@@ -43,7 +43,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (licenseIsGenuine == LexActivator.LA_OK || trialIsGenuine == LexActivator.LA_OK)
                 {
                     var textMain = "License is activated: " + licenseIsGenuine;
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
 
                 }
                 else
@@ -85,6 +85,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             IDesignFace page1 = selectionTab[0] as IDesignFace;
             IDesignFace page2 = selectionTab[1] as IDesignFace;
+            if (page1 == null || page2 == null)
+                return;
 
             IDesignBody body = page1.Parent;
             IDesignBody body2 = page2.Parent;
@@ -92,8 +94,8 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent component = selectionTab[0].GetAncestor<IComponent>();
             IComponent component2 = selectionTab[1].GetAncestor<IComponent>();
 
-            Matrix pMat = component.Master.Placement;
-            Matrix pMat2 = component2.Master.Placement;
+            Matrix pMat = component != null ? component.Master.Placement : Matrix.Identity;
+            Matrix pMat2 = component2 != null ? component2.Master.Placement : Matrix.Identity;
 
 
 
@@ -146,6 +148,8 @@ namespace SpaceClaim.Api.V22.Examples
                 }
             }
 
+            if (selectedFaceBord1 == null)
+                return;
             SurfaceEvaluation bord1Evaluation = selectedFaceBord1.Shape.Geometry.Evaluate(PointUV.Create(0, 0));
             Direction bord1Normal = bord1Evaluation.Normal.UnitVector.Direction;
 
@@ -165,6 +169,8 @@ namespace SpaceClaim.Api.V22.Examples
                 }
 
             }
+            if (selectedFaceBord2 == null)
+                return;
 
 
             double distance = 0.0;
@@ -195,6 +201,8 @@ namespace SpaceClaim.Api.V22.Examples
             distances.Sort();
             distances.Reverse();
 
+            if (distances.Count < 3)
+                return;
             distanceTotale = distances[2];
             MessageBox.Show(distanceTotale.ToString());
 
