@@ -89,6 +89,8 @@ namespace SpaceClaim.Api.V22.Examples
             // Get the design elements from the IDocObjects
             IDesignFace deFace0 = ids[0] as IDesignFace;
             IDesignFace deFace1 = ids[1] as IDesignFace;
+            if (deFace0 == null || deFace1 == null)
+                return;
 
             // Get the design bodies containing the other profile elements
             IDesignBody deBody0 = deFace0.Parent as IDesignBody;
@@ -100,8 +102,8 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent component1 = deBody1.GetAncestor<IComponent>();
 
             // Get the components' placements in master coordinates
-            Matrix componentPlacement0 = component0.Master.Placement;
-            Matrix componentPlacement1 = component1.Master.Placement;
+            Matrix componentPlacement0 = component0 != null ? component0.Master.Placement : Matrix.Identity;
+            Matrix componentPlacement1 = component1 != null ? component1.Master.Placement : Matrix.Identity;
 
             // Get the bodies' transform to master coordinates
             Matrix bodyTransformToMaster0 = deBody0.TransformToMaster;
@@ -186,6 +188,8 @@ namespace SpaceClaim.Api.V22.Examples
             AddInHelper.TryCreatePlaneFromPoints(triPprosildePeg, out plProSidePegGlamourFaceSurface);
 
             AddInHelper.TryCreatePlaneFromPoints(triPProSidebG, out plProSidebGGlamourFaceSurface);
+            if (plProSidePegGlamourFaceSurface == null || plProSidebGGlamourFaceSurface == null)
+                return;
 
             IDesignFace longestFacePeg = null;
             IDesignFace longestFacebG = null;
@@ -206,6 +210,8 @@ namespace SpaceClaim.Api.V22.Examples
             }
             // trouver la normal de la face
 
+            if (longestFacePeg == null)
+                return;
             SurfaceEvaluation	 faceSurfaceeEvalPegSideFalm = ((ISurfaceShape)((IHasTrimmedSurface)longestFacePeg).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
             Direction directionPegSideDesiredNormal = faceSurfaceeEvalPegSideFalm.Normal.UnitVector.Direction;
 
@@ -343,6 +349,8 @@ namespace SpaceClaim.Api.V22.Examples
             }    // Get the design elements from the IDocObjects
             IDesignFace deFace0 = ids[0] as IDesignFace;
             IDesignFace deFace1 = ids[1] as IDesignFace;
+            if (deFace0 == null || deFace1 == null)
+                return;
 
             // Get the design bodies containing the other profile elements
             IDesignBody deBody0 = deFace0.Parent as IDesignBody;
@@ -354,8 +362,8 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent component1 = ids[1].GetAncestor<IComponent>();
 
             // Get the components' placements in master coordinates
-            Matrix componentPlacement0 = component0.Master.Placement;
-            Matrix componentPlacement1 = component1.Master.Placement;
+            Matrix componentPlacement0 = component0 != null ? component0.Master.Placement : Matrix.Identity;
+            Matrix componentPlacement1 = component1 != null ? component1.Master.Placement : Matrix.Identity;
 
             ICollection<IDesignEdge> proSidePeg = deBody0.Edges;
 
@@ -422,6 +430,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             // trouver la normal de la face
 
+            if (smallestFacePeg == null)
+                return;
             SurfaceEvaluation faceSurfaceeEvalPegSide = ((ISurfaceShape)((IHasTrimmedSurface)smallestFacePeg).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
             Direction directionPegSideDesiredNormal = faceSurfaceeEvalPegSide.Normal.UnitVector.Direction;
 
@@ -441,6 +451,8 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
             }
+            if (smallestFacebG == null)
+                return;
 
 
 
