@@ -54,7 +54,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (isactivated == LexStatusCodes.LA_OK || istrialgenuine == LexStatusCodes.LA_OK)
                 {
                     string message = "License is activated: " + isactivated;
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
@@ -92,12 +92,18 @@ namespace SpaceClaim.Api.V22.Examples
 
             IDesignBody body1 = selectedStuff[0] as IDesignBody;
             IDesignBody body2 = selectedStuff[1] as IDesignBody;
+            if (body1 == null || body2 == null)
+                return;
 
 
 
             //get picking point from active window to set the tag from this point on weldment body
-            Point pick_point1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(body1).Value;
-            Point pick_point2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(body2).Value;
+            Point? selPoint1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(body1);
+            Point? selPoint2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(body2);
+            if (!selPoint1.HasValue || !selPoint2.HasValue)
+                return;
+            Point pick_point1 = selPoint1.Value;
+            Point pick_point2 = selPoint2.Value;
 
 
             ICollection<IDesignFace> identifyFaces1 = body1.Faces;
@@ -169,6 +175,9 @@ namespace SpaceClaim.Api.V22.Examples
                     face2 = face;
                 }
             }
+
+            if (face1 == null || face2 == null)
+                return;
 
             List<IDocObject> selectedtest = new List<IDocObject>();
 
