@@ -54,7 +54,7 @@ namespace SpaceClaim.Api.V22.Examples
                     //Weldments Command
                     string text = "License is activated: " + isLicense;
                     // set up command
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
@@ -84,9 +84,13 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent selected2ok = selection2[1].GetAncestor<IComponent>();
             IDesignBody selected1 = selection2[0] as IDesignBody;
             IDesignBody selected2 = selection2[1] as IDesignBody;
+            if (selected1 == null || selected2 == null) { return; }
 
-            Point point1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(selected1).Value;
-            Point point2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(selected2).Value;
+            Point? selPoint1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(selected1);
+            Point? selPoint2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(selected2);
+            if (!selPoint1.HasValue || !selPoint2.HasValue) { return; }
+            Point point1 = selPoint1.Value;
+            Point point2 = selPoint2.Value;
             ICollection<IDesignFace> faces1 = selected1.Faces;
             ICollection<IDesignFace> faces2 = selected2.Faces;
             IDesignFace selectedFace1ok = null;
@@ -118,6 +122,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (distanceTemp < distance2) { distance2 = distanceTemp; selectedFace2ok = f; }
             }
 
+            if (selectedFace1ok == null || selectedFace2ok == null) { return; }
             List<IDocObject> newselect = new List<IDocObject>();
             newselect.Add(selectedFace1ok); newselect.Add(selectedFace2ok);
             window.ActiveContext.Selection = newselect;
