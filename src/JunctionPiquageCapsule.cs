@@ -71,6 +71,11 @@ foreach (IDocObject objet in selection)
 {
 selectionList.Add(objet); // Ajoute chaque objet à la liste 
 }
+if (selectionList.Count < 2 || !(selectionList[0] is IDesignFace) || !(selectionList[1] is IDesignFace))
+{
+    MessageBox.Show("Sélectionner deux faces cylindriques");
+    return;
+}
     IDesignFace pFace = selectionList[0] as IDesignFace;
     IDesignFace cFace = selectionList[1] as IDesignFace;
 
@@ -162,6 +167,11 @@ foreach (IDesignFace face in faces)
                 Curve curveOut = edgesOut[1].Master.Shape.Geometry as Curve;
                 curve2 = CurveSegment.Create(curveOut, Interval.Create(studAngleOutMin, studAngleOutMax));
             }
+            if (curve1 == null || curve2 == null)
+            {
+                MessageBox.Show("Les arêtes extérieures doivent être des cercles");
+                return;
+            }
             //Assignation distance extremité curve01  et curve1
             if ((curve1.StartPoint - curve2.StartPoint).Magnitude > (curve1.StartPoint - curve2.EndPoint).Magnitude)
             {
@@ -227,12 +237,14 @@ foreach (IDesignFace face in faces)
             // INcrément
 
 
-            if (pFaceSTnormalOut == false) decalageP = -epsilon;
+            if (pFaceSTnormalOut == false)
             {
+                decalageP = -epsilon;
                 decalageC = - epsilon;
             }
-            if (pFaceSTnormalOut == true) decalageP = epsilon;
+            if (pFaceSTnormalOut == true)
             {
+                decalageP = epsilon;
                 decalageC = epsilon;
             }
 
@@ -251,28 +263,41 @@ foreach (IDesignFace face in faces)
             // Trouver les matrices de transfo
             IComponent cmpP = selectionList[0].GetAncestor<Component>();
             IComponent cmpC = selectionList[1].GetAncestor<Component>();
+            if (cmpP == null || cmpC == null)
+            {
+                MessageBox.Show("Les faces doivent appartenir à des composants");
+                return;
+            }
 
             ICollection<ICoordinateSystem> cmpPCS = cmpP.Content.CoordinateSystems;
             ICollection<ICoordinateSystem> cmpCCS = cmpC.Content.CoordinateSystems;
+            if (cmpPCS.Count == 0 || cmpCCS.Count == 0)
+            {
+                MessageBox.Show("Chaque composant doit contenir un système de coordonnées");
+                return;
+            }
             List<Frame> csFrame = new List<Frame>();
+            List<CoordinateSystem> csTemp = new List<CoordinateSystem>();
 
             foreach (ICoordinateSystem cs in cmpPCS)
             {
                 csFrame.Add(cs.Frame);
-                CoordinateSystem.Create(cmpP.Content.Master, "coord1",cs.Frame);
+                csTemp.Add(CoordinateSystem.Create(cmpP.Content.Master, "coord1",cs.Frame));
             }
+            int nbFrameP = csFrame.Count;
 
             CoordinateSystem cSCint = null;
             foreach (ICoordinateSystem cs in cmpCCS) 
             {
                 csFrame.Add(cs.Frame);
               cSCint =   CoordinateSystem.Create(cmpC.Content.Master, "coord2",cs.Frame);
+              csTemp.Add(cSCint);
                
             }
 
             // Calcul des matrices à appliquer pour le passage d'un R.P à l'autre
             Matrix tMatrixP = Matrix.CreateMapping(csFrame[0]); // Transformation csP master => csP global
-            Matrix tMatrixC = Matrix.CreateMapping(csFrame[1]); // Transformation csC master => csC global
+            Matrix tMatrixC = Matrix.CreateMapping(csFrame[nbFrameP]); // Transformation csC master => csC global
             Matrix TMatrixPsafe = cmpP.TransformToMaster; // Save the original placement
             Matrix tMatrix2 = cmpP.Master.Placement;
             Matrix tMatrix3 = cmpC.Master.Placement;
@@ -309,7 +334,7 @@ foreach (IDesignFace face in faces)
             SpaceClaim.Api.V22.Modeler.Body newBodyM1 = null;
             SpaceClaim.Api.V22.Modeler.Body newBodyMBis = SpaceClaim.Api.V22.Modeler.Body.CreateSurfaceBody(cFace.Master.Shape.Geometry,cFace.Master.Shape.BoxUV);
             DesignBody designBodyS = DesignBody.Create(ipFace.Master.Parent, "CylinderSurface", newBodyMBis);
-            ipFace.Master.Shape.Subtract(new[] { newBodyMBis });
+            ipFace.Master.Shape.Subtract(new[] { newBodyMBis.Copy() });
 
 
             // Multiplier les tenons et les fusionner avec l'objet de Base, soustraire aux cylindres extérieures.
@@ -327,9 +352,9 @@ foreach (IDesignFace face in faces)
         newBodyM1 = body2.Copy();
         DesignBody newBodyM = DesignBody.Create(newPartMortaise, "mortaise", newBodyM1);
          body2.Transform(curberRotation1);
-                CBodygeo.Subtract(new[] { newBodyM1 });
+                CBodygeo.Subtract(new[] { newBodyM1.Copy() });
         
-        numTenon.Add(newBody2);
+        numTenon.Add(newBody2.Copy());
 
     }
 
@@ -338,6 +363,8 @@ foreach (IDesignFace face in faces)
              dLineT.Delete();
              dLineM.Delete();
             planDatum.Delete();
+            foreach (CoordinateSystem tempCs in csTemp)
+                tempCs.Delete();
 
         }
 
