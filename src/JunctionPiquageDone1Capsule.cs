@@ -74,6 +74,11 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 faces.Add(face);
             }
+            if (faces.Count < 2 || !(faces[0] is IDesignFace) || !(faces[1] is IDesignFace))
+            {
+                MessageBox.Show("Sélectionner deux faces cylindriques");
+                return;
+            }
             IDesignFace testMyIdesignFaceMaster1 = faces[0] as IDesignFace;
             IDesignFace testMyIdesignFaceMaster2 = faces[1] as IDesignFace;
 
@@ -157,6 +162,11 @@ namespace SpaceClaim.Api.V22.Examples
                                 }
                             }
                         }
+                    }
+                    if (distanceMin == 0)
+                    {
+                        MessageBox.Show("Aucune face cylindrique coaxiale trouvée sur le corps");
+                        return;
                     }
 
 
@@ -315,10 +325,10 @@ namespace SpaceClaim.Api.V22.Examples
 
 
 
-                    var myMatrix1 = comp1.TransformToMaster;
-                    var myMatrix2 = comp2.TransformToMaster;
-                    Matrix test1 = comp1.Master.Placement;
-                    Matrix test2 = comp2.Master.Placement;
+                    var myMatrix1 = comp1 != null ? comp1.TransformToMaster : Matrix.Identity;
+                    var myMatrix2 = comp2 != null ? comp2.TransformToMaster : Matrix.Identity;
+                    Matrix test1 = comp1 != null ? comp1.Master.Placement : Matrix.Identity;
+                    Matrix test2 = comp2 != null ? comp2.Master.Placement : Matrix.Identity;
                 }
             }
         }
