@@ -86,6 +86,8 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 boucle.Add(sel);
             }
+            if (boucle.Count < 2 || !(boucle[0] is IDesignFace) || !(boucle[1] is IDesignFace))
+                return;
             IDesignFace faceTuyauPercant = boucle[0] as IDesignFace;
             IDesignFace faceTuyauPercé = boucle[1] as IDesignFace;
             IDesignBody corpsFaceTuyauPercant = faceTuyauPercant.Parent;
@@ -290,11 +292,17 @@ namespace SpaceClaim.Api.V22.Examples
                 bool reverseEntree = surfaceEntree.IsReversed;
                 double distanceLimitTrav = 0;
                 double distanceLimitTrav2 = 0;
-                if (reverseTronconnage == false) distanceLimitTrav = -rayonPerce;
-                distanceLimitTrav2 = -rayonPerce;
+                if (reverseTronconnage == false)
+                {
+                    distanceLimitTrav = -rayonPerce;
+                    distanceLimitTrav2 = -rayonPerce;
+                }
 
-                if (reverseTronconnage == true) distanceLimitTrav = rayonPerce;
-                distanceLimitTrav2 = rayonPerce;
+                if (reverseTronconnage == true)
+                {
+                    distanceLimitTrav = rayonPerce;
+                    distanceLimitTrav2 = rayonPerce;
+                }
 
                 //fin de l'algo de selection
 
@@ -313,26 +321,22 @@ namespace SpaceClaim.Api.V22.Examples
 
                 Component nb = boucle[0].GetAncestor<Component>();
                 Component nb2 = boucle[1].GetAncestor<Component>();
+                if (nb == null || nb2 == null)
+                    return;
                 ICollection<ICoordinateSystem> listFrame1 = nb.Content.CoordinateSystems;
                 ICollection<ICoordinateSystem> listFrame2 = nb2.Content.CoordinateSystems;
                 List<Frame> listFrame = new List<Frame>();
                 CoordinateSystem globalCoord = null;
+                if (listFrame1.Count == 0 || listFrame2.Count == 0)
+                    return;
 
                 foreach (ICoordinateSystem item in listFrame1)
                 {
                     listFrame.Add(item.Frame);
-                    CoordinateSystem.Create(
-                        nb.Content.Master,
-                        "coord1",
-                        item.Frame);
                 }
                 foreach (ICoordinateSystem item2 in listFrame2)
                 {
                     listFrame.Add(item2.Frame);
-                    globalCoord = CoordinateSystem.Create(
-                        nb2.Content.Master,
-                        "coord2",
-                        item2.Frame);
                 }
                 //commentaire utile: permet de detecter les frames entre chaques components designs afin de déterminer les rotation et translations requises
                 Matrix transf1_1 = Matrix.CreateMapping(listFrame[0]);
