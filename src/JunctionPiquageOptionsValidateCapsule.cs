@@ -63,7 +63,13 @@ namespace SpaceClaim.Api.V22.Examples
                 var part = window.Document.MainPart;
                 double JunctionPiquageLength = JunctionPiquageLengthSpinBox.Value/1000;
                 int JunctionPiquageQty = JunctionPiquageQtySpinBox.Value;
-                double JunctionPiquageGap = double.Parse(JunctionPiquageGapTextBox.Command.Text)/1000;
+                double JunctionPiquageGap;
+                if (!double.TryParse(JunctionPiquageGapTextBox.Command.Text, out JunctionPiquageGap))
+                {
+                    MessageBox.Show("Le jeu doit être une valeur numérique");
+                    return;
+                }
+                JunctionPiquageGap = JunctionPiquageGap/1000;
 
                 var Select = window.ActiveContext.Selection;
                 var List = new System.Collections.Generic.List<IDocObject>();
@@ -74,6 +80,11 @@ namespace SpaceClaim.Api.V22.Examples
                 }
 
                 // verification que les deux faces sont cylindriques
+                if (List.Count < 2 || !(List[0] is IDesignFace) || !(List[1] is IDesignFace))
+                {
+                    MessageBox.Show("Sélectionner deux faces cylindriques");
+                    return;
+                }
                 var Face1Input = List[0] as IDesignFace;
                 var Face2Input = List[1] as IDesignFace;
                 var Parent1 = Face1Input.Parent;
@@ -231,17 +242,15 @@ namespace SpaceClaim.Api.V22.Examples
                     if (!TranformouvertureToYAxis1)
                     {
                         angle1 = -Radius2;
+                        angle2 = -Radius2;
                     }
-
-                    angle2 = -Radius2;
 
 
                     if (TranformouvertureToYAxis1)
                     {
                         angle1 = Radius2;
+                        angle2 = Radius2;
                     }
-
-                    angle2 = Radius2;
 
                     var Profile1Complexe = new System.Collections.Generic.List<ITrimmedCurve>();
                     var Profile2Complexe = new System.Collections.Generic.List<ITrimmedCurve>();
@@ -261,6 +270,11 @@ namespace SpaceClaim.Api.V22.Examples
                     // recupere les pieces et les coordsystem
                     var PartOfComponent1 = List[0].GetAncestor<Component>();
                     var PartOfComponent2 = List[1].GetAncestor<Component>();
+                    if (PartOfComponent1 == null || PartOfComponent2 == null)
+                    {
+                        MessageBox.Show("Les faces doivent appartenir à des composants");
+                        return;
+                    }
 
                     var CoordSystem1 = PartOfComponent1.Content.CoordinateSystems;
                     var CoordSystem2 = PartOfComponent2.Content.CoordinateSystems;
@@ -268,17 +282,25 @@ namespace SpaceClaim.Api.V22.Examples
                     var frame = new System.Collections.Generic.List<Frame>();
 
                     CoordinateSystem coorssystemalign1 = null;
+                    var createdCoords = new System.Collections.Generic.List<CoordinateSystem>();
+
+                    if (CoordSystem1.Count() + CoordSystem2.Count() < 2)
+                    {
+                        MessageBox.Show("Les composants doivent contenir des systèmes de coordonnées");
+                        return;
+                    }
 
                     // creer des nouveaux coords en laissant les faces de coté
                     foreach (var iCoordSystem in CoordSystem1)
                     {
                         frame.Add(iCoordSystem.Frame);
-                        CoordinateSystem.Create(PartOfComponent1.Content.Master, "coord1", iCoordSystem.Frame);
+                        createdCoords.Add(CoordinateSystem.Create(PartOfComponent1.Content.Master, "coord1", iCoordSystem.Frame));
                     }
                     foreach (var iCoordSystem in CoordSystem2)
                     {
                         frame.Add(iCoordSystem.Frame);
                         coorssystemalign1 = CoordinateSystem.Create(PartOfComponent2.Content.Master, "coord2", iCoordSystem.Frame);
+                        createdCoords.Add(coorssystemalign1);
                     }
 
                     // cree des matrix leurs permettent que la cylindrifiéé soit sur le bon axe
@@ -335,7 +357,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     var DesignCylinder = Body.CreateSurfaceBody(Face2Input.Master.Shape.Geometry, Face2Input.Master.Shape.BoxUV);
                     var SupprCylinder = DesignBody.Create(Parent1.Master.Parent, "CylinderSurface", DesignCylinder);
-                    Parent1.Master.Shape.Subtract(DesignCylinder);
+                    Parent1.Master.Shape.Subtract(DesignCylinder.Copy());
 
 
                     var enumerableOfQties = System.Linq.Enumerable.Range(1, JunctionPiquageQty);
@@ -357,14 +379,18 @@ namespace SpaceClaim.Api.V22.Examples
                         var body2 = DesignBody.Create(part2, "mortaise", bodyprofiletrimmed2);
                         extrudeprofile2.Transform(matrix2);
 
-                        masterBody2.Subtract(bodyprofiletrimmed2);
-                        tempbodies.Add(bodyprofiletrimmed1);
+                        masterBody2.Subtract(bodyprofiletrimmed2.Copy());
+                        tempbodies.Add(bodyprofiletrimmed1.Copy());
 
                     }
                     Parent1.Master.Shape.Unite(tempbodies);
 
                     axe1.Delete();
                     axe2.Delete();
+                    foreach (var createdCoord in createdCoords)
+                    {
+                        createdCoord.Delete();
+                    }
 
                     datumplan.Delete();
                 }
