@@ -55,7 +55,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (IsLicenseGenuine == LexStatusCodes.LA_OK || IsTrialGenuine == LexStatusCodes.LA_OK)
                 {
                     string Dsf = "License is activated: " + IsLicenseGenuine;
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
@@ -83,6 +83,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             IDesignBody master = SelectedObjects[0] as IDesignBody;
             IDesignBody slave = SelectedObjects[1] as IDesignBody;
+            if (master == null || slave == null) return;
 
             Point premierSelectionPoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(master).Value;
             Point secondSelectionPoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(slave).Value;
@@ -160,6 +161,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             }
 
+            if (masterFace == null || slaveFace == null) return;
             List<IDocObject> ListFaceSelected = new List<IDocObject>();
             ListFaceSelected.Add(masterFace);
             ListFaceSelected.Add(slaveFace);
@@ -238,8 +240,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             briquesains.Sort();
             briquesains.Reverse();
+            if (briquesains.Count == 0) return;
             double val1 = briquesains[0];
-            master.Master.Shape.OffsetFaces(listPremierFaceToOffset, val1);
 
             foreach (IDesignFace face in masterFaces)
             {
@@ -275,7 +277,9 @@ namespace SpaceClaim.Api.V22.Examples
             }
             briquesensibles.Reverse();
             briquesensibles.Sort();
+            if (briquesensibles.Count == 0) return;
             double val2 = briquesensibles[0];
+            master.Master.Shape.OffsetFaces(listPremierFaceToOffset, val1);
             slave.Master.Shape.OffsetFaces(listSecondFaceToOffset, val2);
 
             premierFace.Master.SetTextAttribute("coupe", "DroiteLong");
