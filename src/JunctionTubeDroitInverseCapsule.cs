@@ -53,7 +53,7 @@ namespace SpaceClaim.Api.V22.Examples
                     //Weldments Command
                     string text = "License is activated: " + isLicense;
                     // set up command
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
@@ -81,10 +81,15 @@ namespace SpaceClaim.Api.V22.Examples
             }
             IComponent occ1 = selection2[0].GetAncestor<IComponent>();
             IComponent occ2 = selection2[1].GetAncestor<IComponent>();
-            Matrix m1 = occ1.Master.Placement;
-            Matrix m2 = occ2.Master.Placement;
+            Matrix m1 = occ1 != null ? occ1.Master.Placement : Matrix.Identity;
+            Matrix m2 = occ2 != null ? occ2.Master.Placement : Matrix.Identity;
             IDesignFace selectedface1 = (selection2[0] as IDesignFace);
             IDesignFace selectedface2 = (selection2[1] as IDesignFace);
+            if (selectedface1 == null || selectedface2 == null)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la sélection");
+                return;
+            }
             IDesignBody sb1 = selectedface1.Parent;
             IDesignBody sb2 = selectedface2.Parent;
 
