@@ -98,11 +98,15 @@ protected override void OnUpdate(Command command)//-activation
             IComponent component1 = listsortiedocs[0].GetAncestor<IComponent>();
             IComponent component2 = listsortiedocs[1].GetAncestor<IComponent>();
 
-            Matrix matrixini1 = component1.Master.Placement;
-            Matrix matrixini2 = component2.Master.Placement;
+            Matrix matrixini1 = component1 != null ? component1.Master.Placement : Matrix.Identity;
+            Matrix matrixini2 = component2 != null ? component2.Master.Placement : Matrix.Identity;
 
             IDesignFace profil1 = listsortiedocs[0] as IDesignFace;
             IDesignFace profil2 = listsortiedocs[1] as IDesignFace;
+            if (profil1 == null || profil2 == null)
+                return;
+            if (profil1.Shape.GetGeometry<Plane>() == null || profil2.Shape.GetGeometry<Plane>() == null)
+                return;
             IDesignBody designBody1 = profil1.Parent as IDesignBody;
             IDesignBody designBody2 = profil2.Parent as IDesignBody;
             Matrix mtest = ((IDocObject)designBody1).TransformToMaster;
@@ -233,6 +237,8 @@ protected override void OnUpdate(Command command)//-activation
                 altabforward.Reverse();
                 altab.Reverse();
 
+                if (altabforward.Count == 0 || altab.Count == 0)
+                    return;
                 double OffsetVal = altabforward[0];
                 double OffsetVal2 = altab[0];
 
