@@ -82,13 +82,19 @@ namespace SpaceClaim.Api.V22.Examples
                 IComponent iCompo = numberCollection[0].GetAncestor<IComponent>();
                 IComponent iCompo2 = numberCollection[1].GetAncestor<IComponent>();
 
-                V22Geometry.Matrix placement = iCompo.Master.Placement;
-                V22Geometry.Matrix placement2 = iCompo2.Master.Placement;
+                V22Geometry.Matrix placement = iCompo != null ? iCompo.Master.Placement : V22Geometry.Matrix.Identity;
+                V22Geometry.Matrix placement2 = iCompo2 != null ? iCompo2.Master.Placement : V22Geometry.Matrix.Identity;
 
 
                 // Convertir les objets en faces IDesign
                 IDesignFace designFace1 = numberCollection[0] as IDesignFace;
                 IDesignFace designFace2 = numberCollection[1] as IDesignFace;
+
+                if (designFace1 == null || designFace2 == null)
+                {
+                    MessageBox.Show("Vérifier la sélection");
+                    return;
+                }
 
                 IDesignBody body1 = designFace1.Parent;
                 IDesignBody body2 = designFace2.Parent;
