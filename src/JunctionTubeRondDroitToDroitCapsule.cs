@@ -96,11 +96,16 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent component1 = listsortiedocs[0].GetAncestor<IComponent>();
             IComponent component2 = listsortiedocs[1].GetAncestor<IComponent>();
 
-            Matrix matrixini1 = component1.Master.Placement;
-            Matrix matrixini2 = component2.Master.Placement;
+            Matrix matrixini1 = component1 != null ? component1.Master.Placement : Matrix.Identity;
+            Matrix matrixini2 = component2 != null ? component2.Master.Placement : Matrix.Identity;
 
             IDesignFace profil1 = listsortiedocs[0] as IDesignFace;
             IDesignFace profil2 = listsortiedocs[1] as IDesignFace;
+            if (profil1 == null || profil2 == null)
+            {
+                MessageBox.Show("Vérifier la sélection");
+                return;
+            }
             IDesignBody designBody1 = profil1.Parent as IDesignBody;
             IDesignBody designBody2 = profil2.Parent as IDesignBody;
             Matrix mtest = ((IDocObject)designBody1).TransformToMaster;
