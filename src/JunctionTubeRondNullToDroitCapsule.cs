@@ -47,7 +47,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (IsLicenseGenuine == LexStatusCodes.LA_OK || IsTrialGenuine == LexStatusCodes.LA_OK)
                 {
                     string Dsf = "License is activated: " + IsLicenseGenuine;
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
@@ -75,11 +75,16 @@ namespace SpaceClaim.Api.V22.Examples
 
             IComponent componentPremier = SelectedObjects[0].GetAncestor<IComponent>();
             IComponent componentSecond = SelectedObjects[1].GetAncestor<IComponent>();
-            Matrix trInversePremier = componentPremier.Master.Placement;
-            Matrix trInverseSecond = componentSecond.Master.Placement;
+            Matrix trInversePremier = componentPremier != null ? componentPremier.Master.Placement : Matrix.Identity;
+            Matrix trInverseSecond = componentSecond != null ? componentSecond.Master.Placement : Matrix.Identity;
 
             IDesignFace premierFace = SelectedObjects[0] as IDesignFace;
             IDesignFace secondFace = SelectedObjects[1] as IDesignFace;
+            if (premierFace == null || secondFace == null)
+            {
+                MessageBox.Show("Vérifier la sélection");
+                return;
+            }
             IDesignBody premierBody = premierFace.Parent;
             IDesignBody secondBody = secondFace.Parent;
 
