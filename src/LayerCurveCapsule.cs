@@ -69,7 +69,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (layer_pogoname == null) { layer_pogoname = Layer.Create(doc, Resources.LayerCurveName, System.Drawing.Color.Red); }
             if (layer_pogoname != null)
             {
-                foreach (DesignCurve curve in curves)
+                foreach (IDesignCurve curve in curves)
                 {
                     if (curve.Layer != layer_pogoname)
                         {
