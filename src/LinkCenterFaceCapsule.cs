@@ -117,6 +117,10 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (var someBody in allBodies)
             {
                 IComponent comp = someBody.GetAncestor<IComponent>();
+                if (comp == null)
+                {
+                    continue;
+                }
                 Matrix comp_maker = comp.Master.Placement;
                 if (comp.Content.Master.CustomProperties.ContainsKey("done"))
                 {
@@ -140,6 +144,10 @@ namespace SpaceClaim.Api.V22.Examples
                 foreach (var someBody2 in allBodies)
                 {
                     compTmp = someBody2.GetAncestor<IComponent>();
+                    if (compTmp == null)
+                    {
+                        continue;
+                    }
                     if (compTmp.Content.Master.CustomProperties.ContainsKey("done"))
                     {
                         if (compTmp.Content.Master.CustomProperties["done"].Value.ToString() == "ok")
@@ -521,7 +529,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                         if (GoOn.Equals(true))
                                         {
-                                            transform = Matrix.CreateRotation(rotationAxis2, angle2 * cntr);
+                                            transform = Matrix.CreateRotation(rotationAxis2, angle2);
                                             break;
                                         }
                                     }
@@ -558,13 +566,17 @@ namespace SpaceClaim.Api.V22.Examples
                                     B_Copy.Transform(M_A.Inverse);
                                     if (transform.HasRotation.Equals(true))
                                     {
-                                        B_Copy.Transform(transform);
+                                        B_Copy.Transform(transform.Inverse);
                                     }
                                     B_Copy.Transform(M_B);
                                 }
                                 if (!comp_makerTmp.Equals(Matrix.Identity))
                                 {
                                     B_Copy.Transform(M_A.Inverse);
+                                    if (transform.HasRotation.Equals(true))
+                                    {
+                                        B_Copy.Transform(transform.Inverse);
+                                    }
                                     B_Copy.Transform(M_B);
                                     B_Copy.Transform(comp_makerTmp);
                                 }
@@ -573,8 +585,12 @@ namespace SpaceClaim.Api.V22.Examples
                             {
                                 if (comp_makerTmp.Equals(Matrix.Identity))
                                 {
-
+                                    comp.Master.Transform(comp_maker);
                                     B_Copy.Transform(M_A.Inverse);
+                                    if (transform.HasRotation.Equals(true))
+                                    {
+                                        B_Copy.Transform(transform.Inverse);
+                                    }
                                     B_Copy.Transform(M_B);
                                     B_Copy.Transform(comp_makerTmp);
                                 }
