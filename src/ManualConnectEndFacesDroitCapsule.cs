@@ -82,8 +82,13 @@ namespace SpaceClaim.Api.V22.Examples
                 SelObj.Add(selected);
             }
 
+            if (SelObj.Count < 2)
+                return;
+
             var face1 = SelObj[0] as IDesignFace;
             var face2 = SelObj[1] as IDesignFace;
+            if (face1 == null || face2 == null)
+                return;
 
             Face masterFace1 = face1.Master.Shape;
             Face masterFace2 = face2.Master.Shape;
@@ -137,6 +142,9 @@ namespace SpaceClaim.Api.V22.Examples
                 if (distanceParallelFace > 0) { distancesParallelFace.Add(distanceParallelFace); }
 
             }
+
+            if (distancesParallelFace.Count == 0)
+                return;
 
             distancesParallelFace.Sort();
             distancesParallelFace.Reverse();
