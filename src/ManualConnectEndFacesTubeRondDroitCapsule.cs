@@ -84,8 +84,13 @@ namespace SpaceClaim.Api.V22.Examples
                 SelObj.Add(selected);
             }
 
+            if (SelObj.Count < 2)
+                return;
+
             var face1 = SelObj[0] as IDesignFace;
             var face2 = SelObj[1] as IDesignFace;
+            if (face1 == null || face2 == null)
+                return;
             IComponent face1Comp = SelObj[0].GetAncestor<IComponent>();
             IComponent face2Comp = SelObj[1].GetAncestor<IComponent>();
             IDesignBody face1Body = SelObj[0].GetAncestor<IDesignBody>();
