@@ -48,14 +48,14 @@ namespace SpaceClaim.Api.V22.Examples
             // Retrieves the geometry of the main part from the document
             Part part = Window.ActiveWindow.Document.MainPart;       
             // Picking the right layer
-            Layer layer = null;
+            Layer layer = doc.DefaultLayer;
             Layer TempLayer0 = doc.GetLayer("Calque0");
             Layer TempLayer = doc.GetLayer("Layer0");
-            if (TempLayer0 == null)
+            if (TempLayer != null)
             {
                 layer = TempLayer;
             }
-            if (TempLayer == null)
+            if (TempLayer == null && TempLayer0 != null)
             {
                 layer = TempLayer0;
             }
