@@ -102,24 +102,26 @@ namespace SpaceClaim.Api.V22.Examples
             Document doc = Window.ActiveWindow.Document;
             Part part = doc.MainPart;
            
-             ICollection<IDocObject> faceSel = window.ActiveContext.Selection;
+             ICollection<IDesignFace> faceSel = window.ActiveContext.GetSelection<IDesignFace>();
 
             foreach (IDesignFace df in faceSel)
             {
+                if (df.Shape.GetGeometry<Plane>() is null)
+                    continue;
                 SurfaceEvaluation sufevaluate = df.Shape.Geometry.Evaluate(PointUV.Create(0, 0));
                 Direction directionAxis = sufevaluate.Normal.UnitVector.Direction;
                 IComponent compo = df.GetAncestor<IComponent>();
                 if (compo is null)
                     continue;
                 Matrix mtr = compo.Master.Placement;
-                ICollection<IDesignBody> designBodyComp = compo.Content.Bodies;
+                ICollection<IDesignBody> designBodyComp = new List<IDesignBody> { df.GetAncestor<IDesignBody>() };
                 List<double> distanceFace = new List<double>();
+                double distanceMax = 0;
                 foreach (IDesignBody bodyCompo in designBodyComp)
                 {
                     if (bodyCompo is null)
                         continue;
                     ICollection<IDesignFace> designFaceBodys = bodyCompo.Faces;
-                    double distanceMax = 0;
                     foreach (IDesignFace bodyFace in designFaceBodys)
                     {
                         if (bodyFace.Shape.Geometry.GetType().Name != "Plane")
@@ -136,10 +138,10 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                         }
                     }
-                    distanceMax /= 2;
-                    UnitVector uvDir = directionAxis.UnitVector;
-                    ((ITransformable)compo).Transform(Matrix.CreateTranslation(-Vector.Create(uvDir.X * distanceMax, uvDir.Y * distanceMax, uvDir.Z * distanceMax)));
                 }
+                distanceMax /= 2;
+                UnitVector uvDir = directionAxis.UnitVector;
+                ((ITransformable)compo).Transform(Matrix.CreateTranslation(-Vector.Create(uvDir.X * distanceMax, uvDir.Y * distanceMax, uvDir.Z * distanceMax)));
             }
            
         }
