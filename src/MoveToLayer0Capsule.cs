@@ -57,6 +57,10 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 layer = TempLayer0;
             }
+            if (layer == null)
+            {
+                layer = TempLayer ?? TempLayer0 ?? doc.DefaultLayer;
+            }
 
             IDesignBody DrBd = null;
             DesignBody d = null;
