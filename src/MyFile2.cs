@@ -292,7 +292,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (isGenuineResult == 0 || isTrialGenuineResult == 0)
                 {
                     string s = "License is activated: " + isGenuineResult;
-                    command.IsEnabled = true;
+                    command.IsEnabled = Window.ActiveWindow != null;
                 }
                 else
                 {
