@@ -472,11 +472,11 @@ namespace SpaceClaim.Api.V22.Examples
                     var evaluation4 = ((ISurfaceShape)((IHasTrimmedSurface)myFaces0[1]).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
                     var normal4 = evaluation4.Normal.UnitVector.Direction;
                     angle0 = AddInHelper.AngleBetween(maframe.DirY, normal2);
-                    if (angle0.ToString() == "NaN") { myangle0 = 90; }
+                    if (double.IsNaN(angle0)) { myangle0 = 90; }
                     else { myangle0 = Math.Abs(180 * angle0 / Math.PI - 90); }
 
                     angle1 = AddInHelper.AngleBetween(maframe.DirY, normal4);
-                    if (angle1.ToString() == "NaN") { myangle1 = 90; }
+                    if (double.IsNaN(angle1)) { myangle1 = 90; }
                     else { myangle1 = Math.Abs(180 * angle1 / Math.PI - 90); }
                 }
                 else
@@ -505,11 +505,11 @@ namespace SpaceClaim.Api.V22.Examples
                     var evaluation4 = ((ISurfaceShape)((IHasTrimmedSurface)myFaces0[1]).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
                     var normal4 = evaluation4.Normal.UnitVector.Direction;
                     angle0 = AddInHelper.AngleBetween(maframe.DirY, normal2);
-                    if (angle0.ToString() == "NaN") { myangle0 = 90; }
+                    if (double.IsNaN(angle0)) { myangle0 = 90; }
                     else { myangle0 = Math.Abs(180 * angle0 / Math.PI - 90); }
 
                     angle1 = AddInHelper.AngleBetween(maframe.DirY, normal4);
-                    if (angle1.ToString() == "NaN") { myangle1 = 90; }
+                    if (double.IsNaN(angle1)) { myangle1 = 90; }
                     else { myangle1 = Math.Abs(180 * angle1 / Math.PI - 90); }                }
 
                 else
@@ -537,11 +537,11 @@ namespace SpaceClaim.Api.V22.Examples
                     var evaluation4 = ((ISurfaceShape)((IHasTrimmedSurface)myFaces0[1]).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
                     var normal4 = evaluation4.Normal.UnitVector.Direction;
                     angle0 = AddInHelper.AngleBetween(maframe.DirY, normal2);
-                    if (angle0.ToString() == "NaN") { myangle0 = 90; }
+                    if (double.IsNaN(angle0)) { myangle0 = 90; }
                     else { myangle0 = Math.Abs(180 * angle0 / Math.PI - 90); }
 
                     angle1 = AddInHelper.AngleBetween(maframe.DirY, normal4);
-                    if (angle1.ToString() == "NaN") { myangle1 = 90; }
+                    if (double.IsNaN(angle1)) { myangle1 = 90; }
                     else { myangle1 = Math.Abs(180 * angle1 / Math.PI - 90); }
                 }
                 else
@@ -566,11 +566,11 @@ namespace SpaceClaim.Api.V22.Examples
                     var evaluation4 = ((ISurfaceShape)((IHasTrimmedSurface)myFaces0[1]).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
                     var normal4 = evaluation4.Normal.UnitVector.Direction;
                     angle0 = AddInHelper.AngleBetween(maframe.DirY, normal2);
-                    if (angle0.ToString() == "NaN") { myangle0 = 90; }
+                    if (double.IsNaN(angle0)) { myangle0 = 90; }
                     else { myangle0 = Math.Abs(180 * angle0 / Math.PI - 90); }
 
                     angle1 = AddInHelper.AngleBetween(maframe.DirY, normal4);
-                    if (angle1.ToString() == "NaN") { myangle1 = 90; }
+                    if (double.IsNaN(angle1)) { myangle1 = 90; }
                     else { myangle1 = Math.Abs(180 * angle1 / Math.PI - 90); }
                 }
                 else
@@ -596,11 +596,11 @@ namespace SpaceClaim.Api.V22.Examples
                     var evaluation4 = ((ISurfaceShape)((IHasTrimmedSurface)myFaces0[1]).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
                     var normal4 = evaluation4.Normal.UnitVector.Direction;
                     angle0 = AddInHelper.AngleBetween(maframe.DirY, normal2);
-                    if (angle0.ToString() == "NaN") { myangle0 = 90; }
+                    if (double.IsNaN(angle0)) { myangle0 = 90; }
                     else { myangle0 = Math.Abs(180 * angle0 / Math.PI - 90); }
 
                     angle1 = AddInHelper.AngleBetween(maframe.DirY, normal4);
-                    if (angle1.ToString() == "NaN") { myangle1 = 90; }
+                    if (double.IsNaN(angle1)) { myangle1 = 90; }
                     else { myangle1 = Math.Abs(180 * angle1 / Math.PI - 90); }
                 }
                 else
@@ -625,11 +625,11 @@ namespace SpaceClaim.Api.V22.Examples
                     var evaluation4 = ((ISurfaceShape)((IHasTrimmedSurface)myFaces0[1]).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
                     var normal4 = evaluation4.Normal.UnitVector.Direction;
                     angle0 = AddInHelper.AngleBetween(maframe.DirY, normal2);
-                    if (angle0.ToString() == "NaN") { myangle0 = 90; }
+                    if (double.IsNaN(angle0)) { myangle0 = 90; }
                     else { myangle0 = Math.Abs(180 * angle0 / Math.PI - 90); }
 
                     angle1 = AddInHelper.AngleBetween(maframe.DirY, normal4);
-                    if (angle1.ToString() == "NaN") { myangle1 = 90; }
+                    if (double.IsNaN(angle1)) { myangle1 = 90; }
                     else { myangle1 = Math.Abs(180 * angle1 / Math.PI - 90); }
                 }
                 else
@@ -659,11 +659,11 @@ namespace SpaceClaim.Api.V22.Examples
                     var evaluation4 = ((ISurfaceShape)((IHasTrimmedSurface)myFaces0[1]).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
                     var normal4 = evaluation4.Normal.UnitVector.Direction;
                     angle0 = AddInHelper.AngleBetween(maframe.DirY, normal2);
-                    if (angle0.ToString() == "NaN") { myangle0 = 90; }
+                    if (double.IsNaN(angle0)) { myangle0 = 90; }
                     else { myangle0 = Math.Abs(180 * angle0 / Math.PI - 90); }
 
                     angle1 = AddInHelper.AngleBetween(maframe.DirY, normal4);
-                    if (angle1.ToString() == "NaN") { myangle1 = 90; }
+                    if (double.IsNaN(angle1)) { myangle1 = 90; }
                     else { myangle1 = Math.Abs(180 * angle1 / Math.PI - 90); }
                 }
                 else
@@ -693,7 +693,7 @@ namespace SpaceClaim.Api.V22.Examples
                     var evaluation4 = ((ISurfaceShape)((IHasTrimmedSurface)myFaces0[1]).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
                     var normal4 = evaluation4.Normal.UnitVector.Direction;
                     angle0 = AddInHelper.AngleBetween(maframe.DirY, normal2);
-                    if (angle0.ToString() == "NaN") { myangle0 = 90; }
+                    if (double.IsNaN(angle0)) { myangle0 = 90; }
                     else
                     {
                         myangle0 = Math.Abs(180 * angle0 / Math.PI - 90);
@@ -701,7 +701,7 @@ namespace SpaceClaim.Api.V22.Examples
                     }
 
                     angle1 = AddInHelper.AngleBetween(maframe.DirY, normal4);
-                    if (angle1.ToString() == "NaN") { myangle1 = 90; }
+                    if (double.IsNaN(angle1)) { myangle1 = 90; }
                     else { myangle1 = Math.Abs(180 * angle1 / Math.PI - 90); }
                 }
                 else
@@ -731,11 +731,11 @@ namespace SpaceClaim.Api.V22.Examples
                     var evaluation4 = ((ISurfaceShape)((IHasTrimmedSurface)myFaces0[1]).Shape).Geometry.Evaluate(PointUV.Create(0, 0));
                     var normal4 = evaluation4.Normal.UnitVector.Direction;
                     angle0 = AddInHelper.AngleBetween(maframe.DirY, normal2);
-                    if (angle0.ToString() == "NaN") { myangle0 = 90; }
+                    if (double.IsNaN(angle0)) { myangle0 = 90; }
                     else { myangle0 = Math.Abs(180 * angle0 / Math.PI - 90); }
 
                     angle1 = AddInHelper.AngleBetween(maframe.DirY, normal4);
-                    if (angle1.ToString() == "NaN") { myangle1 = 90; }
+                    if (double.IsNaN(angle1)) { myangle1 = 90; }
                     else { myangle1 = Math.Abs(180 * angle1 / Math.PI - 90); }
                 }
                 else
