@@ -383,6 +383,9 @@ namespace SpaceClaim.Api.V22.Examples
              // script environment used for face counting.
              var window = Window.ActiveWindow;
              
+             if (window == null)
+                return;
+
              var mainPart = Window.ActiveWindow.Document.MainPart;
                                          
              Document doc = Window.ActiveWindow.Document;
@@ -744,7 +747,7 @@ namespace SpaceClaim.Api.V22.Examples
                         meuhh.Add(trim_face_const);                                                                                        
                         button.Sort();
                          
-                        double aire_toute = button[0];
+                        double aire_toute = button.Count > 0 ? button[0] : 0;
 
                         // Comptage AIRES par sélction
                         // ----------------
@@ -787,7 +790,7 @@ namespace SpaceClaim.Api.V22.Examples
                         // Geometric Info
                         corp_UN = axis_lenght[1].ToString();
                         corp_DEUX = axis_lenght[0].ToString(); 
-                        corp_TROIS = button[0].ToString();
+                        corp_TROIS = aire_toute.ToString();
                         corp_SEPT = axis_lenght[2].ToString();
                         ///////////////////////////
                         // Topological Info
