@@ -164,7 +164,7 @@ namespace SpaceClaim.Api.V22.Examples
                     SurfaceEvaluation b = liste_DesignFacesSmall[1].Shape.Geometry.Evaluate(PointUV.Create(0, 0));
                     Direction B = b.Normal.UnitVector.Direction; //normale depuis parent vers child
                     angledeg1 = AddInHelper.AngleBetween(maframe.DirY, A);
-                    if (angledeg1.ToString() == "NaN")
+                    if (double.IsNaN(angledeg1))
                     {
                         angleadeg = 90;
                     }
@@ -173,7 +173,7 @@ namespace SpaceClaim.Api.V22.Examples
                         angleadeg = Math.Abs(((180 * angledeg1 / (Math.PI)) - 90));
                     }
                     angledeg2 = AddInHelper.AngleBetween(maframe.DirY, B);
-                    if (angledeg2.ToString() == "NaN")
+                    if (double.IsNaN(angledeg2))
                     {
                         angleBdeg = 90;
                     }
@@ -211,7 +211,7 @@ namespace SpaceClaim.Api.V22.Examples
                     SurfaceEvaluation b = liste_DesignFacesSmall[1].Shape.Geometry.Evaluate(PointUV.Create(0, 0));
                     Direction B = b.Normal.UnitVector.Direction; //normale depuis parent vers child
                     angledeg1 = AddInHelper.AngleBetween(maframe.DirY, A);
-                    if (angledeg1.ToString() == "NaN")
+                    if (double.IsNaN(angledeg1))
                     {
                         angleadeg = 90;
                     }
@@ -220,7 +220,7 @@ namespace SpaceClaim.Api.V22.Examples
                         angleadeg = Math.Abs(((180 * angledeg1 / (Math.PI)) - 90));
                     }
                     angledeg2 = AddInHelper.AngleBetween(maframe.DirY, B);
-                    if (angledeg2.ToString() == "NaN")
+                    if (double.IsNaN(angledeg2))
                     {
                         angleBdeg = 90;
                     }
@@ -258,7 +258,7 @@ namespace SpaceClaim.Api.V22.Examples
                     SurfaceEvaluation b = liste_DesignFacesSmall[1].Shape.Geometry.Evaluate(PointUV.Create(0, 0));
                     Direction B = b.Normal.UnitVector.Direction; //normale depuis parent vers child
                     angledeg1 = AddInHelper.AngleBetween(maframe.DirY, A);
-                    if (angledeg1.ToString() == "NaN")
+                    if (double.IsNaN(angledeg1))
                     {
                         angleadeg = 90;
                     }
@@ -267,7 +267,7 @@ namespace SpaceClaim.Api.V22.Examples
                         angleadeg = Math.Abs(((180 * angledeg1 / (Math.PI)) - 90));
                     }
                     angledeg2 = AddInHelper.AngleBetween(maframe.DirY, B);
-                    if (angledeg2.ToString() == "NaN")
+                    if (double.IsNaN(angledeg2))
                     {
                         angleBdeg = 90;
                     }
@@ -303,7 +303,7 @@ namespace SpaceClaim.Api.V22.Examples
                     SurfaceEvaluation b = liste_DesignFacesSmall[1].Shape.Geometry.Evaluate(PointUV.Create(0, 0));
                     Direction B = b.Normal.UnitVector.Direction; //normale depuis parent vers child
                     angledeg1 = AddInHelper.AngleBetween(maframe.DirY, A);
-                    if (angledeg1.ToString() == "NaN")
+                    if (double.IsNaN(angledeg1))
                     {
                         angleadeg = 90;
                     }
@@ -312,7 +312,7 @@ namespace SpaceClaim.Api.V22.Examples
                         angleadeg = Math.Abs(((180 * angledeg1 / (Math.PI)) - 90));
                     }
                     angledeg2 = AddInHelper.AngleBetween(maframe.DirY, B);
-                    if (angledeg2.ToString() == "NaN")
+                    if (double.IsNaN(angledeg2))
                     {
                         angleBdeg = 90;
                     }
@@ -348,7 +348,7 @@ namespace SpaceClaim.Api.V22.Examples
                     SurfaceEvaluation b = liste_DesignFacesSmall[1].Shape.Geometry.Evaluate(PointUV.Create(0, 0));
                     Direction B = b.Normal.UnitVector.Direction; //normale depuis parent vers child
                     angledeg1 = AddInHelper.AngleBetween(maframe.DirY, A);
-                    if (angledeg1.ToString() == "NaN")
+                    if (double.IsNaN(angledeg1))
                     {
                         angleadeg = 90;
                     }
@@ -357,7 +357,7 @@ namespace SpaceClaim.Api.V22.Examples
                         angleadeg = Math.Abs(((180 * angledeg1 / (Math.PI)) - 90));
                     }
                     angledeg2 = AddInHelper.AngleBetween(maframe.DirY, B);
-                    if (angledeg2.ToString() == "NaN")
+                    if (double.IsNaN(angledeg2))
                     {
                         angleBdeg = 90;
                     }
@@ -396,7 +396,7 @@ namespace SpaceClaim.Api.V22.Examples
                     SurfaceEvaluation b = liste_DesignFacesSmall[1].Shape.Geometry.Evaluate(PointUV.Create(0, 0));
                     Direction B = b.Normal.UnitVector.Direction; //normale depuis parent vers child
                     angledeg1 = AddInHelper.AngleBetween(maframe.DirY, A);
-                    if (angledeg1.ToString() == "NaN")
+                    if (double.IsNaN(angledeg1))
                     {
                         angleadeg = 90;
                     }
@@ -405,7 +405,7 @@ namespace SpaceClaim.Api.V22.Examples
                         angleadeg = Math.Abs(((180 * angledeg1 / (Math.PI)) - 90));
                     }
                     angledeg2 = AddInHelper.AngleBetween(maframe.DirY, B);
-                    if (angledeg2.ToString() == "NaN")
+                    if (double.IsNaN(angledeg2))
                     {
                         angleBdeg = 90;
                     }
@@ -445,7 +445,7 @@ namespace SpaceClaim.Api.V22.Examples
                     SurfaceEvaluation b = liste_DesignFacesSmall[1].Shape.Geometry.Evaluate(PointUV.Create(0, 0));
                     Direction B = b.Normal.UnitVector.Direction; //normale depuis parent vers child
                     angledeg1 = AddInHelper.AngleBetween(maframe.DirY, A);
-                    if (angledeg1.ToString() == "NaN")
+                    if (double.IsNaN(angledeg1))
                     {
                         angleadeg = 90;
                     }
@@ -454,7 +454,7 @@ namespace SpaceClaim.Api.V22.Examples
                         angleadeg = Math.Abs(((180 * angledeg1 / (Math.PI)) - 90));
                     }
                     angledeg2 = AddInHelper.AngleBetween(maframe.DirY, B);
-                    if (angledeg2.ToString() == "NaN")
+                    if (double.IsNaN(angledeg2))
                     {
                         angleBdeg = 90;
                     }
@@ -494,7 +494,7 @@ namespace SpaceClaim.Api.V22.Examples
                     SurfaceEvaluation b = liste_DesignFacesSmall[1].Shape.Geometry.Evaluate(PointUV.Create(0, 0));
                     Direction B = b.Normal.UnitVector.Direction; //normale depuis parent vers child
                     angledeg1 = AddInHelper.AngleBetween(maframe.DirY, A);
-                    if (angledeg1.ToString() == "NaN")
+                    if (double.IsNaN(angledeg1))
                     {
                         angleadeg = 90;
                     }
@@ -503,7 +503,7 @@ namespace SpaceClaim.Api.V22.Examples
                         angleadeg = Math.Abs(((180 * angledeg1 / (Math.PI)) - 90));
                     }
                     angledeg2 = AddInHelper.AngleBetween(maframe.DirY, B);
-                    if (angledeg2.ToString() == "NaN")
+                    if (double.IsNaN(angledeg2))
                     {
                         angleBdeg = 90;
                     }
@@ -571,12 +571,12 @@ namespace SpaceClaim.Api.V22.Examples
                 Direction B = b.Normal.UnitVector.Direction; //normale depuis parent vers child
 
                 angledeg1 = AddInHelper.AngleBetween(maframe.DirY, A);
-                if (angledeg1.ToString()=="NaN"){
+                if (double.IsNaN(angledeg1)){
                     angleadeg = 90;}
                 else {
                     angleadeg = Math.Abs(((180 * angledeg1 / (Math.PI)) - 90));}
                 angledeg2 = AddInHelper.AngleBetween(maframe.DirY, B);
-                if (angledeg2.ToString() == "NaN") {
+                if (double.IsNaN(angledeg2)) {
                     angleBdeg=90;}
                 else {
                     angleBdeg = Math.Abs((180 * angledeg2 / (Math.PI) - 90));}
