@@ -23,7 +23,7 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnUpdate(Command command)
         {
-            command.IsEnabled = Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 1;
+            command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.GetAllSelectedIDesignFaces().Count == 1;
         }
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
@@ -74,11 +74,13 @@ namespace SpaceClaim.Api.V22.Examples
                     if (iDocObject_List != null)
                         planeToDrawOn = Plane.PlaneXY;
 
-                    IDesignFace defDesFace = iDocObject_List[0] as IDesignFace;
+                    IDesignFace defDesFace = iDocObject_List.Find(o => o is IDesignFace) as IDesignFace;
 
                     Point boundingCenter = defDesFace.Shape.GetBoundingBox(Matrix.Identity).Center;
                     PointUV centerUV = defDesFace.Shape.BoxUV.Center;
                     Plane geom = defDesFace.Shape.GetGeometry<Plane>();
+                    if (geom == null)
+                        return;
                     Frame geomFrame = geom.Frame;
                     Direction dirPerp = geomFrame.DirZ;
 
@@ -116,7 +118,7 @@ namespace SpaceClaim.Api.V22.Examples
                         p8 = Point.Create(boundingCenter.X + longueur / 2, boundingCenter.Y, boundingCenter.Z - largeur / 2 + distance);
                     }
                     // on Z
-                    if (Math.Round(dirPerp.UnitVector.X, 0) == 0 && Math.Round(dirPerp.UnitVector.Y, 0) == 0)
+                    else if (Math.Round(dirPerp.UnitVector.X, 0) == 0 && Math.Round(dirPerp.UnitVector.Y, 0) == 0)
                     {
                         p1 = Point.Create(boundingCenter.X + longueur / 2, boundingCenter.Y + largeur / 2 - distance, boundingCenter.Z);
                         p2 = Point.Create(boundingCenter.X + longueur / 2 - distance, boundingCenter.Y + largeur / 2, boundingCenter.Z);
@@ -126,6 +128,21 @@ namespace SpaceClaim.Api.V22.Examples
                         p6 = Point.Create(boundingCenter.X - longueur / 2 + distance, boundingCenter.Y - largeur / 2, boundingCenter.Z );
                         p7 = Point.Create(boundingCenter.X + longueur / 2 - distance, boundingCenter.Y - largeur / 2, boundingCenter.Z);
                         p8 = Point.Create(boundingCenter.X + longueur / 2, boundingCenter.Y - largeur / 2 + distance, boundingCenter.Z);
+                    }
+                    // other orientations: use the face frame
+                    else
+                    {
+                        Point c = geom.ProjectPoint(boundingCenter).Point;
+                        Vector u = geomFrame.DirX.UnitVector;
+                        Vector v = geomFrame.DirY.UnitVector;
+                        p1 = c + u * (longueur / 2) + v * (largeur / 2 - distance);
+                        p2 = c + u * (longueur / 2 - distance) + v * (largeur / 2);
+                        p3 = c + u * (-longueur / 2 + distance) + v * (largeur / 2);
+                        p4 = c + u * (-longueur / 2) + v * (largeur / 2 - distance);
+                        p5 = c + u * (-longueur / 2) + v * (-largeur / 2 + distance);
+                        p6 = c + u * (-longueur / 2 + distance) + v * (-largeur / 2);
+                        p7 = c + u * (longueur / 2 - distance) + v * (-largeur / 2);
+                        p8 = c + u * (longueur / 2) + v * (-largeur / 2 + distance);
                     }
 
                     Point[] points = { p1, p2, p3, p4, p5, p6, p7, p8};
