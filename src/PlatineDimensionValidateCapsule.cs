@@ -8,6 +8,7 @@ using SpaceClaim.Api.V22.Modeler;
 using SpaceClaim.Api.V22.Unsupported;
 using SpaceClaim.Api.V22.Drawing;
 using System.Collections.Generic;
+using System.Linq;
 using Point = SpaceClaim.Api.V22.Geometry.Point;
 using Plane = SpaceClaim.Api.V22.Geometry.Plane;
 using Line = SpaceClaim.Api.V22.Geometry.Line;
@@ -26,7 +27,7 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnUpdate(Command command)
         {
-            command.IsEnabled = Window.ActiveWindow.GetAllSelectedIDesignFaces().Count >= 1;
+            command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.GetAllSelectedIDesignFaces().Count >= 1;
         }
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
@@ -56,9 +57,10 @@ namespace SpaceClaim.Api.V22.Examples
                 ICollection<IDocObject> selectedObjects = w.ActiveContext.Selection;
                 List<IDocObject> newSelection = new List<IDocObject>();
 
-                foreach (IDesignFace enumerator in selectedObjects)
+                foreach (IDocObject enumerator in selectedObjects)
                 {
-                    IDesignFace iDFace = enumerator;
+                    IDesignFace iDFace = enumerator as IDesignFace;
+                    if (iDFace == null) continue;
                     List<double> BoxSize = new List<double>();
                     Point p_c = iDFace.Shape.GetBoundingBox(Matrix.Identity).Center;
                     double sizeX = iDFace.Shape.GetBoundingBox(Matrix.Identity).Size.X;
@@ -75,9 +77,12 @@ namespace SpaceClaim.Api.V22.Examples
                     // get extremites
                     PointUV p_orig = iDFace.Shape.BoxUV.Center;
                     Plane surf = iDFace.Shape.GetGeometry<Plane>();
+                    if (surf == null) continue;
+                    double spanU = iDFace.Shape.BoxUV.RangeU.Span;
+                    double spanV = iDFace.Shape.BoxUV.RangeV.Span;
 
                     // on respecte la longueur (U) et la largeur (V) de la face.
-                    Profile box = new RectangleProfile(surf, BoxSize[0], BoxSize[1], p_orig, 0);
+                    Profile box = new RectangleProfile(surf, spanU, spanV, p_orig, 0);
                     // Execute the profile at required height
                     ITrimmedSurface bodyTS = iDFace.Shape;
                     Boolean isReversed = bodyTS.IsReversed;
@@ -92,13 +97,13 @@ namespace SpaceClaim.Api.V22.Examples
                     double centerV = iDFace.Shape.BoxUV.Center.V;
                     if (PlatinePercageCheckBox.Command.IsChecked)
                     {
-                        PointUV hole1PointUV = PointUV.Create(centerU - databoxL / 2 + databoxDist, centerV - databoxW / 2 + databoxDist);
+                        PointUV hole1PointUV = PointUV.Create(centerU - spanU / 2 + databoxDist, centerV - spanV / 2 + databoxDist);
                         Profile hole1 = new CircleProfile(surf, databoxHole, hole1PointUV, 0);
-                        PointUV hole2PointUV = PointUV.Create(centerU - databoxL / 2 + databoxDist, centerV + databoxW / 2 - databoxDist);
+                        PointUV hole2PointUV = PointUV.Create(centerU - spanU / 2 + databoxDist, centerV + spanV / 2 - databoxDist);
                         Profile hole2 = new CircleProfile(surf, databoxHole, hole2PointUV, 0);
-                        PointUV hole3PointUV = PointUV.Create(centerU + databoxL / 2 - databoxDist, centerV - databoxW / 2 + databoxDist);
+                        PointUV hole3PointUV = PointUV.Create(centerU + spanU / 2 - databoxDist, centerV - spanV / 2 + databoxDist);
                         Profile hole3 = new CircleProfile(surf, databoxHole, hole3PointUV, 0);
-                        PointUV hole4PointUV = PointUV.Create(centerU + databoxL / 2 - databoxDist, centerV + databoxW / 2 - databoxDist);
+                        PointUV hole4PointUV = PointUV.Create(centerU + spanU / 2 - databoxDist, centerV + spanV / 2 - databoxDist);
                         Profile hole4 = new CircleProfile(surf, databoxHole, hole4PointUV, 0);
                         // link the profiles
                         foreach (ITrimmedCurve edge in hole1.Boundary)
@@ -137,7 +142,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                         foreach (Edge edge in tbody.Edges)
                         {
-                            if (edge.Length < 0.03)
+                            if (edge.Geometry is Line line && line.Direction.IsParallel(surf.Frame.DirZ) && edge.Faces.All(f => f.Geometry is Plane))
                             {
                                 edges.Add(new KeyValuePair<Edge, EdgeRound>(edge, round));
                             }
