@@ -88,7 +88,7 @@ namespace SpaceClaim.Api.V22.Examples
         {
             Window window = Window.ActiveWindow;
 
-            window.SetTool(new PlatinePartHole());
+            window?.SetTool(new PlatinePartHole());
         }
 
         class PlatinePartHole : Tool
