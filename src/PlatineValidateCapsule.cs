@@ -8,6 +8,7 @@ using SpaceClaim.Api.V22.Modeler;
 using SpaceClaim.Api.V22.Unsupported;
 using SpaceClaim.Api.V22.Drawing;
 using System.Collections.Generic;
+using System.Linq;
 using Point = SpaceClaim.Api.V22.Geometry.Point;
 using Plane = SpaceClaim.Api.V22.Geometry.Plane;
 using Line = SpaceClaim.Api.V22.Geometry.Line;
@@ -26,7 +27,7 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnUpdate(Command command)
         {
-            command.IsEnabled = Window.ActiveWindow.GetAllSelectedIDesignFaces().Count >= 1;
+            command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.GetAllSelectedIDesignFaces().Count >= 1;
         }
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
@@ -61,7 +62,7 @@ namespace SpaceClaim.Api.V22.Examples
                 List<IDocObject> newSelection = new List<IDocObject>();
                 IDesignFace iDFace = null;
 
-                foreach (IDesignFace enumerator in selectedObjects)
+                foreach (IDesignFace enumerator in selectedObjects.OfType<IDesignFace>())
                 {
                     iDFace = enumerator;
                     List<double> BoxSize = new List<double>();
@@ -75,12 +76,13 @@ namespace SpaceClaim.Api.V22.Examples
                     BoxSize.Sort();
                     BoxSize.Reverse();
                     //Variable Box contient la bouding box de la face sélectionnée.
-                    double x = sizeX;
-                    double y = sizeY;
+                    double x = iDFace.Shape.BoxUV.RangeU.Span;
+                    double y = iDFace.Shape.BoxUV.RangeV.Span;
 
                     // get extremites
                     PointUV p_orig = iDFace.Shape.BoxUV.Center;
                     Plane surf = iDFace.Shape.GetGeometry<Plane>();
+                    if (surf == null) continue;
 
                     // on applique la longueur (U) et la largeur (V) saisies.
                     Profile box = new RectangleProfile(surf, databoxL, databoxW, p_orig, 0);
@@ -136,6 +138,8 @@ namespace SpaceClaim.Api.V22.Examples
                             if (circleGeom != null) { rayons.Add(circleGeom.Radius); }
                         }
                         rayons.Sort();
+                        if (rayons.Count >= 5)
+                        {
 
                         PointUV hole1PointUV = PointUV.Create(centerU - x / 2 + rayons[4], centerV - y / 2 + rayons[4]);
                         Profile hole1 = new CircleProfile(surf, rayons[0], hole1PointUV, 0);
@@ -161,6 +165,7 @@ namespace SpaceClaim.Api.V22.Examples
                         {
                             edgesList.Add(edge);
                         }
+                        }
                     }
 
                     foreach (ITrimmedCurve edge in box.Boundary)
@@ -183,7 +188,7 @@ namespace SpaceClaim.Api.V22.Examples
                         {
                             if (edge.Geometry.GetType() == typeof(Circle)) { continue; }
 
-                            if (edge.Length < 0.03)
+                            if (edge.Geometry is Line line && line.Direction.IsParallel(surf.Frame.DirZ) && edge.Faces.All(f => f.Geometry is Plane))
                             {
                                 edges.Add(new KeyValuePair<Edge, EdgeRound>(edge, round));
                             }
