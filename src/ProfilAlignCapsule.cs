@@ -84,7 +84,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     string debug = "License is activated: " + ret;
                     // Code à exécuter si la licence est valide
-                    command.IsEnabled = SelectedFace.Count == 2;
+                    command.IsEnabled = SelectedFace.Count == 2 && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
