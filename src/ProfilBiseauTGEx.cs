@@ -457,13 +457,17 @@ namespace SpaceClaim.Api.V22.Examples
                 }
             }
             selectionVerif.Add(bodyface3);
+            if (ubodyface2 == null || bodyface3 == null)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             window.ActiveContext.Selection = selectionVerif;
 
 
-            //suppresion des plans préexistants
-            ICollection<DatumPlane> datumPlanestodelete = part.DatumPlanes;
+            //plans préexistants
+            List<DatumPlane> datumPlanestodelete = new List<DatumPlane>(part.DatumPlanes);
             List<DatumPlane> datumPlanes = new List<DatumPlane>();
-            foreach (var plane in datumPlanestodelete) { plane.Delete(); }
 
             ScriptEnvironment scriptEnv = ScriptEnvironment.GetOrCreate(false);
             bool assignResult = scriptEnv.RunCommand("result = OffsetFaces.Execute(Selection.Create(Window.ActiveWindow.ActiveContext.Selection[0]) + Selection.Create(Window.ActiveWindow.ActiveContext.Selection[1]), MM(100), Direction.Zero,OffsetFaceOptions())");
@@ -486,7 +490,8 @@ namespace SpaceClaim.Api.V22.Examples
             ICollection<DatumPlane> planelistv = part.DatumPlanes;
             foreach (var plane in planelistv)
             {
-                datumPlanes.Add(plane);
+                if (!datumPlanestodelete.Contains(plane))
+                    datumPlanes.Add(plane);
             }
             profilBody.Split(datumPlanes[0].Shape.Geometry, null);
             body.Split(datumPlanes[0].Shape.Geometry, null);
@@ -510,7 +515,7 @@ namespace SpaceClaim.Api.V22.Examples
             }
 
             UprofilBiggerProfilPiece[0].Transform(matrix1_1);
-            DesignBody _designBody = DesignBody.Create(compensoirProfil.Content.Master, designBodyProfil.Name, UprofilBiggerProfilPiece[0]);
+            DesignBody _designBody = DesignBody.Create(compensoirProfil != null ? compensoirProfil.Content.Master : part, designBodyProfil.Name, UprofilBiggerProfilPiece[0]);
             _designBody.Layer = designBodyProfil.Master.Layer;
             ((IDeletable)designBodyProfil).Delete();
 
@@ -530,7 +535,7 @@ namespace SpaceClaim.Api.V22.Examples
             }
 
             UbodyBiggerbodyPiece[0].Transform(matrix2_2);
-            DesignBody _designBody2 = DesignBody.Create(compensoirBody.Content.Master, designBodyBody.Name, UbodyBiggerbodyPiece[0]);
+            DesignBody _designBody2 = DesignBody.Create(compensoirBody != null ? compensoirBody.Content.Master : part, designBodyBody.Name, UbodyBiggerbodyPiece[0]);
             _designBody2.Layer = designBodyBody.Master.Layer;
             ((IDeletable)designBodyBody).Delete();
 
