@@ -67,13 +67,24 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent component1 = elements[0].GetAncestor<IComponent>();
             IComponent component2 = elements[1].GetAncestor<IComponent>();
 
-            Matrix placement = component1.Master.Placement;
+            Matrix placement = component1 != null ? component1.Master.Placement : Matrix.Identity;
 
             IDesignBody designBody1 = elements[0] as IDesignBody;
             IDesignBody designBody2 = elements[1] as IDesignBody;
+            if (designBody1 == null || designBody2 == null)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la sélection");
+                return;
+            }
 
             // Information Comme surface principal
-            SpaceClaim.Api.V22.Geometry.Point pointSelect = Window.ActiveWindow.ActiveContext.GetSelectionPoint(designBody1).Value;
+            SpaceClaim.Api.V22.Geometry.Point? pointSelectOpt = Window.ActiveWindow.ActiveContext.GetSelectionPoint(designBody1);
+            if (!pointSelectOpt.HasValue)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la sélection");
+                return;
+            }
+            SpaceClaim.Api.V22.Geometry.Point pointSelect = pointSelectOpt.Value;
 
             ICollection<IDesignFace> listFace1 = designBody1.Faces;
 
@@ -182,6 +193,7 @@ namespace SpaceClaim.Api.V22.Examples
             Direction NormalAdjacent = Direction.DirX;
             Direction OtherSelectedLineAdjacent = Direction.DirY;
             Frame framelocalConnectPlezAdjacent = SpaceClaim.Api.V22.Geometry.Frame.World;
+            Dictionary<IDesignFace, Frame> framesBody1 = new Dictionary<IDesignFace, Frame>();
 
             // On boucle dans chaque face adjacente
             foreach (IDesignFace faceEntry in AdjacentFaces)
@@ -253,6 +265,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (taillesBody1[0] == tailles3[1] & taillesBody1[1] == tailles3[2])
                 {
                     DesignBody1Selection.Add(faceEntry);
+                    framesBody1[faceEntry] = framelocalConnectPlezAdjacent;
                 }
             }
 
@@ -269,6 +282,12 @@ namespace SpaceClaim.Api.V22.Examples
                     longSurface = face;
                 }
             }
+            if (longSurface == null)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la sélection");
+                return;
+            }
+            framelocalConnectPlezAdjacent = framesBody1[longSurface];
             elementFinal.Add(longSurface);
             #endregion
             #region Methode SufaceLong2
@@ -341,6 +360,7 @@ namespace SpaceClaim.Api.V22.Examples
             Direction Normal3 = Direction.DirX;
             Direction OtherSelectedLine3 = Direction.DirY;
             Frame framelocalConnectPlez3 = SpaceClaim.Api.V22.Geometry.Frame.World;
+            Dictionary<IDesignFace, Frame> framesBody2 = new Dictionary<IDesignFace, Frame>();
 
             // On boucle dans chaque face adjacente
             foreach (IDesignFace faceEntry in AdjacentFaces2)
@@ -413,11 +433,18 @@ namespace SpaceClaim.Api.V22.Examples
                 if (taillesBody2[0] == tailles3[1] & taillesBody2[1] == tailles3[2])
                 {
                     DesignBody2Selection.Add(faceEntry);
+                    framesBody2[faceEntry] = framelocalConnectPlez3;
                 }
             }
 
             // On garde la face la plus proche du point de sélection
-            pointSelect = Window.ActiveWindow.ActiveContext.GetSelectionPoint(designBody2).Value;
+            pointSelectOpt = Window.ActiveWindow.ActiveContext.GetSelectionPoint(designBody2);
+            if (!pointSelectOpt.HasValue)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la sélection");
+                return;
+            }
+            pointSelect = pointSelectOpt.Value;
             IDesignFace longSurface2 = null;
             minDistance = double.PositiveInfinity;
             foreach (IDesignFace face in DesignBody2Selection)
@@ -431,6 +458,12 @@ namespace SpaceClaim.Api.V22.Examples
                 }
             }
 
+            if (longSurface2 == null)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la sélection");
+                return;
+            }
+            framelocalConnectPlez3 = framesBody2[longSurface2];
             elementFinal.Add(longSurface2);
             #endregion
 
@@ -485,6 +518,11 @@ namespace SpaceClaim.Api.V22.Examples
                     }
                     listof.Sort();
                     listof.Reverse();
+                    if (listof.Count == 0)
+                    {
+                        System.Windows.Forms.MessageBox.Show("Vérifier la sélection");
+                        return;
+                    }
                     Lecart = listof[0];
                     string final;
                     if (longSurface.Master.TryGetTextAttribute("coupe", out final))
