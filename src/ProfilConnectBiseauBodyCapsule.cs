@@ -45,7 +45,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 if (isLicenseGenuine == 0 || isTrialGenuine == 0)
                 {
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
@@ -81,8 +81,20 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent componentB = ListeSelection[1].GetAncestor<IComponent>();
             IDesignBody bodyA = ListeSelection[0] as IDesignBody;
             IDesignBody bodyB = ListeSelection[1] as IDesignBody;
+            if (bodyA == null || bodyB == null)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
 
-            var PointAResfait = Window.ActiveWindow.ActiveContext.GetSelectionPoint(bodyA).Value;
+            var PointASelection = Window.ActiveWindow.ActiveContext.GetSelectionPoint(bodyA);
+            var PointBSelection = Window.ActiveWindow.ActiveContext.GetSelectionPoint(bodyB);
+            if (PointASelection == null || PointBSelection == null)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
+            var PointAResfait = PointASelection.Value;
 
 
 
@@ -242,6 +254,11 @@ namespace SpaceClaim.Api.V22.Examples
                     FaceProcheA = element;
                 }
             }
+            if (FaceProcheA == null)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             ListeFace.Add(FaceProcheA);
 
 
@@ -358,7 +375,7 @@ namespace SpaceClaim.Api.V22.Examples
                 }
             }
             // finalement on identifie la face la plus proche dans la liste obtenue
-            var PointBResfait = Window.ActiveWindow.ActiveContext.GetSelectionPoint(bodyB).Value;
+            var PointBResfait = PointBSelection.Value;
             IDesignFace FaceProcheB = null;
             double DistanceProcheB = double.PositiveInfinity;
             foreach (IDesignFace element in FaceintermB)
@@ -372,6 +389,11 @@ namespace SpaceClaim.Api.V22.Examples
                     FaceProcheB = element;
                 }
             }
+            if (FaceProcheB == null)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             ListeFace.Add(FaceProcheB);
             //-----------------------------------------------------------------------
             //-----------------------------------------------------------------------
@@ -383,10 +405,11 @@ namespace SpaceClaim.Api.V22.Examples
 
             var OldDatum = part.DatumPlanes;
             var ListeDistumsDelete = new List<DatumPlane>();
+            var ListeAnciensDatums = new List<DatumPlane>();
 
 
             foreach (var element in OldDatum)
-                element.Delete();
+                ListeAnciensDatums.Add(element);
 
             var engine = ScriptEnvironment.GetOrCreate(false);
             var ListeFacesPourA = new List<SpaceClaim.Api.V22.Modeler.Face>();
@@ -421,7 +444,15 @@ namespace SpaceClaim.Api.V22.Examples
 
             var NewDatum = part.DatumPlanes;
             foreach (var element in NewDatum)
-                ListeDistumsDelete.Add(element);
+                if (!ListeAnciensDatums.Contains(element))
+                    ListeDistumsDelete.Add(element);
+            if (ListeDistumsDelete.Count == 0)
+            {
+                bodyA.Master.Shape.OffsetFaces(ListeFacesPourA, -ListeDoubleBodyA[0] * 0.001 / 2);
+                bodyB.Master.Shape.OffsetFaces(ListeFacesPourB, -ListeDoubleBodyB[0] * 0.001 / 2);
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
 
             //-----------------------------------------------------------------------
             // Split
@@ -453,7 +484,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             ListePieceDeBodyA[0].Transform(A);
 
-            var FinalBody = DesignBody.Create(componentA.Content.Master, bodyA.Name, ListePieceDeBodyA[0]); //partcollection.master (1 part seulement)
+            var FinalBody = DesignBody.Create(componentA != null ? componentA.Content.Master : part, bodyA.Name, ListePieceDeBodyA[0]); //partcollection.master (1 part seulement)
 
             FinalBody.Layer = bodyA.Master.Layer;
 
@@ -475,7 +506,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             ListePieceDeBodyB[0].Transform(B);
 
-            var FinalBody2 = DesignBody.Create(componentB.Content.Master, bodyB.Name, ListePieceDeBodyB[0]);
+            var FinalBody2 = DesignBody.Create(componentB != null ? componentB.Content.Master : part, bodyB.Name, ListePieceDeBodyB[0]);
             FinalBody2.Layer = bodyB.Master.Layer;
 
             ((IDeletable)bodyB).Delete();
