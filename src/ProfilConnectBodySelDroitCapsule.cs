@@ -93,6 +93,11 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 selectedItens.Add(selecObj);
             }
+            if (selectedItens.Count < 2)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             IDesignFace face1= selectedItens[0] as IDesignFace ;
             IDesignFace face2 = selectedItens[1] as IDesignFace;
 
@@ -112,6 +117,11 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (IDocObject selecObj in selection)
             {
                 IDesignFace faceSel = selecObj as IDesignFace;
+                if (faceSel == null)
+                {
+                    MessageBox.Show("Vérifier la séléction");
+                    return;
+                }
                 ICollection<IDesignFace> faces = faceSel.AdjacentFaces;
                 Direction directionNormalFaceProfil=Direction.DirX;
                 Direction directionprofil = Direction.DirY;
@@ -172,7 +182,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Frame frameProfil = Frame.Create(SpaceClaim.Api.V22.Geometry.Point.Origin, directionNormalFaceProfil, directionprofil);
                 
                 Matrix matriceProfil = Matrix.CreateMapping(frameProfil);
-                Box boxProfil = body1.Shape.GetBoundingBox(matriceProfil.Inverse, true);
+                Box boxProfil = faceSel.GetAncestor<IDesignBody>().Shape.GetBoundingBox(matriceProfil.Inverse, true);
                 // déerminer les dimensions du profil
                 List<double> dimensionProfil = new List<double>() ;
                 dimensionProfil.Add(Math.Round(boxProfil.Size.X * 1000, 2));
@@ -210,6 +220,7 @@ namespace SpaceClaim.Api.V22.Examples
                 double distanceMin = Double.PositiveInfinity;
                 double distanceMinEnd = 0;
 
+                faceExt = null;
                 foreach (IDesignFace item in listefaceExt)
                 {
                      SurfaceEvaluation eval = item.Shape.ProjectPoint(facePickPoint);
@@ -225,6 +236,11 @@ namespace SpaceClaim.Api.V22.Examples
 
                   
                    
+                }
+                if (faceExt == null)
+                {
+                    MessageBox.Show("Vérifier la séléction");
+                    return;
                 }
                 facesExternes.Add(faceExt);
                 faceExtSel.Add(faceExt);
@@ -261,6 +277,11 @@ namespace SpaceClaim.Api.V22.Examples
             distanceList.Sort();
             distanceList.Reverse();
 
+            if (distanceList.Count == 0)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             double epaicrochet = distanceList[0];
 
             Face faceCouper1 = facesLateralesPerpendiculaire[0].Master.Shape;
