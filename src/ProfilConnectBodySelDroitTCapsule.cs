@@ -69,6 +69,12 @@ namespace SpaceClaim.Api.V22.Examples
                 sourceObjectList.Add(ob);
             }
 
+            if (sourceObjectList.Count < 2)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la séléction");
+                return;
+            }
+
             IDesignFace aFace = (sourceObjectList[0] as IDesignFace);
             IDesignFace bFace = (sourceObjectList[1] as IDesignFace);
 
@@ -89,6 +95,11 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (IDocObject obj in selection)
             {
                 IDesignFace face = obj as IDesignFace;
+                if (face == null)
+                {
+                    System.Windows.Forms.MessageBox.Show("Vérifier la séléction");
+                    return;
+                }
                 ICollection<IDesignFace> faces = face.AdjacentFaces;
                 SpaceClaim.Api.V22.Geometry.Direction bandDirection = SpaceClaim.Api.V22.Geometry.Direction.DirX;
                 SpaceClaim.Api.V22.Geometry.Direction longDirection = SpaceClaim.Api.V22.Geometry.Direction.DirY;
@@ -141,7 +152,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 //
                 //Transform body to align to band & get size
-                Box test = sourceBd.Shape.GetBoundingBox(mat.Inverse, true);
+                Box test = face.GetAncestor<IDesignBody>().Shape.GetBoundingBox(mat.Inverse, true);
                 List<double> sortFace = new List<double>();
                 sortFace.Add(Math.Round(test.Size.X * 1000, 2));
                 sortFace.Add(Math.Round(test.Size.Y * 1000, 2));
@@ -176,6 +187,7 @@ namespace SpaceClaim.Api.V22.Examples
                 ICollection<IDesignEdge> circle = aFace.Edges;
                 double minEdgeEndDist = double.PositiveInfinity;
                 double maxEdgeEndDist = 0.0;
+                searchFace = null;
                 foreach (IDesignFace objface in nextfaces)
                 {
                     SurfaceEvaluation eval = objface.Shape.ProjectPoint(point);
@@ -185,6 +197,11 @@ namespace SpaceClaim.Api.V22.Examples
                         minDist = dist;
                         searchFace = objface;
                     }
+                }
+                if (searchFace == null)
+                {
+                    System.Windows.Forms.MessageBox.Show("Vérifier la séléction");
+                    return;
                 }
                 targetObjectList.Add(searchFace);
                 foundDesignFaces.Add(searchFace);
@@ -216,6 +233,11 @@ namespace SpaceClaim.Api.V22.Examples
 
             distlist.Sort();
             distlist.Reverse();
+            if (distlist.Count == 0)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             double decal = distlist[0];
 
             //Decalage la face suivant arrow1   
