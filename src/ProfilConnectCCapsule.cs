@@ -75,19 +75,18 @@ namespace SpaceClaim.Api.V22.Examples
                     selection_List.Add(@object);
                 }
             }
+            if (selection_List.Count < 2 || !(selection_List[0] is IDesignFace) || !(selection_List[1] is IDesignFace))
+            {
+                MessageBox.Show("Vérifier la sélection");
+                return;
+            }
             IDesignFace face1 = selection_List[0] as IDesignFace;
             IDesignFace face2 = selection_List[1] as IDesignFace;
             Window.ActiveWindow.ActiveContext.Selection = selection_List;
 
-            // Delete all datum planes before starting the script
-            ICollection<DatumPlane> collection2 = part.DatumPlanes;
+            // Datum planes already in the part before starting the script
+            List<DatumPlane> collection2 = new List<DatumPlane>(part.DatumPlanes);
             List<DatumPlane> list_Plane_To_Delete = new List<DatumPlane>();
-            {
-                foreach (DatumPlane item2 in collection2)
-                {
-                    item2.Delete();
-                }
-            }
 
             //Initialization
             ScriptEnvironment scriptEnvironment = ScriptEnvironment.GetOrCreate();
@@ -222,7 +221,16 @@ namespace SpaceClaim.Api.V22.Examples
 
                     foreach (DatumPlane item in plane)
                     {
-                        list_Plane_To_Delete.Add(item);
+                        if (!collection2.Contains(item))
+                            list_Plane_To_Delete.Add(item);
+                    }
+
+                    if (!result_Plane || list_Plane_To_Delete.Count == 0)
+                    {
+                        body1.Master.Shape.OffsetFaces(face1_List, -body1_List_of_Sizes[1] * 0.001);
+                        body2.Master.Shape.OffsetFaces(face2_List, -body2_List_of_Sizes[1] * 0.001);
+                        MessageBox.Show("Vérifier la sélection");
+                        return;
                     }
 
                     copy1.Split(list_Plane_To_Delete[0].Shape.Geometry, null);
@@ -251,7 +259,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     sortedBodyList_Body1[0].Transform(transform1);
 
-                    var newBody1 = DesignBody.Create(component1.Content.Master, body1.Name, sortedBodyList_Body1[0]);
+                    var newBody1 = DesignBody.Create(component1 != null ? component1.Content.Master : body1.Master.Parent, body1.Name, sortedBodyList_Body1[0]);
                     newBody1.Layer = body1.Master.Layer;
 
                     // Retrieve initial body Material/color
@@ -279,7 +287,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     sortedBodyList_Body2[0].Transform(transform2);
 
-                    var newBody2 = DesignBody.Create(component2.Content.Master, body2.Name, sortedBodyList_Body2[0]);
+                    var newBody2 = DesignBody.Create(component2 != null ? component2.Content.Master : body2.Master.Parent, body2.Name, sortedBodyList_Body2[0]);
                     newBody2.Layer = body2.Master.Layer;
 
                     // Retrieve initial body Material/color
