@@ -54,7 +54,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (license_genuine == 0 || trial_genuine == 0)
                 {
                     String licenseMessage = "License is activated: " + license_genuine;
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
@@ -90,9 +90,20 @@ namespace SpaceClaim.Api.V22.Examples
             var b = deletedObjects[1].GetAncestor<IComponent>();
             var aa = deletedObjects[0] as IDesignBody;
             var bb = deletedObjects[1] as IDesignBody;
+            if (aa == null || bb == null)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
           
 
-            var apt = Window.ActiveWindow.ActiveContext.GetSelectionPoint(aa).Value;
+            var aptSel = Window.ActiveWindow.ActiveContext.GetSelectionPoint(aa);
+            if (!aptSel.HasValue)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
+            var apt = aptSel.Value;
             var am = aa.Master.Shape;
             
             IDesignFace face = null;
@@ -161,7 +172,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Frame frame = new Frame();
                 frame = Frame.Create(Point.Origin, upVec, partVec);
                 Matrix group = Matrix.CreateMapping(frame);
-                Box box = ((IHasTrimmedSpace)aa).Shape.GetBoundingBox(group.Inverse, true);
+                Box box = ((IHasTrimmedSpace)aaaa).Shape.GetBoundingBox(group.Inverse, true);
 
                 List<double> listBint = new List<double>();
                 listBint.Add(Math.Round(box.Size.X * 1000, 2));
@@ -194,6 +205,7 @@ namespace SpaceClaim.Api.V22.Examples
                 SurfaceEvaluation eva2;
                 double distance;
                 double maxLss = 0;
+                face = null;
                 foreach (IDesignFace i in geo)
                 {
                     eva2 = ((IHasTrimmedSurface)i).Shape.ProjectPoint(apt);
@@ -207,6 +219,11 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
+                if (face == null)
+                {
+                    MessageBox.Show("Vérifier la séléction");
+                    return;
+                }
                 listObjData.Add(face);
                 SelectedFaces1.Add(face);
                 SelectedFacesBody.Add(face);
@@ -228,6 +245,11 @@ namespace SpaceClaim.Api.V22.Examples
                         dist.Add(mins);
                     }
                 }
+            }
+            if (dist.Count == 0)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
             }
             dist.Sort();
             dist.Reverse();
