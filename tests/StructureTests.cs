@@ -176,6 +176,7 @@ namespace Weldments.Tests
         {
             ThreeTubes();
             var old = Host.Components;
+            old[0].Placement = Matrix.CreateTranslation(Vector.Create(0, 0, 0.5));
             var messages = Run("BreakStructureC");
 
             Assert.Equal(new[] { " Attention : Cette fonction supprime la structure afin de récupérer des corps" }, messages);
@@ -183,6 +184,7 @@ namespace Weldments.Tests
             Assert.Equal(3, Host.Components.Length);
             Assert.All(Host.Components, c => Assert.Equal("solid", c.Content.Master.Name));
             Assert.Equal(new[] { 210411.5, 420823, 420823 }, Host.Components.Select(c => Math.Round(c.Content.Bodies.Single().Shape.Volume * 1e9, 1)).OrderBy(v => v));
+            Assert.Equal(new[] { 0, 0, 0.5 }, Host.Components.Select(c => Math.Round(c.Content.Bodies.Single().Shape.GetBoundingBox(Matrix.Identity).Center.Z, 6)).OrderBy(z => z));
         }
 
         [Fact]
@@ -307,6 +309,7 @@ namespace Weldments.Tests
             rectangle.Delete();
             Loose("plat", Plate(0.033, 0.6, 0.033));
             Run("BreakStructureC");
+            Assert.Empty(Host.MainPart.Bodies);
             Run("NomenclaturePartWeldmentC_Identification");
 
             var names = Host.Components.Select(c => c.Content.Master.Name).ToList();
