@@ -402,6 +402,7 @@ namespace Weldments.Tests
         public void QtyWithoutBreakWritesTheCountOnTheFirstOfEachVolume(string command)
         {
             ThreeTubes();
+            Loose("plate", Plate(0.2, 0.1, 0.01));
             Run(command);
 
             Assert.Equal(new[] { "2", null, "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
@@ -443,6 +444,7 @@ namespace Weldments.Tests
         public void CalculBodyQtySymFindsIdenticalTubesByTheirVertices()
         {
             ThreeTubes();
+            Loose("plate", Plate(0.2, 0.1, 0.01));
             Run("CalculBodyQtySymDuplicateVertexTEST");
 
             Assert.Equal(new[] { "qty2", "qty2", "Tube carré_40x40x3" }, Host.Components.Select(c => c.Name));
