@@ -189,6 +189,9 @@ namespace Weldments.Tests
             Plane plane = Host.MainPart.DatumPlanes.Single().Shape.Geometry;   // the previous plane is replaced, on the selected face
             Assert.Equal(0.02, plane.Frame.Origin.Z, 9);
             Assert.True(plane.Frame.DirZ.IsParallel(Direction.DirZ));
+            DatumPlane.Create(Host.MainPart, "Plan", Plane.PlaneXY);
+            Run("CreateTableQty");
+            Assert.Equal(new[] { "Plan", "Annotation Plane" }, Host.MainPart.DatumPlanes.Select(d => d.Name));   // the user's plane stays
         }
 
         [Fact]
