@@ -414,6 +414,27 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void IdentifyProfilJunctionLabelsASquareTube250x250x10()
+        {
+            // a 250x250x10 square tube with rounded corners, which no size combo lists, built in a part of its own
+            Host.NewWindow();
+            var outer = new List<ITrimmedCurve>();
+            for (int q = 0; q < 4; q++)
+            {
+                Matrix turn = Matrix.CreateRotation(Line.Create(Point.Origin, Direction.DirZ), q * Math.PI / 2);
+                outer.Add(CurveSegment.CreateArc(turn * Point.Create(0.105, 0.105, 0), turn * Point.Create(0.125, 0.105, 0), turn * Point.Create(0.105, 0.125, 0), Direction.DirZ));
+                outer.Add(CurveSegment.Create(turn * Point.Create(0.105, 0.125, 0), turn * Point.Create(-0.105, 0.125, 0)));
+            }
+            Part part = Part.Create(Window.ActiveWindow.Document, "250x250x10");
+            Component.Create(Host.MainPart, part);
+            DesignBody.Create(part, "solid", Body.ExtrudeProfile(new Profile(Plane.PlaneXY, outer.Concat(outer.SelectMany(c => c.Offset(Plane.PlaneXY, -0.01)))), 1));
+            IDesignBody square = Host.Components.Single().Content.Bodies.Single();
+            Host.Select(square.Faces.First(), square.Faces.Last());
+            Assert.Empty(Host.Execute(P + "IdentifyProfilJunction"));
+            Assert.Equal("square", JunctionType(square));
+        }
+
+        [Fact]
         public void JunctionAttributesShowHideAndDeleteWorkOnTheCutTags()
         {
             Host.NewWindow();
