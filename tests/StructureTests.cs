@@ -471,6 +471,16 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void IdentifySameTubeCompLeavesRoundTubesAsTheyAre()
+        {
+            Host.NewWindow();
+            Insert("InsertTubeDrawValidate", "InsertTubeProfilType", "48.3x3.2", Host.Line(0, 0, 0, 1, 0, 0), Host.Line(0, 1, 0, 1, 1, 0));
+            var tubes = Host.Components;
+            Assert.Empty(Run("IdentifySameTubeComp"));
+            Assert.Equal(tubes, Host.Components);
+        }
+
+        [Fact]
         public void LinkCenterFaceLinksIdenticalComponentsToOnePart()
         {
             ThreeTubes();
