@@ -370,6 +370,15 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void MoveAllToLayer0TakesLayer0WhenCalque0IsThereToo()
+        {
+            var tubes = NewRoundTubes();
+            Layer.Create(Window.ActiveWindow.Document, "Calque0", System.Drawing.Color.Gray);
+            Run("MoveAllToLayer0");
+            Assert.All(tubes, c => Assert.Equal("Layer0", Body(c).Layer.Name));
+        }
+
+        [Fact]
         public void RemoveEmptyLayerHandsTheScriptToTheHost()
         {
             Host.NewWindow();
@@ -432,6 +441,15 @@ namespace Weldments.Tests
             Assert.Equal("Courbes", layer.Name);
             Assert.Equal(System.Drawing.Color.Red, layer.Color);
             Assert.False(layer.IsVisible);
+        }
+
+        [Fact]
+        public void LayerCurveAlsoTakesTheCurvesInsideComponents()
+        {
+            var tubes = NewSquareTubes(1);
+            DesignCurve.Create(tubes[0].Content.Master, CurveSegment.Create(Point.Origin, Point.Create(0, 0, 1)));
+            Run("LayerCurve");
+            Assert.All(Host.MainPart.GetDescendants<IDesignCurve>(), c => Assert.Equal("Courbes", c.Layer.Name));
         }
 
         [Fact]
