@@ -258,6 +258,21 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void ClassifyScriptTakesARoundTubeWhoseOuterSurfaceIsSplitInTwo()
+        {
+            Host.NewWindow();
+            Point X(double x) => Point.Create(x, 0, 0);
+            Loose("rond", Body.ExtrudeProfile(new Profile(Plane.PlaneXY, new ITrimmedCurve[]
+            {
+                CurveSegment.CreateArc(Point.Origin, X(0.02415), X(-0.02415), Direction.DirZ),
+                CurveSegment.CreateArc(Point.Origin, X(-0.02415), X(0.02415), Direction.DirZ),
+                CurveSegment.Create(Circle.Create(Frame.World, 0.02415 - 0.0032))
+            }), 0.6));
+            Run("ClassifyScript");
+            Assert.Equal("tube", Host.Components.Single().GetDescendants<IDesignBody>().Single().Layer.Name);
+        }
+
+        [Fact]
         public void IdentifyCRebuildsComponentsAndMakesEqualTubesInstancesOfOnePart()
         {
             ThreeTubes();
