@@ -234,6 +234,54 @@ namespace Weldments.Tests
         }
 
         [Theory]
+        [InlineData("InsertCorniereSquareDrawValidate")]
+        [InlineData("InsertCorniereRectangleDrawValidate")]
+        [InlineData("InsertHEADrawValidate")]
+        [InlineData("InsertIPNDrawValidate")]
+        public void ValidateRefusesAFaceSelectedWithTheCurves(string validate)
+        {
+            Host.NewWindow();
+            var bar = Body.SweepProfile(new CircleProfile(Plane.Create(Frame.Create(Point.Origin, Direction.DirX)), 0.01), new ITrimmedCurve[] { CurveSegment.Create(Point.Origin, Point.Create(0.1, 0, 0)) });
+            Host.Select(Host.Line(0, 1, 0, 1, 1, 0), DesignBody.Create(Host.MainPart, "bar", bar).Faces.First());
+            Assert.Equal(new[] { WrongCurve }, Host.Execute(W + validate));
+            Assert.Empty(Host.Components);
+        }
+
+        [Theory]
+        [InlineData("InsertCorniereSquareDrawValidate")]
+        [InlineData("InsertCorniereRectangleDrawValidate")]
+        [InlineData("InsertHEADrawValidate")]
+        [InlineData("InsertHEBDrawValidate")]
+        [InlineData("InsertIPEDrawValidate")]
+        [InlineData("InsertIPNDrawValidate")]
+        public void ValidateMakesNothingWhenALaterCurveIsUsed(string validate)
+        {
+            Host.NewWindow();
+            var used = Host.Line(0, 1, 0, 1, 1, 0);
+            Host.Select(used);
+            Assert.Empty(Host.Execute(W + validate));
+            Host.Select(Host.Line(0, 0, 0, 1, 0, 0), used);
+            Assert.Equal(new[] { Used }, Host.Execute(W + validate));
+            Assert.Single(Host.Components);
+        }
+
+        [Theory]
+        [InlineData("InsertCorniereRectangleDrawValidate")]
+        [InlineData("InsertHEADrawValidate")]
+        [InlineData("InsertHEBDrawValidate")]
+        [InlineData("InsertIPEDrawValidate")]
+        [InlineData("InsertIPNDrawValidate")]
+        public void SectionStartsWhereTheArcStarts(string validate)
+        {
+            Host.NewWindow();
+            // a quarter of the circle about the origin from (0, 0.5) to (-0.5, 0): its bounds do not start at 0
+            Host.Select(DesignCurve.Create(Host.MainPart, CurveSegment.Create(Circle.Create(Frame.World, 0.5), Interval.Create(Math.PI / 2, Math.PI))));
+            Assert.Empty(Host.Execute(W + validate));
+            Box box = Assert.Single(Assert.Single(Host.Components).Content.Bodies).Shape.GetBoundingBox(Matrix.Identity);
+            Assert.True(box.MinCorner.X < -0.45 && box.MaxCorner.Y > 0.45, $"{box.MinCorner} {box.MaxCorner}"); // along the arc
+        }
+
+        [Theory]
         [InlineData("InsertWoodSquareDraw", "InsertWoodSquareProfilType", "150x150", "Section carre_150x150", 0.15 * 0.15)]
         [InlineData("InsertWoodRectangleDraw", "InsertWoodRectangleProfilType", "120x25", "Section rectangle_120x25", 0.12 * 0.025)]
         public void TimberSection(string tool, string combo, string size, string part, double area)
