@@ -151,6 +151,29 @@ namespace Weldments.Tests
             AssertNear(each, one, 0.1); // the mitred joint adds or takes a little, by where the section lies
         }
 
+        [Theory]
+        [InlineData("Weldments_v25r1.InsertCorniereSquareDrawValidate", "Weldments_v25r1.InsertCorniereBalayage")]
+        [InlineData("Weldments_v25r1.InsertCorniereRectangleDrawValidate", "Weldments_v25r1.InsertCorniereRectangleBalayage")]
+        [InlineData("Weldments_v25r1.InsertHEADrawValidate", "Weldments_v25r1.InsertHEABalayage")]
+        [InlineData("Weldments_v25r1.InsertHEBDrawValidate", "Weldments_v25r1.InsertHEBBalayage")]
+        [InlineData("Weldments_v25r1.InsertIPEDrawValidate", "Weldments_v25r1.InsertIPEBalayage")]
+        [InlineData("Weldments_v25r1.InsertIPNDrawValidate", "Weldments_v25r1.InsertIPNBalayage")]
+        public void BalayageOuiSweepsAlongAFullCircle(string validate, string balayage)
+        {
+            double Run(DesignCurve path)
+            {
+                Host.Select(path);
+                using (Setting(balayage, "Oui"))
+                    Assert.Empty(Host.Execute(validate));
+                return OnlyBody(Assert.Single(Host.Components)).Shape.Volume;
+            }
+
+            Host.NewWindow();
+            double perMetre = Run(Host.Line(0, 0, 0, 1, 0, 0));
+            Host.NewWindow();
+            AssertNear(perMetre * Math.PI, Run(DesignCurve.Create(Host.MainPart, CurveSegment.Create(Circle.Create(Frame.World, 0.5)))), 0.15); // by where the section lies off the path
+        }
+
         #endregion
 
         #region F3: bent and notched tubes
@@ -296,6 +319,30 @@ namespace Weldments.Tests
                 AssertNear(SectionArea * 1.5, Host.Components.Sum(c => OnlyBody(c).Shape.Volume), 1e-6);
                 Assert.Contains(validate, Window.ActiveWindow.ActiveTool.ToolGuideLayout.Commands); // its tool again
             }
+        }
+
+        [Theory]
+        [InlineData("Weldments_v25r1.InsertCorniereProfil", "corniere", "Weldments_v25r1.InsertCorniereProfilType", "Weldments_v25r1.InsertCorniereBalayage")]
+        [InlineData("Weldments_v25r1.InsertCorniereRectangleProfil", "corniere_rectangle", "Weldments_v25r1.InsertCorniereRectangleProfilType", "Weldments_v25r1.InsertCorniereRectangleBalayage")]
+        [InlineData("Weldments_v25r1.InsertHEAProfil", "HEA", "Weldments_v25r1.InsertHEAProfilType", "Weldments_v25r1.InsertHEABalayage")]
+        [InlineData("Weldments_v25r1.InsertHEBProfil", "HEB", "Weldments_v25r1.InsertHEBProfilType", "Weldments_v25r1.InsertHEBBalayage")]
+        [InlineData("Weldments_v25r1.InsertIPEProfil", "IPE", "Weldments_v25r1.InsertIPEProfilType", "Weldments_v25r1.InsertIPEBalayage")]
+        [InlineData("Weldments_v25r1.InsertIPNProfil", "IPN", "Weldments_v25r1.InsertIPNProfilType", "Weldments_v25r1.InsertIPNBalayage")]
+        public void LibraryProfileSweepTakesAnEmptySelectionAndPutsItsBodyOnTheTubeLayer(string tool, string folder, string sizes, string balayage)
+        {
+            Host.NewWindow();
+            string size = Command.GetCommand(sizes).Text;
+            Host.Execute(tool);
+            using (Setting(balayage, "Oui"))
+            using (Host.Library((Path.Combine("profil_standard", folder, size + ".stp"), Section.ToString())))
+            {
+                Host.Select();
+                Host.Execute(tool + "Validate");
+                Assert.Empty(Host.Components);
+                Host.Select(Host.Line(0, 0, 0, 1, 0, 0));
+                Host.Execute(tool + "Validate");
+            }
+            Assert.Equal("tube", OnlyBody(Assert.Single(Host.Components)).Layer.Name);
         }
 
         [Fact]
