@@ -165,7 +165,10 @@ namespace Weldments.Tests
                 Host.Select(path);
                 using (Setting(balayage, "Oui"))
                     Assert.Empty(Host.Execute(validate));
-                return OnlyBody(Assert.Single(Host.Components)).Shape.Volume;
+                var c = Assert.Single(Host.Components);
+                Assert.Equal(new IDocObject[] { c }, Window.ActiveWindow.ActiveContext.Selection);
+                Assert.Equal("tube", Host.Prop(c, "classification"));
+                return OnlyBody(c).Shape.Volume;
             }
 
             Host.NewWindow();
