@@ -266,6 +266,33 @@ namespace Weldments.Tests
         }
 
         [Theory]
+        [InlineData("InsertCorniereSquareDrawValidate", "profil_L")]
+        [InlineData("InsertCorniereRectangleDrawValidate", "profil_Lrectangle")]
+        [InlineData("InsertHEADrawValidate", "profil_HEA")]
+        [InlineData("InsertHEBDrawValidate", "profil_HEB")]
+        [InlineData("InsertIPEDrawValidate", "profil_IPE")]
+        public void ValidateSaysSoWhenTheCatalogueLacksTheSize(string validate, string catalogue)
+        {
+            Host.NewWindow();
+            var settings = Host.Settings;
+            string old = (string)settings["textBoxSpecificProfilPath"];
+            string dir = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "weldments-catalogue-" + Guid.NewGuid().ToString("N"))).FullName;
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, catalogue + ".txt"), "Name;h;b;tw;tf;r\n"); // the header only
+            settings["textBoxSpecificProfilPath"] = dir;
+            try
+            {
+                Host.Select(Host.Line(0, 0, 0, 1, 0, 0));
+                Assert.StartsWith("Section introuvable", Assert.Single(Host.Execute(W + validate)));
+                Assert.Empty(Host.Components);
+            }
+            finally
+            {
+                settings["textBoxSpecificProfilPath"] = old;
+                System.IO.Directory.Delete(dir, true);
+            }
+        }
+
+        [Theory]
         [InlineData("InsertCorniereRectangleDrawValidate")]
         [InlineData("InsertHEADrawValidate")]
         [InlineData("InsertHEBDrawValidate")]
