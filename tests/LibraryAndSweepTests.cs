@@ -331,7 +331,7 @@ namespace Weldments.Tests
         [InlineData("Weldments_v25r1.InsertHEBProfil", "HEB", "Weldments_v25r1.InsertHEBProfilType", "Weldments_v25r1.InsertHEBBalayage")]
         [InlineData("Weldments_v25r1.InsertIPEProfil", "IPE", "Weldments_v25r1.InsertIPEProfilType", "Weldments_v25r1.InsertIPEBalayage")]
         [InlineData("Weldments_v25r1.InsertIPNProfil", "IPN", "Weldments_v25r1.InsertIPNProfilType", "Weldments_v25r1.InsertIPNBalayage")]
-        public void LibraryProfileSweepTakesAnEmptySelectionAndPutsItsBodyOnTheTubeLayer(string tool, string folder, string sizes, string balayage)
+        public void LibraryProfileSweepTakesTheCurvesOfTheSelectionAndPutsItsBodyOnTheTubeLayer(string tool, string folder, string sizes, string balayage)
         {
             Host.NewWindow();
             string size = Command.GetCommand(sizes).Text;
@@ -342,7 +342,8 @@ namespace Weldments.Tests
                 Host.Select();
                 Host.Execute(tool + "Validate");
                 Assert.Empty(Host.Components);
-                Host.Select(Host.Line(0, 0, 0, 1, 0, 0));
+                var bar = SpaceClaim.Api.V22.Modeler.Body.SweepProfile(new CircleProfile(Plane.Create(Frame.Create(Point.Create(0, 1, 0), Direction.DirX)), 0.01), new ITrimmedCurve[] { CurveSegment.Create(Point.Create(0, 1, 0), Point.Create(0.1, 1, 0)) });
+                Host.Select(Host.Line(0, 0, 0, 1, 0, 0), DesignBody.Create(Host.MainPart, "bar", bar).Faces.First()); // a face selected before the tool: left aside
                 Host.Execute(tool + "Validate");
             }
             Assert.Equal("tube", OnlyBody(Assert.Single(Host.Components)).Layer.Name);
