@@ -100,6 +100,17 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void SquareTubeValidateWithAComponentAlsoSelected()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertSquareDraw", "InsertSquareDrawType", "50x50x3", Host.Line(0, 0, 0, 1, 0, 0)));
+            Host.Select(Host.Components[0], Host.Line(0, 1, 0, 1, 1, 0));
+            Assert.Empty(Sized("InsertSquareDrawType", "50x50x3", () => Command.Execute(W + "InsertSquareDrawValidate")));
+            Assert.Equal(2, Host.Components.Length);
+            AssertProfile("Tube carré_50x50x3", "Tube carré", "50x50x3", Tube(50, 50, 3), 1, "square", 16);
+        }
+
+        [Fact]
         public void RectangleTubeAtEachPlacementAboutTheCurve()
         {
             Host.NewWindow();
@@ -149,6 +160,20 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void RectangleTubePreviewValidateSkipsAFaceAndPlacesEachCurvesTube()
+        {
+            Host.NewWindow();
+            Assert.Empty(Click("InsertRectangleDrawPreview", "InsertRectangleProfilType", "40x20x2", Host.Line(0, 0, 0, 1, 0, 0)));
+            var face = Host.Components[0].Content.Bodies.Single().Faces.First();
+            Host.Select(face, Host.Line(0, 1, 0, 1, 1, 0), Host.Line(0, 2, 0, 0, 2, 1));
+            Assert.Empty(Host.Execute(W + "InsertRectangleDrawPreviewValidate"));
+            Assert.Equal(3, Host.Components.Length);
+            // each tube lies along its own curve
+            Assert.Equal(Point.Create(0.5, 1, 0), Host.Components[1].Content.Bodies.Single().Shape.GetBoundingBox(Matrix.Identity).Center);
+            Assert.Equal(Point.Create(0, 2, 0.5), Host.Components[2].Content.Bodies.Single().Shape.GetBoundingBox(Matrix.Identity).Center);
+        }
+
+        [Fact]
         public void RoundTubesAlongTheSelectedCurvesFromTheToolGuide()
         {
             Host.NewWindow();
@@ -159,6 +184,24 @@ namespace Weldments.Tests
             double area = Math.PI / 4 * (48.3 * 48.3 - 41.9 * 41.9);
             AssertProfile("Tube_48.3x3.2", "Tube", "48.3x3.2", area, 1, "round", 2);
             Assert.Equal(area * 1e-6 * Math.PI / 4, Host.Components[0].Content.Bodies.Single().Shape.Volume, area * 4e-9);
+        }
+
+        [Fact]
+        public void RoundTubeWhereTheDecimalSeparatorIsAComma()
+        {
+            Host.NewWindow();
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                Host.Select(Host.Line(0, 0, 0, 1, 0, 0));
+                Assert.Empty(Sized("InsertTubeProfilType", "48.3x3.2", () => Command.Execute(W + "InsertTubeDrawValidate")));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            AssertProfile("Tube_48.3x3.2", "Tube", "48.3x3.2", Math.PI / 4 * (48.3 * 48.3 - 41.9 * 41.9), 1, "round", 2);
         }
 
         /// <summary>The profiles whose section comes from a catalogue or the code's own table: tool, combo box, size, part, profile name, area (mm2), end face tag and edges, tolerance.</summary>
