@@ -179,6 +179,10 @@ namespace Weldments.Tests
                 AssertBox(cap, -0.017, -0.017, 1, 0.017, 0.017, 1.004); // outside the tube, on its end
                 Assert.Equal(new[] { "RoundEdges" }, cap.Master.Shape.Calls);
                 Assert.Equal(new[] { MoveToComponent }, scripts);
+                // a decimal comma as a French user types it
+                cap.Delete();
+                using (Boxes(("EmboutSimpleEpTextBox", "2,5")))
+                    AssertBox(Validate("EmboutSimpleValidate", "Embout", Face(tube, 0, 0, 1)).body, -0.017, -0.017, 1, 0.017, 0.017, 1.0025);
             }
         }
 
@@ -230,6 +234,20 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void PlatineDegassingHolesSitAtTheCornersOfAnEndFaceFacingX()
+        {
+            Host.NewWindow();
+            var end = Face(Square(0, 0, 0, 1, 0, 0), 1, 0, 0);
+            using (Boxes(("PlatineLongueur", 150), ("PlatineLargeur", 120), ("PlatineHauteur", 20),
+                ("PlatinePercage", false), ("PlatineHoleDegazage", true), ("PlatineConge", false)))
+            {
+                var plate = Validate("PlatineValidate", "Platine", end).body;
+                var holes = plate.Shape.Faces.Select(f => f.Geometry).OfType<Cylinder>().Select(c => (Math.Round(c.Radius, 6), Math.Round(Math.Abs(c.Frame.Origin.Y), 6), Math.Round(Math.Abs(c.Frame.Origin.Z), 6))).Distinct();
+                Assert.Equal(new[] { (0.003, 0.014, 0.014) }, holes);
+            }
+        }
+
+        [Fact]
         public void PlatineDimensionTakesTheFaceSizeAndTheScriptSetting()
         {
             Host.NewWindow();
@@ -245,6 +263,12 @@ namespace Weldments.Tests
                     AssertBox(plate, -0.02, -0.02, 1, 0.02, 0.02, 1.01);
                     Assert.Same(Host.MainPart, plate.Parent);
                     Assert.Equal(new[] { MoveToComponent }, scripts);
+                    // with the boxes' own sizes the holes stay on the plate, at Dist from its sides
+                    plate.Delete();
+                    using (Boxes(("PlatineLongueur", 150), ("PlatineLargeur", 120)))
+                        plate = Validate("PlatineDimension", "Platine", top).body;
+                    Assert.Equal(40 * 40 * 10 - 4 * Math.PI * 25 * 10, Mm3(plate), 1);
+                    AssertBox(plate, -0.02, -0.02, 1, 0.02, 0.02, 1.01);
                 }
             }
             finally
