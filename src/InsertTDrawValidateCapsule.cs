@@ -78,9 +78,9 @@ namespace SpaceClaim.Api.V22.Examples
                         string[] splitLine = currentLine.Split(';');
                         if (splitLine[0].Equals(type))
                         {
-                            a0 = double.Parse(splitLine[1]) * 0.001;
-                            h = double.Parse(splitLine[2]) * 0.001;
-                            rayon = double.Parse(splitLine[3]) * 0.001;
+                            a0 = double.Parse(splitLine[1], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            h = double.Parse(splitLine[2], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
+                            rayon = double.Parse(splitLine[3], System.Globalization.CultureInfo.InvariantCulture) * 0.001;
                         }
                     }
                 }

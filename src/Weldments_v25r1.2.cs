@@ -99,10 +99,10 @@ namespace SpaceClaim.Api.V22.Examples
                 //si la première colonne égale UPN_ dimension de l'UPN
                 if (words[0] == USprofilCfichierTexteComboBox.Command.Text)
                 {
-                    a = double.Parse(words[1]);
-                    b = double.Parse(words[2]);
-                    c = double.Parse(words[3]);
-                    d1 = double.Parse(words[4]);
+                    a = double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
+                    b = double.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
+                    c = double.Parse(words[3], System.Globalization.CultureInfo.InvariantCulture);
+                    d1 = double.Parse(words[4], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
 
