@@ -375,7 +375,7 @@ namespace Weldments.Tests
             Assert.Equal(new[] { "60x60x4", "60x60x4", "60", "60", "4" }, messages.Take(5));
             var c = Host.Components.Last();
             Assert.Equal("mypart", c.Content.Master.Name);
-            Assert.Equal(0.06 * 0.06, Assert.Single(c.Content.Bodies).Shape.Volume, 1e-9);
+            Assert.Equal(0.06 * 0.06 - 0.056 * 0.056, Assert.Single(c.Content.Bodies).Shape.Volume, 1e-9);
         }
     }
 }
