@@ -194,10 +194,7 @@ namespace Weldments.Tests
             Assert.Equal("Tube carré", tube.Content.Master.CustomProperties["ProfilName"].Value);
             Assert.Equal("tube", tube.Content.Master.CustomProperties["classification"].Value);
             AssertNear(TubeArea(0.04, 0.04, 0.003) * 4 * 2 * Math.Sin(Math.PI / 16), OnlyBody(tube).Shape.Volume);
-            // cutters at each chord's end: 2 x 20 x 0.1 mm deep, the tube's size plus 1 mm, and its inside less a wall
-            Assert.Equal(4, Host.MainPart.Bodies.Count(b => b.Name == "large"));
-            Assert.All(Host.MainPart.Bodies.Where(b => b.Name == "large"), b => AssertNear(0.041 * 0.041 * 0.004, b.Shape.Volume));
-            Assert.All(Host.MainPart.Bodies.Where(b => b.Name == "small"), b => AssertNear(0.034 * 0.028 * 0.004, b.Shape.Volume));
+            Assert.Empty(Host.MainPart.Bodies); // the cutters at each chord's end go into the tube, none is left loose
             Assert.False(arc.IsVisible);
             Assert.Equal(1 + 4 + 4, Host.MainPart.Curves.Count); // the arc, its pieces and their chords
         }
