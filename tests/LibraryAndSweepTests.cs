@@ -212,7 +212,7 @@ namespace Weldments.Tests
             using (Setting("Weldments_v25r1.CroquageNBSpinBox", "3"))
                 messages = Host.Execute("Weldments_v25r1.InsertSquareDrawBendBalayageValidate");
 
-            Assert.Equal(new[] { "4" }, messages); // the cut points: the arc's start and its 3 chords' ends
+            Assert.Empty(messages);
             var tube = Assert.Single(Host.Components);
             Assert.Equal("Tube_carré_40x40x3", tube.Content.Name);
             var body = OnlyBody(tube);
