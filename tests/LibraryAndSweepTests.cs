@@ -235,15 +235,16 @@ namespace Weldments.Tests
             Assert.True(validate.IsEnabled);
             Croquage("Weldments_v25r1.Croquage", arc, "3", "10");
 
-            // 4 gaps (red arcs) and 3 pieces alternate, each gap an eighth, each piece a sixth of the arc
+            // 4 gaps (red arcs) of 10 mm and 3 pieces alternate, each piece a third of the rest of the arc
+            double chord = 2 * Math.Sin((Math.PI / 2 - 0.04) / 6);
             Assert.Equal(4, Host.MainPart.Curves.Count(c => c.GetColor(null) == System.Drawing.Color.Red));
             Assert.Equal(3, Chords.Count);
-            Assert.All(Chords, c => AssertNear(2 * Math.Sin(Math.PI / 24), c.Shape.Length));
+            Assert.All(Chords, c => AssertNear(chord, c.Shape.Length));
 
             using (Setting(Square, "40x40x3"))
                 Host.Execute("Weldments_v25r1.InsertSquareDrawValidate");
             Assert.Equal(3, Host.Components.Length);
-            Assert.All(Host.Components, c => AssertNear(TubeArea(0.04, 0.04, 0.003) * 2 * Math.Sin(Math.PI / 24), OnlyBody(c).Shape.Volume));
+            Assert.All(Host.Components, c => AssertNear(TubeArea(0.04, 0.04, 0.003) * chord, OnlyBody(c).Shape.Volume));
         }
 
         [Fact]
