@@ -267,11 +267,11 @@ namespace Weldments.Tests
         {
             Host.NewWindow();
             var arc = Arc(0, 0, 1, 0, 0, 1);
-            Assert.Equal(new[] { "7" }, Croquage("Weldments_v25r1.Croquage2", arc, "4", "20"));
+            Assert.Empty(Croquage("Weldments_v25r1.Croquage2", arc, "4", "20"));
 
-            // each piece runs from 2 % past its quarter's start to 2 % before its end (the gap, read as a fraction)
+            // each piece runs from 20 mm past its quarter's start to 20 mm before its end
             Assert.Equal(4, Chords.Count);
-            Assert.All(Chords, c => AssertNear(2 * Math.Sin(Math.PI / 2 * (0.25 - 0.04) / 2), c.Shape.Length));
+            Assert.All(Chords, c => AssertNear(2 * Math.Sin((Math.PI / 8 - 0.04) / 2), c.Shape.Length));
             Assert.Equal(4, Host.MainPart.DatumPlanes.Count);
             Assert.Equal(4, Host.MainPart.Curves.Count(c => c.Shape.StartPoint == Point.Origin));
         }
