@@ -221,6 +221,17 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void BentSquareTubeSweepTakesEachArcAsItsOwnChords()
+        {
+            Host.NewWindow();
+            Host.Select(Arc(0, 0, 1, 0, 0, 1), Arc(0, 2, 0, 1, 1, 2));
+            using (Setting(Square, "40x40x3"))
+            using (Setting("Weldments_v25r1.CroquageNBSpinBox", "3"))
+                Host.Execute("Weldments_v25r1.InsertSquareDrawBendBalayageValidate");
+            AssertNear(TubeArea(0.04, 0.04, 0.003) * 2 * 3 * 2 * Math.Sin(Math.PI / 12), OnlyBody(Assert.Single(Host.Components)).Shape.Volume);
+        }
+
+        [Fact]
         public void CroquageSplitsTheSelectedArcIntoChordsBetweenGapsThenTheSquareToolMakesATubeOnEach()
         {
             Host.NewWindow();
