@@ -122,6 +122,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
             // a new croquage tool is chosen when this command executes
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
             window.SetTool(new Croquage());
 
         }

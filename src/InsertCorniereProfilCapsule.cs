@@ -92,6 +92,8 @@ namespace SpaceClaim.Api.V22.Examples
 			//Get Window
 			Window window = Window.ActiveWindow;
 			//Set Tool
+			if (window == null)
+				return;
 			window.SetTool(new InsertCorniereProfil());
 		}
 

@@ -58,6 +58,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
         {
             Window activeWin = Window.ActiveWindow;
+            if (activeWin == null)
+                return;
             activeWin.SetTool(new InsertHEAProfil());
         }
         /// <summary>

@@ -113,6 +113,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
             //This capsule starts the tool
             Window currentWindow = Window.ActiveWindow;
+            if (currentWindow == null)
+                return;
             currentWindow.SetTool(new InsertHEBProfil());
         }
 

@@ -67,6 +67,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             Window window = Window.ActiveWindow;
 
+            if (window == null)
+                return;
             window.SetTool(new InsertRectangleDraw());
         }
         #endregion

@@ -74,6 +74,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
 
             Window activeWnd = Window.ActiveWindow;
+            if (activeWnd == null)
+                return;
             activeWnd.SetTool(new InsertSquareProfilDXF());
         }
 

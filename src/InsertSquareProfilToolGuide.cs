@@ -90,6 +90,8 @@ namespace SpaceClaim.Api.V22.Examples
 
 			// All of the the interaction happens in a tool.
 			// The tool can be activated through the window or directly from a command
+			if (window == null)
+				return;
 			window.SetTool(new InsertSquareProfilToolGuide());
 		}
 

@@ -72,6 +72,8 @@ namespace SpaceClaim.Api.V22.Examples
                                           Rectangle buttonRect)
         {
             Window InsertWindow = Window.ActiveWindow;
+            if (InsertWindow == null)
+                return;
             InsertWindow.SetTool(new InsertTubeProfil());
         }
         //saisie du profil tube

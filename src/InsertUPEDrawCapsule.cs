@@ -52,6 +52,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
             window.SetTool(new InsertUPNDraw());
         }
         class InsertUPNDraw : Tool

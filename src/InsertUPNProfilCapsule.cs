@@ -71,6 +71,8 @@ namespace SpaceClaim.Api.V22.Examples
                                           Rectangle buttonRect)
         {
             Window InsertWindow = Window.ActiveWindow;
+            if (InsertWindow == null)
+                return;
             InsertWindow.SetTool(new InsertUPNProfil());
         }
 
