@@ -141,8 +141,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Window.ActiveWindow.ActiveContext.Selection = null;
                 Point p1 = SourceShape[0].StartPoint;
                 Point p2 = SourceShape[0].EndPoint;
-                Line L1 = Geometry.Line.CreateThroughPoints(p1, p2);
-                Direction d1 = L1.Direction;
+                Direction d1 = p1 == p2 ? SourceShape[0].Geometry.Evaluate(SourceShape[0].Bounds.Start).Tangent : Geometry.Line.CreateThroughPoints(p1, p2).Direction;
                 Frame fr1 = Frame.Create(p1, d1);
                 Part part = Part.Create(doc, type);
                 Component comp = Component.Create(mainPart2, part);
@@ -186,7 +185,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Direction mCourbe_Dir = Direction.Zero;
                     if (item.Master.Shape.Geometry.GetType().Name == "Circle")
                     {
-                        CE = item.Shape.Geometry.Evaluate(0);                        
+                        CE = item.Shape.Geometry.Evaluate(item.Shape.Bounds.Start);                        
                         p1 = CE.Point;
                         mCourbe_Dir = CE.Tangent;
                     }
