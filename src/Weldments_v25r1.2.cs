@@ -254,7 +254,7 @@ namespace SpaceClaim.Api.V22.Examples
                 //circle
                 if (designcurve.Master.Shape.Geometry.GetType().Name == "Circle")
                 {
-                    line_circle = designcurve.Shape.Geometry.Evaluate(0);
+                    line_circle = designcurve.Shape.Geometry.Evaluate(designcurve.Shape.Bounds.Start);
                     startPoint = line_circle.Point;
                     direction = line_circle.Tangent;
                 }
