@@ -166,6 +166,18 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 foreach (IDesignCurve item in selectedObjects)
                 {
+                    if (item.Master.GetColor(null) == Settings.Default.ComboBoxColorCurves)
+                    {
+                        System.Windows.Forms.MessageBox.Show(Commands.MessageProfilAppliqueText);
+                        foreach (DesignCurve item1 in b)
+                        {
+                            item1.Delete();
+                        }
+                        return;
+                    }
+                }
+                foreach (IDesignCurve item in selectedObjects)
+                {
                     SourceShape.Clear();
                     SourceShape.Add(item.Shape);
                     if (item.Master.GetColor(null) == Settings.Default.ComboBoxColorCurves)
