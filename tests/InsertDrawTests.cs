@@ -297,6 +297,9 @@ namespace Weldments.Tests
         [InlineData("InsertHEBDrawValidate")]
         [InlineData("InsertIPEDrawValidate")]
         [InlineData("InsertIPNDrawValidate")]
+        [InlineData("InsertUPNDrawValidate")]
+        [InlineData("InsertUPEDrawValidate")]
+        [InlineData("InserTDrawValidate")]
         public void ValidateMakesNothingWhenALaterCurveIsUsed(string validate)
         {
             Host.NewWindow();
@@ -341,6 +344,8 @@ namespace Weldments.Tests
         [InlineData("InsertHEBDrawValidate")]
         [InlineData("InsertIPEDrawValidate")]
         [InlineData("InsertIPNDrawValidate")]
+        [InlineData("InserTDrawValidate")]
+        [InlineData("USprofilCfichierTexteCValidate")]
         public void SectionStartsWhereTheArcStarts(string validate)
         {
             Host.NewWindow();
