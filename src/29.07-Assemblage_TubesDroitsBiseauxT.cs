@@ -50,7 +50,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     string licensing_model_value = "License is activated: " + license_status_value;
 
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
@@ -199,7 +199,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     string licensing_model_value = "License is activated: " + license_status_value;
 
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
@@ -387,7 +387,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     string licensing_model_value = "License is activated: " + license_status_value;
 
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {

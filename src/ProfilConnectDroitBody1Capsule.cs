@@ -47,7 +47,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (x == Cryptlex.LexActivator.LA_OK || y == Cryptlex.LexActivator.LA_OK)
                 {
                     string buf = "License is activated: " + (x).ToString();
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
 
 
                 }

@@ -43,7 +43,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if ((isLicenseGenuine == 0) || (isTrialGenuine == 0))
                 {
                     String result = "License is activated: " + isLicenseGenuine;
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {

@@ -65,7 +65,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (licenseResult == LexStatusCodes.LA_OK || trialResult == LexStatusCodes.LA_OK)
                 {
                     string result = "License is activated: " + licenseResult.ToString();
-                    command.IsEnabled = SpaceClaim.Api.V22.Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = SpaceClaim.Api.V22.Window.ActiveWindow != null && SpaceClaim.Api.V22.Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
 
 

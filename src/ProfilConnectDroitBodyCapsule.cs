@@ -52,7 +52,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (license_genuine == 0 || trial_genuine == 0)
                 {
                     String licenseMessage = "License is activated: " + license_genuine;
-                    command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
                 }
                 else
                 {
