@@ -75,6 +75,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
             // 运行工具
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
             window.SetTool(new GoussetSimple());
         }
 

@@ -85,6 +85,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
             Window window = Window.ActiveWindow;
 
+            if (window == null)
+                return;
             window.SetTool(new PlatineChanfrein());
         }
 
