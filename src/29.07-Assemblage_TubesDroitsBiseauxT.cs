@@ -230,8 +230,11 @@ namespace SpaceClaim.Api.V22.Examples
             IDesignBody designbody1 = docObjs[0] as IDesignBody;
             IDesignBody designbody2 = docObjs[1] as IDesignBody;
 
-            Geometry.Point point1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(designbody1).Value;
-            Geometry.Point point2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(designbody2).Value;
+            Geometry.Point? selPoint1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(designbody1);
+            Geometry.Point? selPoint2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(designbody2);
+            if (!selPoint1.HasValue || !selPoint2.HasValue) return;
+            Geometry.Point point1 = selPoint1.Value;
+            Geometry.Point point2 = selPoint2.Value;
             ICollection<IDesignFace> designFaces1 = designbody1.Faces; //Get all the faces of the Parent.
             ICollection<IDesignFace> designFaces2 = designbody2.Faces;
             IDesignFace face1 = null;

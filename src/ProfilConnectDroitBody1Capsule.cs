@@ -95,7 +95,9 @@ namespace SpaceClaim.Api.V22.Examples
             IDesignBody body1 = geoAdd[0] as IDesignBody;
             IDesignBody body2 = geoAdd[1] as IDesignBody;
 
-            Point pointselect1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(body1).Value;;
+            Point? selPoint1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(body1);
+            if (!selPoint1.HasValue) return;
+            Point pointselect1 = selPoint1.Value;
 
             ICollection<IDesignFace> faces1 = body1.Faces;
 
@@ -437,7 +439,9 @@ namespace SpaceClaim.Api.V22.Examples
                 }
 
             }
-            Point pointselect2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(body2).Value;;
+            Point? selPoint2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(body2);
+            if (!selPoint2.HasValue) return;
+            Point pointselect2 = selPoint2.Value;
             IDesignFace edgeface22 = null;
             double distance3 = double.PositiveInfinity;
             // point a la plus proche de face selectionnée

@@ -164,7 +164,9 @@ namespace SpaceClaim.Api.V22.Examples
 
             #region  obtention des faces sélectionnées par l'utilisateur
             // obtention des faces sélectionnées par l'utilisateur
-            var selectionPoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(design_body1).Value;
+            var selPoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(design_body1);
+            if (!selPoint.HasValue) return;
+            var selectionPoint = selPoint.Value;
             IDesignFace selectedface_body1 = null;
 
             double min_dist = Double.PositiveInfinity;
@@ -188,7 +190,9 @@ namespace SpaceClaim.Api.V22.Examples
             }
 
 
-            selectionPoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(design_body2).Value;
+            selPoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(design_body2);
+            if (!selPoint.HasValue) return;
+            selectionPoint = selPoint.Value;
             IDesignFace selectedface_body2 = null;
 
             min_dist = Double.PositiveInfinity;

@@ -91,7 +91,9 @@ namespace SpaceClaim.Api.V22.Examples
             var bb = deletedObjects[1] as IDesignBody;
 
 
-            var apt = Window.ActiveWindow.ActiveContext.GetSelectionPoint(aa).Value;
+            var aptSel = Window.ActiveWindow.ActiveContext.GetSelectionPoint(aa);
+            if (!aptSel.HasValue) return;
+            var apt = aptSel.Value;
             var am = aa.Master.Shape;
 
             IDesignFace face = null;
