@@ -77,6 +77,10 @@ namespace SpaceClaim.Api.V22.Examples
 		    {
 
 		        IComponent component = (IComponent)body.GetAncestor<IComponent>();
+		        if(component == null)
+		        {
+		        	continue;
+		        }
 		        if(component.Content.Master.Type.ToString() == "SheetMetal")
 		        {
 		        	continue;    
@@ -157,7 +161,7 @@ namespace SpaceClaim.Api.V22.Examples
 				// Determine tube placement normal and axis
 				Direction normalAxisRef = Direction.Zero;
 				Direction longEdgeAxisRef = Direction.Zero;
-		        if(maxEdge.Shape.Geometry.ToString() == "Circle")
+		        if(maxEdge.Shape.Geometry is Circle)
 		        {
 		    		continue;
 		        }
@@ -181,6 +185,10 @@ namespace SpaceClaim.Api.V22.Examples
 			    {				        	
 			    	
 			        IComponent component_test = (IComponent)body_test.GetAncestor<IComponent>();
+			        if(component_test == null)
+			        {
+			        	continue;
+			        }
 			        
 			        if(component_test.Content.Master.Type.ToString() == "SheetMetal")
 			        {
@@ -247,9 +255,7 @@ namespace SpaceClaim.Api.V22.Examples
 					shape_test2.Add(Math.Round(maxEdgeLength2, 5));
 					
 					// Check if same shape
-					HashSet<double> filter = new HashSet<double>(shape_test);
-
-					bool isSame = filter.SetEquals(shape_test2);
+					bool isSame = shape_test.SequenceEqual(shape_test2);
 					
 					if (isSame==true)
 					{
@@ -329,7 +335,9 @@ namespace SpaceClaim.Api.V22.Examples
         				ListBodyCopyInit.Add(bodyMoveBrut2.Copy());
 		                
 						bodyFuseRot = bodyMoveBrut1.Copy();
-						bodyFuseRot.Transform(Matrix.CreateRotation(Line.Create(origin_1, normalAxisRef2), Math.PI*90*(i-0)/180));
+						bodyFuseRot.Transform(mappingA.Inverse);
+						bodyFuseRot.Transform(mappingB);
+						bodyFuseRot.Transform(Matrix.CreateRotation(Line.Create(origin_2, normalAxisRef2), Math.PI*90*(i-0)/180));
 						bodyFuseRot.Fuse(ListBodyCopyInit, true);
 						manifoldRotTest = bodyFuseRot.IsManifold;
 						}
@@ -340,7 +348,7 @@ namespace SpaceClaim.Api.V22.Examples
 							newComp.Transform(component.Master.Placement);
 							newComp.Transform(mappingA.Inverse);
 							newComp.Transform(mappingB);
-							newComp.Transform(Matrix.CreateRotation(Line.Create(origin_1, normalAxisRef2), Math.PI*90*(rot90Try-0)/180));
+							newComp.Transform(Matrix.CreateRotation(Line.Create(origin_2, normalAxisRef2), Math.PI*90*(rot90Try-0)/180));
 
 							break;
 						}
