@@ -485,14 +485,27 @@ namespace Weldments.Tests
             Assert.Equal("1", Host.Prop(Host.Components[1], "Qty"));
         }
 
-        [Fact]
-        public void IdentifySameTubeCompLeavesRoundTubesAsTheyAre()
+        [Theory]
+        [InlineData("IdentifySameTubeComp")]
+        [InlineData("IdentifySameTubeCompPlacement")]
+        public void IdentifySameTubeCompLeavesRoundTubesAsTheyAre(string command)
         {
             Host.NewWindow();
             Insert("InsertTubeDrawValidate", "InsertTubeProfilType", "48.3x3.2", Host.Line(0, 0, 0, 1, 0, 0), Host.Line(0, 1, 0, 1, 1, 0));
             var tubes = Host.Components;
-            Assert.Empty(Run("IdentifySameTubeComp"));
+            Assert.Empty(Run(command));
             Assert.Equal(tubes, Host.Components);
+        }
+
+        [Theory]
+        [InlineData("IdentifySameTubeComp")]
+        [InlineData("IdentifySameTubeCompPlacement")]
+        public void IdentifySameTubeCompPassesOverABodyOutsideAnyComponent(string command)
+        {
+            ThreeTubes();
+            Loose("plate", Plate(0.2, 0.1, 0.01));
+            Assert.Empty(Run(command));
+            AssertStandsForTheSecondTube(Host.Components[2]);
         }
 
         [Fact]
