@@ -30,7 +30,7 @@ namespace SpaceClaim.Api.V22.Examples
 			Window window = Window.ActiveWindow;
 			ICollection<IDocObject> selection = window.ActiveContext.Selection;
 			List<IDocObject> components = new List<IDocObject>();
-			foreach (IDesignFace info in selection)
+			foreach (IDesignFace info in selection.OfType<IDesignFace>())
 			{
 				IDesignFace selectedface = info;
 				//Trouver les limites
