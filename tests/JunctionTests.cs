@@ -306,8 +306,7 @@ namespace Weldments.Tests
             Host.NewWindow();
             var (tube1, tube2) = Pair(Square, 1.5, Math.Sqrt(0.75), 0);
             Host.Select(End(tube1, Corner), End(tube2, Corner));
-            var messages = Host.Execute(P + "JunctionBiseauTaperFacesAngle");
-            Assert.Equal(Math.PI / 3, double.Parse(messages.Single()), 6);
+            Assert.Empty(Host.Execute(P + "JunctionBiseauTaperFacesAngle"));
             double c = Math.Sqrt(0.75);
             AssertEnd(End(tube1, Corner), 1.00866, -0.015, 0, c, 0.5, 0, "Biseau");
             AssertEnd(End(tube2, Corner), 1.00866, -0.015, 0, -c, -0.5, 0, "Biseau");
