@@ -305,6 +305,8 @@ namespace Weldments.Tests
         {
             Host.NewWindow();
             var (tube1, tube2) = Pair(Square, 1.5, Math.Sqrt(0.75), 0);
+            Host.Select(tube1, tube2);
+            Assert.Empty(Host.Execute(P + "JunctionBiseauTaperFacesAngle"));   // bodies, not faces: nothing to do
             Host.Select(End(tube1, Corner), End(tube2, Corner));
             Assert.Empty(Host.Execute(P + "JunctionBiseauTaperFacesAngle"));
             double c = Math.Sqrt(0.75);
