@@ -297,6 +297,8 @@ namespace Weldments.Tests
             Assert.Equal(2, tenons.Length);
             Assert.Equal(2, Count(main, "mortaise"));
             Assert.Equal(1, Count(branch, "CylinderSurface")); // the main tube's round, taken off the branch
+            // the mortise lies where the tenon goes
+            Assert.Equal(Box(tenons[0]).Center.Y, Box(main.Bodies.First(x => x.Name == "mortaise")).Center.Y, 0.002);
             // the tenon is 15 mm wide along the branch's outer round
             Assert.Equal(2 * RBranch * Math.Sin(0.015 / (2 * RBranch)), Box(tenons[0]).Size.X, 6);
             Assert.Equal(Tenon(0.015, 0.009), tenons[0].Shape.Volume, 9);
@@ -371,6 +373,7 @@ namespace Weldments.Tests
             Assert.Equal(2 * RBranch * Math.Sin(0.030 / (2 * RBranch)), Box(tenons[0]).Size.X, 6);
             // the mortise is wider by the gap
             Assert.True(Box(mortises[0]).Size.X > Box(tenons[0]).Size.X + 0.001);
+            Assert.Equal(Box(tenons[0]).Center.Y, Box(mortises[0]).Center.Y, 0.001);
             Assert.Equal(5, t[1].Shape.PieceCount);
         }
 
@@ -413,6 +416,16 @@ namespace Weldments.Tests
                 Assert.Equal(new[] { "La sélection 2 doit être une face cylindrique" }, Host.Execute(W + command));
             }
             Assert.Empty(Host.Components.SelectMany(c => c.Content.Bodies).Where(x => x.Name != "solid"));
+
+            try
+            {
+                Host.Set(W + "JunctionPiquageGapTextBox", "");
+                Assert.Equal(new[] { "Le jeu doit être une valeur numérique" }, Host.Execute(W + "JunctionPiquageOptionsValidate"));
+            }
+            finally
+            {
+                Host.Set(W + "JunctionPiquageGapTextBox", "0.1");
+            }
 
             Pick(picks[1]);
             Assert.Equal(new[] { "Vérifier la séléction" }, Host.Execute(W + "TenonTubeValidate"));
