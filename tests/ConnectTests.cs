@@ -138,6 +138,22 @@ namespace Weldments.Tests
         }
 
         [Theory]
+        [InlineData("ProfilConnectC", "end")]
+        [InlineData("ProfilConnectBiseauBody", "body")]
+        public void AMitreJobKeepsTheUserDatumPlanes(string command, string picked)
+        {
+            Host.NewWindow();
+            var b = Corner();
+            DatumPlane mine = DatumPlane.Create(Host.MainPart, "Butée", Plane.Create(Frame.Create(Point.Create(2, 0, 0), Direction.DirX)));
+            PickCorner(b, picked);
+
+            Assert.Empty(Host.Execute(W + command));
+
+            Assert.Equal(V, Body(0).Shape.Volume, 9);
+            Assert.Equal(new[] { mine }, Host.MainPart.DatumPlanes);
+        }
+
+        [Theory]
         [InlineData("ProfilConnectDroitBody", "body", "", false)]
         [InlineData("ProfilConnectDroitBody1", "body", "1|2|3", true)]
         [InlineData("ProfilConnectDroitBody2", "body", "", true)]
