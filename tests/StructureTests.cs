@@ -523,6 +523,20 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void LinkCenterFaceLeavesALoosePlateAndTheMovedFirstTubeWhereTheyAre()
+        {
+            ThreeTubes();
+            Loose("plate", Plate(0.2, 0.1, 0.01));
+            var first = Host.Components[0];
+            first.Master.Transform(Matrix.CreateTranslation(Vector.Create(0, 0, 0.5)));
+
+            Run("LinkCenterFace");
+
+            Assert.Equal(Vector.Create(0, 0, 0.5), first.Placement.Translation);
+            AssertStandsForTheSecondTube(Host.Components[2]);
+        }
+
+        [Fact]
         public void DeleteCustomPropertiesRemovesTheComputedProperties()
         {
             ThreeTubes();
