@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SpaceClaim.Api.V22;
 using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Api.V22.Modeler;
 using SpaceClaim.Api.V22.Unsupported;
 using Xunit;
 
@@ -298,6 +299,20 @@ namespace Weldments.Tests
 
             AssertMoved(tube, 20, 0);
             Assert.Equal(new double[] { 0, 0, -30, 1000, 40, 30 }, Box(tube));
+        }
+
+        [Fact]
+        public void MoveCompFaceShiftsByTheThicknessOfTheFacesBodyOnceWithAnEdgeAlsoSelected()
+        {
+            Host.NewWindow();
+            IComponent tube = Rectangle();
+            DesignBody.Create(tube.Content.Master, "plate", Body.ExtrudeProfile(new RectangleProfile(Plane.PlaneXY, 0.1, 0.1), 0.01));
+            IDesignFace face = Face(tube, 0, -1, 0);
+            Select(new IDocObject[] { face, face.Edges.First() });
+
+            Host.Execute(P + "MoveCompFace");
+
+            AssertMoved(tube, 20, 0);
         }
 
         #endregion
