@@ -84,12 +84,8 @@ namespace SpaceClaim.Api.V22.Examples
             IDesignFace face1 = selObj1[1] as IDesignFace;
             Window.ActiveWindow.ActiveContext.Selection = selObj1;
 
-            ICollection<DatumPlane> pl0 = part.DatumPlanes;
+            List<DatumPlane> pl0 = new List<DatumPlane>(part.DatumPlanes);
             List<DatumPlane> pln = new List<DatumPlane>();
-            foreach (DatumPlane pll0 in pl0)
-            {
-                pll0.Delete();
-            }
 
             ScriptEnvironment env = ScriptEnvironment.GetOrCreate();
             var com0 = selObj1[0].GetAncestor<IComponent>();
@@ -186,7 +182,8 @@ namespace SpaceClaim.Api.V22.Examples
             ICollection<DatumPlane> pl = part.DatumPlanes;
             foreach (DatumPlane pln1 in pl)
             {
-                pln.Add(pln1);
+                if (!pl0.Contains(pln1))
+                    pln.Add(pln1);
             }
 
             var selupto = new List<IDocObject>();
