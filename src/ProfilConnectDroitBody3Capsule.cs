@@ -408,7 +408,9 @@ namespace SpaceClaim.Api.V22.Examples
                 IDesignFace faceCampsOutRetenue = null;
 
                 double distance1 = double.PositiveInfinity;
-                Point vertex1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(campsin).Value;
+                Point? selVertex1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(campsin);
+                if (!selVertex1.HasValue) return;
+                Point vertex1 = selVertex1.Value;
                 foreach (IDesignFace tousFacesCampsInProx in tousFlancsCampsInFacesAretenir)
                 {
                     SurfaceEvaluation se4 = tousFacesCampsInProx.Shape.ProjectPoint(vertex1);
@@ -425,7 +427,9 @@ namespace SpaceClaim.Api.V22.Examples
 
                 #region Face CampsOut plus proche séléction
                 double distance2 = double.PositiveInfinity;
-                Point vertex2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(campsout).Value;
+                Point? selVertex2 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(campsout);
+                if (!selVertex2.HasValue) return;
+                Point vertex2 = selVertex2.Value;
                 foreach (IDesignFace tousFacesCampsOutProx in tousFlancsCampsOutFacesAretenir)
                 {
                     SurfaceEvaluation se5 = tousFacesCampsOutProx.Shape.ProjectPoint(vertex2);
