@@ -180,9 +180,7 @@ namespace SpaceClaim.Api.V22.Examples
             Point startPoint = selectedCurvesList[0].StartPoint;
             Point endPoint = selectedCurvesList[0].EndPoint;
 
-            Line line = Line.CreateThroughPoints(startPoint, endPoint);
-
-            Direction direction = line.Direction;
+            Direction direction = startPoint == endPoint ? selectedCurvesList[0].Geometry.Evaluate(selectedCurvesList[0].Bounds.Start).Tangent : Line.CreateThroughPoints(startPoint, endPoint).Direction;
 
             Frame frameBase = Frame.Create(startPoint, direction);
             Part newPart = Part.Create(d, combobox);
