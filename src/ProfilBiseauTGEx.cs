@@ -466,7 +466,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
             //plans préexistants
-            List<DatumPlane> datumPlanestodelete = new List<DatumPlane>(part.DatumPlanes);
+            List<DatumPlane> datumPlanesBefore = new List<DatumPlane>(part.DatumPlanes);
             List<DatumPlane> datumPlanes = new List<DatumPlane>();
 
             ScriptEnvironment scriptEnv = ScriptEnvironment.GetOrCreate(false);
@@ -490,7 +490,7 @@ namespace SpaceClaim.Api.V22.Examples
             ICollection<DatumPlane> planelistv = part.DatumPlanes;
             foreach (var plane in planelistv)
             {
-                if (!datumPlanestodelete.Contains(plane))
+                if (!datumPlanesBefore.Contains(plane))
                     datumPlanes.Add(plane);
             }
             profilBody.Split(datumPlanes[0].Shape.Geometry, null);
