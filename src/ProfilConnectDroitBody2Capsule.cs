@@ -77,8 +77,8 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent body1 = listBody[0].GetAncestor<IComponent>();
             IComponent body2 = listBody[1].GetAncestor<IComponent>();
 
-            Matrix placement_body1 = body1.Master.Placement;
-            Matrix placement_body2 = body2.Master.Placement;
+            Matrix placement_body1 = body1 != null ? body1.Master.Placement : Matrix.Identity;
+            Matrix placement_body2 = body2 != null ? body2.Master.Placement : Matrix.Identity;
 
             IDesignBody design_body1;
             IDesignBody design_body2;
