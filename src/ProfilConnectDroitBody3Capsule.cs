@@ -112,12 +112,17 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (IDocObject docObj in selection) objetsSelectionnes.Add(docObj);
             IComponent component1 = objetsSelectionnes[0].GetAncestor<IComponent>();
             IComponent component2 = objetsSelectionnes[1].GetAncestor<IComponent>();
-            Matrix matrix1 = component1.Master.Placement;
-            Matrix matrix2 = component2.Master.Placement;
+            Matrix matrix1 = component1 != null ? component1.Master.Placement : Matrix.Identity;
+            Matrix matrix2 = component2 != null ? component2.Master.Placement : Matrix.Identity;
 
 
             IDesignBody campsin = objetsSelectionnes[0] as IDesignBody;
             IDesignBody campsout = objetsSelectionnes[1] as IDesignBody;
+            if (campsin == null || campsout == null)
+            {
+                MessageBox.Show("Vérifier la sélection");
+                return;
+            }
 
 
             ICollection<IDocObject> tousFlancsCampsInFacesAretenir = new List<IDocObject>();
@@ -421,8 +426,11 @@ namespace SpaceClaim.Api.V22.Examples
                         faceCampsInRetenue = tousFacesCampsInProx;
                     }
                 }
-                facesRetenues.Add(faceCampsInRetenue);
-                faceCampsInRetenue.Master.SetColor(null, Color.Cyan);
+                if (faceCampsInRetenue != null)
+                {
+                    facesRetenues.Add(faceCampsInRetenue);
+                    faceCampsInRetenue.Master.SetColor(null, Color.Cyan);
+                }
                 #endregion
 
                 #region Face CampsOut plus proche séléction
@@ -440,8 +448,11 @@ namespace SpaceClaim.Api.V22.Examples
                         faceCampsOutRetenue = tousFacesCampsOutProx;
                     }
                 }
-                facesRetenues.Add(faceCampsOutRetenue);
-                faceCampsOutRetenue.Master.SetColor(null, Color.Cyan);
+                if (faceCampsOutRetenue != null)
+                {
+                    facesRetenues.Add(faceCampsOutRetenue);
+                    faceCampsOutRetenue.Master.SetColor(null, Color.Cyan);
+                }
                 #endregion
 
                 double distanceSuivant = 0;
@@ -494,8 +505,8 @@ namespace SpaceClaim.Api.V22.Examples
                     foreach (IDesignFace tousCampsInFacesProx in CampsInFacesAdjEdgeFace)
                     {
                         if (tousCampsInFacesProx.Shape.Geometry.ToString() != "SpaceClaim.Api.V22.Geometry.Plane") continue;
-                        SurfaceEvaluation se4 = tousCampsInFacesProx.Shape.ProjectPoint(vertex2);
-                        double dis = (se4.Point.Vector - vertex2.Vector).Magnitude;
+                        SurfaceEvaluation se4 = tousCampsInFacesProx.Shape.ProjectPoint(vertex1);
+                        double dis = (se4.Point.Vector - vertex1.Vector).Magnitude;
                         if (dis < distance1)
                         {
                             distance1 = dis;
@@ -585,6 +596,12 @@ namespace SpaceClaim.Api.V22.Examples
 
                     #endregion
 
+                }
+
+                if (faceCampsOutRetenue == null)
+                {
+                    MessageBox.Show("Vérifier la sélection");
+                    return;
                 }
 
                 campsInFacesAdecaler.Add(faceCampsInRetenue.Master.Shape);
