@@ -120,6 +120,13 @@ namespace SpaceClaim.Api.V22.Examples
 			{
 				IDesignFace iface = current as IDesignFace;
 
+				// only faces can be processed
+				if (iface == null)
+				{
+					MessageBox.Show("Vérifier la séléction");
+					return;
+				}
+
 				// Get the adjacent faces of the selected face
 				ICollection<IDesignFace> faces = iface.AdjacentFaces;
 
@@ -188,7 +195,7 @@ namespace SpaceClaim.Api.V22.Examples
 				var matrice = Matrix.CreateMapping(frame);
 
 				// to cast the boundingBox associated to the frame
-				Box boundingBox = designBody.Shape.GetBoundingBox(matrice.Inverse, true);
+				Box boundingBox = iface.GetAncestor<IDesignBody>().Shape.GetBoundingBox(matrice.Inverse, true);
 
 				// create table to store box data
 				List<double> listBBO2 = new List<double>();
@@ -245,6 +252,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 				double distlocal = double.PositiveInfinity;
 				double volume = 0;
+				proj = null;
 
 				//parcours des faces adjacentes  dans la liste
 				foreach (IDesignFace adjacentFace in adjacentFaces1)
@@ -270,6 +278,13 @@ namespace SpaceClaim.Api.V22.Examples
 
 					}
 				}
+				// no matching adjacent face for this selection
+				if (proj == null)
+				{
+					MessageBox.Show("Vérifier la séléction");
+					return;
+				}
+
 				//add the projected face
 				listFaceProj.Add(proj);
 
