@@ -97,6 +97,8 @@ namespace SpaceClaim.Api.V22.Examples
 
                 var bodyToCut = faceMatiere.GetAncestor<IDesignBody>();
                 var planeProfil = faceProfil.Shape.GetGeometry<Plane>();
+                if (planeProfil == null)
+                    return;
                 var shape = bodyToCut.Master.Shape.Copy();
                 var matrixTranformMaster = bodyToCut.TransformToMaster;
                 var matrixTranformMasterInv = bodyToCut.TransformToMaster.Inverse;
@@ -122,7 +124,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 listKeyV[0].Transform(matrixTranformMaster);
 
-                var mat = (DesignBody)DesignBody.Create(comp.Content.Master, bodyToCut.Name, listKeyV[0]);
+                var mat = (DesignBody)DesignBody.Create(comp != null ? comp.Content.Master : part, bodyToCut.Name, listKeyV[0]);
                 mat.Layer = (bodyToCut.Master.Layer);
                 bodyToCut.Delete();
             }
@@ -132,6 +134,8 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 foreach (var item in listSelection)
                 {
+                    if (item.IsDeleted)
+                        continue;
 
                     var faceMatiere = (item) as IDesignFace;
                     var alterFace = (listAlterSel[0]) as IDesignFace;
@@ -140,6 +144,8 @@ namespace SpaceClaim.Api.V22.Examples
 
                     var bodyToCut = item.GetAncestor<IDesignBody>();
                     var planeProfil = alterFace.Shape.GetGeometry<Plane>();
+                    if (planeProfil == null)
+                        return;
 
                     var shape = bodyToCut.Master.Shape.Copy();
                     var matrixTranformMaster = bodyToCut.TransformToMaster;
@@ -167,7 +173,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     listKeyV[0].Transform(matrixTranformMaster);
 
-                    var mat = (DesignBody)DesignBody.Create(comp.Content.Master, bodyToCut.Name, listKeyV[0]);
+                    var mat = (DesignBody)DesignBody.Create(comp != null ? comp.Content.Master : part, bodyToCut.Name, listKeyV[0]);
                     mat.Layer = (bodyToCut.Master.Layer);
                     bodyToCut.Delete();
                 }
