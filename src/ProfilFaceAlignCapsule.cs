@@ -3,7 +3,7 @@
  * running a one-line Move.UpTo script in the host's script environment. On every refresh, OnUpdate
  * repeats the LexActivator product setup and the licence and trial checks, then enables the
  * command only when exactly two design faces are selected. OnExecute calls ProfilFaceAlign, which
- * copies the current selection into a list and writes it back as the active selection. It then
+ * copies the selected design faces into a list and writes it back as the active selection. It then
  * runs the script, which refers to that selection by position. The SelectedFace property reads the
  * active window's selection fresh on each call.
  */
@@ -116,13 +116,14 @@ namespace SpaceClaim.Api.V22.Examples
 
             // Première étape : sélection des deux faces
             ICollection<IDocObject> selection = window.ActiveContext.Selection;
-            // The selection is copied into a list so its items can be taken by index. Its
+            // The design faces of the selection are copied into a list so they can be taken by index. Its
             // enumeration order decides which item is moved (index 0) and which is the target
             // (index 1).
             List<IDocObject> selectedFaces = new List<IDocObject>();
             foreach (IDocObject item in selection)
             {
-                selectedFaces.Add(item);
+                if (item is IDesignFace)
+                    selectedFaces.Add(item);
             }
             // Indexing needs at least two items; OnUpdate enables the command only when exactly
             // two design faces are selected.
