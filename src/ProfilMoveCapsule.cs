@@ -3,7 +3,7 @@
  * to the second face. It does this by running a Move.UpTo script line in the host's script
  * environment. OnUpdate configures LexActivator on every refresh, checks the licence and trial,
  * and enables the command only when exactly two design faces are selected. OnExecute calls
- * ProfilMove, which copies the selection into a list and writes it back as the active selection.
+ * ProfilMove, which copies the selected design faces into a list and writes it back as the active selection.
  * It then runs the script, which reads that selection by index. The SelectedFace property reads
  * the active window's selection fresh each time.
  */
@@ -121,12 +121,13 @@ namespace SpaceClaim.Api.V22.Examples
             Part mainPart = doc.MainPart;
             // Première étape : sélection des deux faces
             ICollection<IDocObject> selection = window.ActiveContext.Selection;
-            // The selection is copied into a list so items can be taken by index; the enumeration
+            // The design faces of the selection are copied into a list so they can be taken by index; the enumeration
             // order decides that item 0 moves and item 1 is the target.
             List<IDocObject> selectedFaces = new List<IDocObject>();
             foreach (IDocObject item in selection)
             {
-                selectedFaces.Add(item);
+                if (item is IDesignFace)
+                    selectedFaces.Add(item);
             }
 
             // Reading index 1 needs two items; OnUpdate enables the command only with exactly two
