@@ -85,7 +85,7 @@ namespace SpaceClaim.Api.V22.Examples
             }
 
             ICollection<IDocObject> selec = window.ActiveContext.Selection;
-            foreach (IComponent selComp in selec)
+            foreach (IComponent selComp in selec.OfType<IComponent>())
             {
                 if (selComp == null)
                     continue;
@@ -157,7 +157,10 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                Direction dirFrame = EdgeSel.Shape.GetGeometry<Line>().Direction;
+                Line lineSel = EdgeSel.Shape.GetGeometry<Line>();
+                if (lineSel == null)
+                    continue;
+                Direction dirFrame = lineSel.Direction;
                 Point p1 = EdgeSel.Shape.StartPoint;
                 Frame frame1 = Frame.Create(p1, dirFrame);
                 Direction dirX1 = frame1.DirY;
