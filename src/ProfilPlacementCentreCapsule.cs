@@ -79,7 +79,7 @@ namespace SpaceClaim.Api.V22.Examples
                 return;
             }
 
-            ICollection<IDocObject> selec = window.ActiveContext.Selection;
+            ICollection<IComponent> selec = window.ActiveContext.GetSelection<IComponent>();
             foreach (IComponent selComp in selec)
             {
                 if (selComp == null)
