@@ -86,7 +86,7 @@ namespace SpaceClaim.Api.V22.Examples
             }
 
             ICollection<IDocObject> selec = window.ActiveContext.Selection;
-            foreach (IComponent selComp in selec)
+            foreach (IComponent selComp in selec.OfType<IComponent>())
             {
                 if (selComp == null)
                     continue;
@@ -158,7 +158,10 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                Direction dirFrame = EdgeSel.Shape.GetGeometry<Line>().Direction;
+                Line lineFrame = EdgeSel.Shape.GetGeometry<Line>();
+                if (lineFrame == null)
+                    continue;
+                Direction dirFrame = lineFrame.Direction;
                 Point p1 = EdgeSel.Shape.StartPoint;
                 Frame frame1 = Frame.Create(p1, dirFrame);
                 Direction dirX1 = frame1.DirY;
