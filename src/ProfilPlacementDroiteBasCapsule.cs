@@ -92,7 +92,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             ICollection<IDocObject> items = window.ActiveContext.Selection;
 
-            foreach (IComponent comp in items)
+            foreach (IComponent comp in items.OfType<IComponent>())
             {
                 if (comp == null) continue; // Skips the execution of the remaining code in the loop.
 
@@ -196,6 +196,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                 Line max_line_geo = max_edge_lenth.Shape.GetGeometry<Line>();
+                if (max_line_geo == null) continue;
 
 
                 Direction max_line_direction = max_line_geo.Direction;
