@@ -91,7 +91,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             ICollection<IDocObject> items = window.ActiveContext.Selection;
 
-            foreach (IComponent comp in items)
+            foreach (IComponent comp in items.OfType<IComponent>())
             {
                 if (comp == null) continue; // Skips the execution of the remaining code in the loop.
 
@@ -110,6 +110,7 @@ namespace SpaceClaim.Api.V22.Examples
                     if (db == null) continue;
                     //rechercher l'arête la plus long de body
                     ICollection<IDesignEdge> edges = db.Edges;
+                    bool corps_profil = false;
                     foreach (var edge in edges)
                     {
                         double edge_length = edge.Shape.Length;
@@ -118,10 +119,12 @@ namespace SpaceClaim.Api.V22.Examples
                         {
                             max_edge = edge_length;
                             max_edge_lenth = edge;
+                            corps_profil = true;
                         }
 
 
                     }
+                    if (corps_profil == false) continue; // seul le body de l'arête la plus longue (le profil) donne la section
 
 
 
@@ -182,6 +185,7 @@ namespace SpaceClaim.Api.V22.Examples
                     //in IHasTrimmedSpace
                     Box b = db.Shape.GetBoundingBox(childToParent.Inverse, true);
 
+                    size_box.Clear();
                     size_box.Add(b.Size.X);
 
                     size_box.Add(b.Size.Y);
@@ -198,6 +202,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                 Line max_line_geo = max_edge_lenth.Shape.GetGeometry<Line>();
+                if (max_line_geo == null) continue;
 
 
                 Direction max_line_direction = max_line_geo.Direction;
