@@ -72,7 +72,7 @@ namespace SpaceClaim.Api.V22.Examples
             Part part = doc.MainPart;
             ICollection<IDocObject> Selection = window.ActiveContext.Selection;
 
-            foreach (IComponent c in Selection)
+            foreach (IComponent c in Selection.OfType<IComponent>())
             {
                 if (c == null)
                 {
@@ -96,6 +96,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     // Recupérer les surface des profils (hors embouts etc), ce serait mieux en recupérant les sections 
                     ICollection<IDesignEdge> contourListe = b.Edges;
+                    bool corpsProfil = false;
                     foreach (IDesignEdge item in contourListe)
                     {
                         double test1 = item.Shape.Length;
@@ -103,7 +104,13 @@ namespace SpaceClaim.Api.V22.Examples
                         {
                             longueurBase = test1;
                             contourBaseLong = item;
+                            corpsProfil = true;
                         }
+                    }
+                    // Seul le corps de l'arête la plus longue (le profil) donne la section
+                    if (corpsProfil == false)
+                    {
+                        continue;
                     }
 
                     ICollection<IDesignFace> FaceListe = b.Faces;
@@ -154,6 +161,7 @@ namespace SpaceClaim.Api.V22.Examples
                     IPE et IPN , z < x < y
                     HE , x < y < z
                      */
+                    DimensionTrieesEtDecroissantes.Clear();
                     DimensionTrieesEtDecroissantes.Add(testBox.Size.X);
                     DimensionTrieesEtDecroissantes.Add(testBox.Size.Y);
                     DimensionTrieesEtDecroissantes.Add(testBox.Size.Z);
@@ -161,7 +169,12 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                Direction goodDirection = contourBaseLong.Shape.GetGeometry<Line>().Direction;
+                Line ligneBaseLong = contourBaseLong.Shape.GetGeometry<Line>();
+                if (ligneBaseLong == null)
+                {
+                    continue;
+                }
+                Direction goodDirection = ligneBaseLong.Direction;
                 Point goodPt = contourBaseLong.Shape.StartPoint;
                 Frame goodRepere = Frame.Create(goodPt, goodDirection);
                 Direction gooodDirX = goodRepere.DirX;
