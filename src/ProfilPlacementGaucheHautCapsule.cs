@@ -58,7 +58,7 @@ namespace SpaceClaim.Api.V22.Examples
                 return;
             SpaceClaim.Api.V22.Document doc = SpaceClaim.Api.V22.Window.ActiveWindow.Document;
             Part partcourante = doc.MainPart;
-            var ilecture = window.ActiveContext.Selection;
+            var ilecture = window.ActiveContext.GetSelection<IComponent>();
             foreach (IComponent comp in ilecture) //Sélection du fichier sur espace claim
             {
                 if (comp == null)
@@ -120,6 +120,8 @@ namespace SpaceClaim.Api.V22.Examples
                     sorted.Sort();// Sort the sides of the extents in ascending order
 
                 }
+                if (edgemax == null || sorted.Count < 2)
+                    continue;
                 Direction direction0 = Direction.DirZ;
                 if (edgemax.Shape.Geometry.ToString() == "SpaceClaim.Api.V22.Geometry.Line")
                 {
