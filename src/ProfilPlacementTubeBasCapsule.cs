@@ -78,7 +78,7 @@ namespace SpaceClaim.Api.V22.Examples
             ICollection<IDocObject> selection = window.ActiveContext.Selection; //Récupère la sélection sur laquelle on travail
 
 
-            foreach (IComponent iComponent in selection) //Boucle sur les composants sélectionnés
+            foreach (IComponent iComponent in SelectedComponent) //Boucle sur les composants sélectionnés
             {
                 if (iComponent == null)
                 {
@@ -165,6 +165,11 @@ namespace SpaceClaim.Api.V22.Examples
                 
                 Direction frameDirZ = frame.DirZ;
                 Vector vectorZ = frameDirZ.UnitVector;
+
+                if (listLength.Count == 0)
+                {
+                    continue;
+                }
 
                 double longueurScaleX = listLength[0];
                 double longueurScaleY = listLength[1];
