@@ -97,7 +97,7 @@ namespace SpaceClaim.Api.V22.Examples
             Document doc = Window.ActiveWindow.Document;
             Part part = doc.MainPart;
             ICollection<IDocObject> compoSel = window.ActiveContext.Selection;
-            foreach (IComponent dc in compoSel)
+            foreach (IComponent dc in SelectedComponent)
             {
                 if (dc is null) continue;
                 SpaceClaim.Api.V22.Geometry.Matrix ma = dc.Master.Placement;
