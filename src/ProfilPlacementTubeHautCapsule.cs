@@ -77,7 +77,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             ICollection<IDocObject> objColl = win.ActiveContext.Selection;
 
-            foreach (IComponent obj in objColl)
+            foreach (IComponent obj in SelectedComponent)
             {
                 if (obj == null) continue;
                 Matrix trfClosed = obj.Master.Placement;
@@ -139,6 +139,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Direction VectDom = VectHom.DirZ;
                 Vector vect = VectDom.UnitVector;
                 profilEdgeList.Sort();
+                if (profilEdgeList.Count == 0) continue;
                 double profilhauteur = profilEdgeList[0];
                 double profillargeur = profilEdgeList[1];
                 double deplacement = -profilhauteur / 2;
