@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Windows;
 using System.Windows.Forms;
@@ -90,7 +91,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             System.Collections.Generic.ICollection<IDocObject> selection = window.ActiveContext.Selection;
 
-            foreach (IDesignFace face in selection)
+            foreach (IDesignFace face in selection.OfType<IDesignFace>())
             {
                 window.ActiveContext.SingleSelection = face;
 
@@ -105,6 +106,10 @@ namespace SpaceClaim.Api.V22.Examples
                             ".GetAncestor[IComponent]())) " +
                             ", DEG(90)" +
                             ",  MoveOptions())");
+                if (!ok2)
+                {
+                    System.Windows.Forms.MessageBox.Show("La rotation a échoué");
+                }
 
             }
             window.ActiveContext.Selection = null;
