@@ -115,8 +115,12 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (IComponent compo in compSel)
             {
                 SpaceClaim.Api.V22.Geometry.Matrix ma = compo.Master.Placement;
-                dbod = compo.Content.GetChildren<IDesignBody>().ToArray()[0];
+                dbod = compo.Content.GetChildren<IDesignBody>().FirstOrDefault();
+                if (dbod is null)
+                    continue;
                 SpaceClaim.Api.V22.Geometry.Line line1 = curveSec.Master.Shape.GetGeometry<SpaceClaim.Api.V22.Geometry.Line>();
+                if (line1 is null)
+                    return;
                 matr = Matrix.CreateRotation(line1, Math.PI / 2);
                 dbod.Transform(matr);
                 dbod.Master.SetTextAttribute("rotate", "True");
