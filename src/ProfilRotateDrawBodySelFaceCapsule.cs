@@ -110,11 +110,11 @@ namespace SpaceClaim.Api.V22.Examples
             Matrix matr = Matrix.Identity;
             IDesignBody dbod = null;
 
-            foreach (IDesignFace df in bodySel)
+            foreach (IDesignFace df in bodySel.OfType<IDesignFace>())
             {
                 IComponent compo = df.GetAncestor<IComponent>();
-                SpaceClaim.Api.V22.Geometry.Matrix ma = compo.Master.Placement;
-                dbod = compo.Content.GetChildren<IDesignBody>().ToArray()[0];
+                SpaceClaim.Api.V22.Geometry.Matrix ma = compo != null ? compo.Master.Placement : Matrix.Identity;
+                dbod = df.GetAncestor<IDesignBody>();
                 if (edgeSec is null & curveSec is null)
                 {
                     dbod = df.GetAncestor<IDesignBody>();
@@ -137,6 +137,8 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     dbod = df.GetAncestor<IDesignBody>();
                     SpaceClaim.Api.V22.Geometry.Line line1 = edgeSec.Master.Shape.GetGeometry<SpaceClaim.Api.V22.Geometry.Line>();
+                    if (line1 is null)
+                        continue;
                     
                     
                     matr = Matrix.CreateRotation(line1, Math.PI / 2);
