@@ -108,15 +108,17 @@ namespace SpaceClaim.Api.V22.Examples
             Direction direction = Direction.DirX;
             Matrix matrixRot = Matrix.Identity;
             IDesignBody body = null;
-            foreach (IDesignFace face in selection)
+            foreach (IDesignFace face in selection.OfType<IDesignFace>())
             {
                 IComponent comp = face.GetAncestor<IComponent>();
+                if (comp == null) continue;
                 //recupere le placement du composant
                 Matrix cpr_mat = comp.Master.Placement;
                 if (edge != null)
                 {
                     body = face.GetAncestor<IDesignBody>();
                     Line line2 = edge.Master.Shape.GetGeometry<Line>();
+                    if (line2 == null) continue;
 
                     matrixRot = Matrix.CreateRotation(line2, Math.PI / 2);
                     if (cpr_mat == Matrix.Identity)
