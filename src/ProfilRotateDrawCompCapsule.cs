@@ -81,12 +81,13 @@ namespace SpaceClaim.Api.V22.Examples
 			IDesignBody designBody = null;
 			foreach (IComponent component in components)
 			{
-				designBody = component.Content.GetChildren<IDesignBody>().ToArray()[0];
-				designBody.Master.SetTextAttribute("rotate", "True");
+				designBody = component.Content.GetChildren<IDesignBody>().FirstOrDefault();
+				if (designBody == null) continue;
 				Matrix componentTransform = component.Master.Placement;
 				if (knotChordCurve != null)
 				{
 					designBody = component.Content.GetChildren<IDesignBody>().ToArray()[0];
+					designBody.Master.SetTextAttribute("rotate", "True");
 					Line curveKnotChord = knotChordCurve.Master.Shape.GetGeometry<Line>();
 					matrixRotate = Matrix.CreateRotation(curveKnotChord, Math.PI / 2);
 					if (componentTransform == Matrix.Identity)
