@@ -68,6 +68,7 @@ namespace SpaceClaim.Api.V22.Examples
 			string ProfilName = "", tubeString1 = "", Qty = "", Length = "";
 			foreach (IComponent comp1 in mainPart.GetDescendants<IComponent>())
 			{
+				ProfilName = ""; Qty = ""; Length = "";
 				if (comp1.Content.Master.CustomProperties.ContainsKey("infos"))
 				{
 					comp1.Content.Master.CustomProperties["infos"].Delete();
@@ -136,8 +137,8 @@ namespace SpaceClaim.Api.V22.Examples
 				var listProfil = new List<IComponent>();
 
 				listProfil.Add(comp2.CompSpaceClaim);
-				qty = Double.Parse(comp2.Qty);
-				longueur = Double.Parse(comp2.Length);
+				Double.TryParse(comp2.Qty, out qty);
+				Double.TryParse(comp2.Length, out longueur);
 				string tempStr = comp2.ProfilName;
 				totalLongueur = longueur * qty;
 
@@ -155,8 +156,8 @@ namespace SpaceClaim.Api.V22.Examples
 					if (tempStr == tempStr2)
 					{
 						listProfil.Add(comp3.CompSpaceClaim);
-						qty = Double.Parse(comp3.Qty);
-						longueur = Double.Parse(comp3.Length);
+						Double.TryParse(comp3.Qty, out qty);
+						Double.TryParse(comp3.Length, out longueur);
 						totalLongueur += qty * longueur;
 					}
 				}
