@@ -132,6 +132,11 @@ namespace SpaceClaim.Api.V22.Examples
 
                 IComponent tempcom1111 = body.GetAncestor<IComponent>();
 
+                if (tempcom1111 == null)
+                {
+                       continue;
+                }
+
                 if(body.Master.Layer.Name.ToString()!="tube")
                 {
                        continue;
@@ -172,6 +177,12 @@ namespace SpaceClaim.Api.V22.Examples
                 {
 
                    comX = body22.GetAncestor<IComponent>();
+                   mystate = "";
+
+                   if (comX == null)
+                   {
+                       continue;
+                   }
 
 
                    if (body.Master.Layer.Name.ToString()!=body22.Master.Layer.Name.ToString())
@@ -564,7 +575,8 @@ namespace SpaceClaim.Api.V22.Examples
                         if (placenow1!=matrix)
                         {
                             
-                            plate.Transform(placenow1in);
+                            plate.Transform(placenow1);
+                            plate.Transform(world233);
                        
                           
                         }
@@ -578,8 +590,8 @@ namespace SpaceClaim.Api.V22.Examples
                         if (placenow15!=matrix)
                         {
                             
-                            plate2.Transform(world333);
                             plate2.Transform(placenow15);
+                            plate2.Transform(world333);
                           
                         }
 
@@ -669,7 +681,8 @@ namespace SpaceClaim.Api.V22.Examples
                         }
                         if (placenow1!=matrix)
                         {
-                            plate.Transform(placenow1in);
+                            plate.Transform(placenow1);
+                            plate.Transform(world244);
                         }
 
 
@@ -679,8 +692,8 @@ namespace SpaceClaim.Api.V22.Examples
                         }
                         if (placenow15!=matrix)
                         {
-                            plate2.Transform(world344);
                             plate2.Transform(placenow15);
+                            plate2.Transform(world344);
                         }
 
 
@@ -755,7 +768,8 @@ namespace SpaceClaim.Api.V22.Examples
                         }
                         if (placenow1!=matrix)
                         {
-                            plate.Transform(placenow1in);
+                            plate.Transform(placenow1);
+                            plate.Transform(world255);
                         }
 
 
@@ -765,8 +779,8 @@ namespace SpaceClaim.Api.V22.Examples
                         }
                         if (placenow15!=matrix)
                         {
-                            plate2.Transform(world355);
                             plate2.Transform(placenow15);
+                            plate2.Transform(world355);
                         }
 
 
