@@ -81,9 +81,14 @@ namespace SpaceClaim.Api.V22.Examples
                 numberCollection3.Add(number);
             }
 
+            if (numberCollection3.Count < 2)
+                return;
+
             // definir les faces comme IDesignFace
             IDesignFace designFace1 = numberCollection3[0] as IDesignFace;
             IDesignFace designFace2 = numberCollection3[1] as IDesignFace;
+            if (designFace1 == null || designFace2 == null)
+                return;
 
 
             //On les transforme en Bodies
