@@ -59,8 +59,9 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 foreach (var item in selectionList)
                 {
-                    var dessinCourbe = (DesignCurve)item;
-                    dessinCourbe.SetColor(null, null);
+                    var dessinCourbe = item as DesignCurve;
+                    if (dessinCourbe != null)
+                        dessinCourbe.SetColor(null, null);
                 }
             }
 
