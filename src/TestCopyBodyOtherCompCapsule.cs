@@ -93,8 +93,14 @@ namespace SpaceClaim.Api.V22.Examples
 
             //récupération du master:
 
+            if (collectiondesfaces.Count < 2)
+                return;
+
             var facepourgauche1 = collectiondesfaces[0] as IDesignFace;
             var facepourdroite1 = collectiondesfaces[1] as IDesignFace;
+
+            if (facepourgauche1 == null || facepourdroite1 == null)
+                return;
             
            var bodycompgauche = facepourgauche1.Parent;
            var bodycompdroite = facepourdroite1.Parent;
