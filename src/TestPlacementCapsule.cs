@@ -81,17 +81,26 @@ namespace SpaceClaim.Api.V22.Examples
                 listSel.Add(docSelection);
             }
 
+            if (listSel.Count < 2)
+                return;
+
             var face1 = listSel[0] as IDesignFace;
             var face2 = listSel[1] as IDesignFace;
+            if (face2 == null)
+                return;
 
             foreach (var item in listSelection)
             {
                 var compTest = item.GetAncestor<IComponent>();
             }
             var comp = listSel[0].GetAncestor<IComponent>();
+            if (comp == null)
+                return;
 
             var bodyTest = listSel[0].GetAncestor<IDesignBody>();
             var plan = face2.Shape.GetGeometry<Plane>();
+            if (plan == null)
+                return;
             DatumPlane planDatum = DatumPlane.Create(part, "plan1", plan);
 
             var bodyToCut1 = bodyTest.Master.Shape.Copy();
