@@ -61,6 +61,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             Window window = Window.ActiveWindow;
 
+            if (window == null)
+                return;
             Part rootPart = window.Document.MainPart;
 
             ICollection<IDocObject> selection = window.ActiveContext.Selection;
@@ -70,6 +72,8 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 faces.Add(face);
             }
+            if (faces.Count < 2)
+                return;
             IDesignFace myIdesignFaceMaster1 = faces[0] as IDesignFace;
             IDesignFace myIdesignFaceMaster2 = faces[1] as IDesignFace;
 
@@ -82,6 +86,8 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent myIComponent = myIdesignFaceMaster1.GetAncestor<IComponent>();
 
 
+            if (myComponent == null)
+                return;
             IPart myIpartMaster1 = myComponent.Content;
             IPart myIpartMaster2 = myComponent.Content.Master;
 
