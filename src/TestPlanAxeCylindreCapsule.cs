@@ -78,6 +78,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Selcollection2.Add(Selcollection2_item);
             }
 
+            if (Selcollection2.Count < 2) return;
             IDesignFace cylindre1 = Selcollection2[0] as IDesignFace;
             IDesignFace cylindre2 = Selcollection2[1] as IDesignFace;
 
@@ -86,11 +87,11 @@ namespace SpaceClaim.Api.V22.Examples
             Body shape = body.Master.Shape;
             IComponent comp = body.GetAncestor<IComponent>();
             Part thePartMaster = body.Master.Parent;
-            Matrix m_comp1 = comp.TransformToMaster;
+            Matrix m_comp1 = comp != null ? comp.TransformToMaster : Matrix.Identity;
 
             ICollection<Edge> edgess = cylindre1.Master.Shape.Edges;
             ICollection<Vertex> verticess = shape.Vertices;
-            Point selected_pt = Window.ActiveWindow.ActiveContext.GetSelectionPoint(cylindre1).Value;
+            Point selected_pt = Window.ActiveWindow.ActiveContext.GetSelectionPoint(cylindre1).GetValueOrDefault();
 
             double val = 0;
             //Si le selection est une face Cylindrique :
@@ -107,6 +108,12 @@ namespace SpaceClaim.Api.V22.Examples
                 Point? clickedPt = currentContext.GetSelectionPoint(cylindre1);
                 if (!clickedPt.HasValue) return;
                 Point clickedPtInMasterSpace = cylindre1.TransformToMaster * clickedPt.Value;
+
+                if (!(cylindre2.Shape.Geometry is Cylinder))
+                {
+                    System.Windows.Forms.MessageBox.Show("La sélection 2 doit être une face cylindrique");
+                    return;
+                }
 
                 //Creation de certains des plans
                 Plane pl21 = CreatePlane(selected_pt, cylindre1.TransformToMaster * cylindre2.Shape.GetGeometry<Cylinder>().Axis.Direction); //Plan par le point selectionné
