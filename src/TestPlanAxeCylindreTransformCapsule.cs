@@ -79,12 +79,17 @@ namespace SpaceClaim.Api.V22.Examples
                 Selcollection2.Add(Selcollection2_item);
             }
 
-            IDesignFace cylindre1 = Selcollection2[0] as IDesignFace;
+            IDesignFace cylindre1 = Selcollection2.Count > 0 ? Selcollection2[0] as IDesignFace : null;
+            if (cylindre1 == null)
+            {
+                System.Windows.Forms.MessageBox.Show("La sélection 1 doit être une face cylindrique");
+                return;
+            }
             IDesignBody body = cylindre1.Parent;
             Body shape = body.Master.Shape;
             IComponent comp = body.GetAncestor<IComponent>();
             Part thePartMaster = body.Master.Parent;
-            Matrix m_comp1 = comp.TransformToMaster;
+            Matrix m_comp1 = comp != null ? comp.TransformToMaster : Matrix.Identity;
 
             ICollection<Edge> edgess = cylindre1.Master.Shape.Edges;
             ICollection<Vertex> verticess = shape.Vertices;
@@ -199,8 +204,8 @@ namespace SpaceClaim.Api.V22.Examples
                     inn_f = CurveSegment.Create(inn_c.EndPoint, inn_d.EndPoint);
                 }
 
-                    outt_c = CurveSegment.Create(cs1.Geometry, Interval.Create(Length_inn, Length_out));
-                    outt_d = CurveSegment.Create(cs2.Geometry, Interval.Create(Length_inn, Length_out));
+                    outt_c = CurveSegment.Create(cs1.Geometry, Interval.Create(theta_inn, theta_out));
+                    outt_d = CurveSegment.Create(cs2.Geometry, Interval.Create(theta_inn, theta_out));
                     if ((outt_c.StartPoint - outt_d.StartPoint).Magnitude > (outt_c.StartPoint - outt_d.EndPoint).Magnitude)
                     {
                         CurveSegment cs = outt_c.CreateReversedCopy();
