@@ -85,6 +85,7 @@ namespace SpaceClaim.Api.V22.Examples
                 selObj1.Add(so);
             }
 
+            if (selObj1.Count < 2) return;
             IDesignFace face0 = selObj1[0] as IDesignFace;
             MessageBox.Show("0");
             IDatumPlane plan0 = selObj1[1] as IDatumPlane;
