@@ -87,6 +87,7 @@ namespace SpaceClaim.Api.V22.Examples
                 selObj1.Add(so);
             }
 
+            if (selObj1.Count < 2) return;
             IDesignFace face0 = selObj1[0] as IDesignFace;
             IDesignFace face1 = selObj1[1] as IDesignFace;
             Window.ActiveWindow.ActiveContext.Selection = selObj1;
