@@ -73,7 +73,7 @@ namespace SpaceClaim.Api.V22.Examples
             Document doc = Window.ActiveWindow.Document;
             Part part = doc.MainPart;
             ICollection<Component> partComponents = part.Components;
-            ICollection<DesignBody> partBodies = part.Bodies;
+            ICollection<DesignBody> partBodies = part.Bodies.ToList();
 
 
             foreach (IComponent component in partComponents)
@@ -146,6 +146,10 @@ namespace SpaceClaim.Api.V22.Examples
 
                 bool occColor = false;
                 IComponent compoOfBody = body.GetAncestor<IComponent>();
+                if (compoOfBody == null)
+                {
+                    continue;
+                }
                 string compoOfBodyName = compoOfBody.Content.Master.Name;
 
                 bodyOccList.Add(body);
@@ -208,6 +212,10 @@ namespace SpaceClaim.Api.V22.Examples
                     foreach (IDesignBody otherOccBodies in otherBodiesOcc)
                     {
                         IComponent otherBodyComponentOcc = otherOccBodies.GetAncestor<IComponent>();//get component occurence
+                        if (otherBodyComponentOcc == null)
+                        {
+                            continue;
+                        }
                         if (body.Master.Layer.Name.ToString() != otherOccBodies.Master.Layer.Name.ToString())
                         {
                             continue;//only same volume means no sheet and tube treated in this ocurrence because they are in different layers
@@ -355,6 +363,10 @@ namespace SpaceClaim.Api.V22.Examples
                                         printDirYOcc = printDirXOcc.ArbitraryPerpendicular;
                                     }
                                 }
+                            }
+                            if (!printDirX.IsPerpendicular(printDirY) || (mapPrintOcc == identity && !printDirXOcc.IsPerpendicular(printDirYOcc)))
+                            {
+                                continue;
                             }
                             if (mapPrint == identity)
                             {
@@ -530,7 +542,7 @@ namespace SpaceClaim.Api.V22.Examples
                             orientationsListOcc.Sort();
 
                             var orientationsListHashSet = new HashSet<double>(orientationsList);
-                            bool orientationsListIdentical = orientationsListHashSet.SetEquals(orientationsListOcc);
+                            bool orientationsListIdentical = orientationsList.SequenceEqual(orientationsListOcc);
                             if (orientationsListIdentical == true)
                             {
                                 componentsOccList.Add(otherBodyComponentOcc);
@@ -595,7 +607,7 @@ namespace SpaceClaim.Api.V22.Examples
                         compoOfBody.Master.Name = "qty" + bodyOcc.ToString();
                     }
                 }
-                ICollection<DesignBody> bodiesToDlete = part.Bodies;
+                ICollection<DesignBody> bodiesToDlete = part.Bodies.Except(partBodies).ToList();
                 foreach (IDesignBody Delete in bodiesToDlete)
 
                 {

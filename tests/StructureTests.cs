@@ -411,6 +411,19 @@ namespace Weldments.Tests
             Assert.Empty(Host.MainPart.Bodies);
         }
 
+        [Fact]
+        public void WeldmentQtySimpleLeavesABodyOfTheMainPartAsItIs()
+        {
+            ThreeTubes();
+            IDesignBody tube = Host.Components[0].GetDescendants<IDesignBody>().First();
+            DesignBody loose = Loose("loose", tube.Master.Shape.Copy());
+            loose.Layer = tube.Master.Layer;
+            Run("WeldmentQtySimple");
+
+            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
+            Assert.Same(loose, Assert.Single(Host.MainPart.Bodies));
+        }
+
         [Theory]
         [InlineData("CalculQtyWithoutBreak")]
         [InlineData("WeldmentQtyProp")]
