@@ -44,6 +44,10 @@ namespace SpaceClaim.Api.V22.Examples
             double mom2x = 0;
             double mom2y = 0;
             double mom2z = 0;
+            foreach (DesignBody oldCopy in part.Bodies.Where(db => db.Name == "copy draw direct" || db.Name == "copy placement").ToList())
+            {
+                oldCopy.Delete();
+            }
 
             foreach (IComponent comp in comps)
             {
@@ -206,7 +210,6 @@ namespace SpaceClaim.Api.V22.Examples
                 IEnumerable<DesignBody> bodyMinus = listA.Except(a2);
                 foreach (DesignBody minusBody in bodyMinus)
                 {
-                    a2.Add(minusBody);
                     mom2x = minusBody.MassProperties.GetMoment(tempLX);
                     mom2y = minusBody.MassProperties.GetMoment(tempLY);
                     mom2z = minusBody.MassProperties.GetMoment(tempLZ);
@@ -217,9 +220,10 @@ namespace SpaceClaim.Api.V22.Examples
                     a.Sort();
                     b.Sort();
                     HashSet<double> setA = new HashSet<double>(a);
-                    bool isEqual = setA.SetEquals(b);                   
+                    bool isEqual = a.SequenceEqual(b);                   
                     if (isEqual) 
                     {
+                        a2.Add(minusBody);
                         n = n + 1;
                     }
                 }

@@ -454,6 +454,16 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void WeldmentQtySymRunAgainReplacesItsCopies()
+        {
+            ThreeTubes();
+            Run("WeldmentQtySym");
+            Run("WeldmentQtySym");
+
+            Assert.Equal(3, Host.MainPart.Bodies.Count);
+        }
+
+        [Fact]
         public void WeldmentQtySymListeShowsTheCountAtEachComparison()
         {
             ThreeTubes();
