@@ -206,7 +206,6 @@ namespace SpaceClaim.Api.V22.Examples
                 IEnumerable<DesignBody> bodyMinus = listA.Except(a2);
                 foreach (DesignBody minusBody in bodyMinus)
                 {
-                    a2.Add(minusBody);
                     mom2x = minusBody.MassProperties.GetMoment(tempLX);
                     mom2y = minusBody.MassProperties.GetMoment(tempLY);
                     mom2z = minusBody.MassProperties.GetMoment(tempLZ);
@@ -217,10 +216,11 @@ namespace SpaceClaim.Api.V22.Examples
                     a.Sort();
                     b.Sort();
                     HashSet<double> setA = new HashSet<double>(a);
-                    bool isEqual = setA.SetEquals(b);                   
+                    bool isEqual = a.SequenceEqual(b);                   
                     if (isEqual) 
                     {
                         n = n + 1;
+                        a2.Add(minusBody);
                     }
                     System.Windows.Forms.MessageBox.Show(n.ToString());
                 }

@@ -467,7 +467,7 @@ namespace Weldments.Tests
         public void WeldmentQtySymListeShowsTheCountAtEachComparison()
         {
             ThreeTubes();
-            Assert.Equal(new[] { "2", "2" }, Run("WeldmentQtySymListe"));
+            Assert.Equal(new[] { "2", "2", "1" }, Run("WeldmentQtySymListe"));
             Assert.Equal(3, Host.MainPart.Bodies.Count);
         }
 
