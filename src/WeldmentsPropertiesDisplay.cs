@@ -26,7 +26,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (circle != null)
                 {
                     double area = Math.PI * (circle.Radius * circle.Radius);
-                    return Window.ActiveWindow.Units.Length.Format(area);
+                    return Window.ActiveWindow.Units.Area.Format(area);
                 }
             }
             return null;

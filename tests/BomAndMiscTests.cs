@@ -592,7 +592,7 @@ namespace Weldments.Tests
             SpaceClaim.Api.V22.Extensibility.PropertyDisplay Display(string category, string name) =>
                 Application.PropertyDisplays.Single(d => d.Category == category && d.Name == name);
             DesignCurve circle = DesignCurve.Create(Host.MainPart, CurveSegment.Create(Circle.Create(Frame.World, 0.01)));
-            Assert.Equal("0.314mm", Display("Geometry", "Area").GetValue(circle));
+            Assert.Equal("314.159mm²", Display("Geometry", "Area").GetValue(circle));
             Assert.Equal("20mm", Display("Geometry", "Diameter").GetValue(circle));
             Assert.Null(Display("Geometry", "Diameter").GetValue(Host.MainPart.Curves.First()));   // a line
             Assert.False(Display("Geometry", "Diameter").SetValue(circle, "x"));

@@ -190,9 +190,15 @@ namespace SpaceClaim.Api.V22
         }
     }
 
+    public class AreaUnit
+    {
+        public string Format(double squareMeters) => (squareMeters * 1e6).ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + "mm²";
+    }
+
     public class Units
     {
         public LengthUnit Length { get; } = new LengthUnit();
+        public AreaUnit Area { get; } = new AreaUnit();
     }
 
     public class InteractionContext
