@@ -94,6 +94,11 @@ namespace SpaceClaim.Api.V22.Examples
             Matrix placement = content.Master.Placement;
             IDesignBody body1 = geoAdd[0] as IDesignBody;
             IDesignBody body2 = geoAdd[1] as IDesignBody;
+            if (body1 == null || body2 == null)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
 
             Point? selPoint1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(body1);
             if (!selPoint1.HasValue) return;
@@ -291,6 +296,11 @@ namespace SpaceClaim.Api.V22.Examples
                     edgeface11 = face;
                 }
             }
+            if (edgeface11 == null)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             faces.Add(edgeface11);
             frame2 = Frame.Create(
                  Point.Origin,
@@ -456,6 +466,11 @@ namespace SpaceClaim.Api.V22.Examples
                     edgeface22 = face;
                 }
             }
+            if (edgeface22 == null)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             faces.Add(edgeface22);
             frame4 = Frame.Create(
                  Point.Origin,
@@ -478,7 +493,7 @@ namespace SpaceClaim.Api.V22.Examples
             CoordinateSystem point1 = CoordinateSystem.Create(content.Content.Master, "closest1", edgeface11.Master.Shape.GetGeometry<Plane>().Frame);
             CoordinateSystem point2 = CoordinateSystem.Create(content2.Content.Master, "closest2", edgeface22.Master.Shape.GetGeometry<Plane>().Frame);
             CoordinateSystem point3 = CoordinateSystem.Create(content.Content.Master, "adj1", frame2);
-            CoordinateSystem point4 = CoordinateSystem.Create(content.Content.Master, "adj2", frame4);
+            CoordinateSystem point4 = CoordinateSystem.Create(content2.Content.Master, "adj2", frame4);
 
             IDesignFace face12 = null;
             IDesignFace face22 = null;
@@ -504,6 +519,11 @@ namespace SpaceClaim.Api.V22.Examples
                     face22 = seleface;
                 }
                 
+                if (face12 == null || face22 == null)
+                {
+                    MessageBox.Show("Vérifier la séléction");
+                    return;
+                }
                 face12.Master.SetColor(null, Color.Green);
                 edgeface22.Master.SetColor(null, Color.Yellow);
                 double mindistance = face12.Shape.GetClosestSeparation(closedFace2[0]).Distance;
@@ -513,7 +533,7 @@ namespace SpaceClaim.Api.V22.Examples
                 DatumPlane plane6 = DatumPlane.Create(content2.Content.Master, "faceplan", face22.Shape.GetGeometry<Plane>());
                 plane5.Transform(placement.Inverse);
 
-                plane6.Transform(placement.Inverse);
+                plane6.Transform(content2.Master.Placement.Inverse);
 
 
 
@@ -551,6 +571,11 @@ namespace SpaceClaim.Api.V22.Examples
                 }
                 edgeAlignedAdjacentFaces.Sort();
                 edgeAlignedAdjacentFaces.Reverse();
+                if (edgeAlignedAdjacentFaces.Count == 0)
+                {
+                    MessageBox.Show("Vérifier la séléction");
+                    return;
+                }
                 double thickness2 = edgeAlignedAdjacentFaces[0];
 
                 if (!point1closestface.Equals(point2closestface))
