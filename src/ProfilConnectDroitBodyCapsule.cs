@@ -89,6 +89,11 @@ namespace SpaceClaim.Api.V22.Examples
             var b = deletedObjects[1].GetAncestor<IComponent>();
             var aa = deletedObjects[0] as IDesignBody;
             var bb = deletedObjects[1] as IDesignBody;
+            if (aa == null || bb == null)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
 
 
             var aptSel = Window.ActiveWindow.ActiveContext.GetSelectionPoint(aa);
@@ -166,7 +171,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Frame frame = new Frame();
                 frame = Frame.Create(Point.Origin, upVec, partVec);
                 Matrix group = Matrix.CreateMapping(frame);
-                Box box = ((IHasTrimmedSpace)aa).Shape.GetBoundingBox(group.Inverse, true);
+                Box box = ((IHasTrimmedSpace)aaaa).Shape.GetBoundingBox(group.Inverse, true);
 
                 List<double> listBint = new List<double>();
                 listBint.Add(Math.Round(box.Size.X * 1000, 2));
@@ -200,6 +205,7 @@ namespace SpaceClaim.Api.V22.Examples
                 SurfaceEvaluation eva2;
                 double distance;
                 double maxLss = 0;
+                face = null;
                 foreach (IDesignFace i in geo)
                 {
                     eva2 = ((IHasTrimmedSurface)i).Shape.ProjectPoint(apt);
@@ -213,6 +219,11 @@ namespace SpaceClaim.Api.V22.Examples
                    
                 }
 
+                if (face == null)
+                {
+                    MessageBox.Show("Vérifier la séléction");
+                    return;
+                }
                 listObjData.Add(face);
                 SelectedFaces1.Add(face);
                 SelectedFacesBody.Add(face);
@@ -238,6 +249,11 @@ namespace SpaceClaim.Api.V22.Examples
             }
             dist.Sort();
             dist.Reverse();
+            if (dist.Count == 0)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             double la = dist[0];
 
             var ap = SelectedFacesBody[0].Master.Shape;
