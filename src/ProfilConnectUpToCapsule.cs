@@ -80,6 +80,11 @@ namespace SpaceClaim.Api.V22.Examples
                 selObj1.Add(so);
             }
 
+            if (selObj1.Count < 2 || !(selObj1[0] is IDesignFace) || !(selObj1[1] is IDesignFace))
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             IDesignFace face0 = selObj1[0] as IDesignFace;
             IDesignFace face1 = selObj1[1] as IDesignFace;
             Window.ActiveWindow.ActiveContext.Selection = selObj1;
@@ -184,6 +189,11 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 if (!pl0.Contains(pln1))
                     pln.Add(pln1);
+            }
+            if (pln.Count == 0)
+            {
+                MessageBox.Show("Vérifier la séléction");
+                return;
             }
 
             var selupto = new List<IDocObject>();
