@@ -185,6 +185,20 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void TheStraightJobMatchesEachTubeOnItsOwnSection()
+        {
+            Host.NewWindow();
+            var b = Square(new[] { 0.0, 0, 0, 1, 0, 0 }).Concat(Tubes(W + "InsertSquareDrawValidate", W + "InsertSquareDrawType", "60x60x4", new[] { 1.0, 0, 0, 1, 1, 0 })).ToArray();
+            Pick((b[0], NearA), (b[1], Point.Create(1, 0.05, 0.03)));
+
+            Host.Execute(W + "ProfilConnectDroitBody");
+
+            // the 40 tube runs over to the far side of the 60 tube, which draws back by the same half width
+            Assert.Equal(1.03, Box(b[0]).MaxCorner.X, 6);
+            Assert.Equal(0.03, Box(b[1]).MinCorner.Y, 6);
+        }
+
+        [Fact]
         public void AMitreOnAStraightJointFirstTakesBackTheLongAndShortEnds()
         {
             Host.NewWindow();
@@ -298,6 +312,32 @@ namespace Weldments.Tests
             Pick((b[0], NearA));
             Assert.Equal(new[] { "Vérifier la séléction" }, Host.Execute(W + "ProfilBiseauTGValidate"));
             Assert.Equal(V, Body(0).Shape.Volume, 9);
+        }
+
+        [Fact]
+        public void TheStraightAndUpToJobsRefuseAWrongSelection()
+        {
+            Host.NewWindow();
+            var b = Corner();
+            var round = Round("48.3x3.2", new[] { 0.0, 0.5, 0, 1, 0.5, 0 }, new[] { 1.0, 0.5, 0, 1, 1.5, 0 });
+            foreach (string command in new[] { "ProfilConnectDroitBody", "ProfilConnectDroitBody1" })
+            {
+                PickCorner(b, "side");
+                Assert.Equal(new[] { "Vérifier la séléction" }, Host.Execute(W + command));
+            }
+            var wrong = new[]
+            {
+                new (IDocObject, Point)[] { (End(b[0], NearA), NearA) },
+                new (IDocObject, Point)[] { (b[0], NearA), (b[1], NearB) },
+                new (IDocObject, Point)[] { (Cylinder(round[0]), Point.Create(0.95, 0.5, 0.02415)), (Cylinder(round[1]), Point.Create(1, 0.55, 0.02415)) },
+            };
+            foreach (var selection in wrong)
+            {
+                Pick(selection);
+                Assert.Equal(new[] { "Vérifier la séléction" }, Host.Execute(W + "ProfilConnectUpTo"));
+            }
+            Assert.Equal(V, Body(0).Shape.Volume, 9);
+            Assert.Equal(V, Body(1).Shape.Volume, 9);
         }
 
         [Fact]
