@@ -135,6 +135,36 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void RoundTubePlacementMovesTheSelectedTubeWhenOneOfItsFacesIsAlsoSelected()
+        {
+            Host.NewWindow();
+            IComponent tube = Insert("Tube", "42.4x2.6");
+            foreach (var (place, dy, dz) in new[] { ("Centre", 0.0, 0.0), ("Gauche", 0, 21.2), ("Droite", 0, -21.2), ("Haut", 21.2, 0), ("BAs", -21.2, 0) })
+            {
+                tube.Transform(Matrix.CreateTranslation(Vector.Create(0, 0.1, 0)));
+                Host.Select(tube, tube.Content.Bodies.First().Faces.First());
+                Assert.Empty(Host.Execute(P + "ProfilPlacementTube" + place));
+                AssertMoved(tube, dy, dz);
+            }
+        }
+
+        [Fact]
+        public void RoundTubePlacementLeavesAnAssemblyWithoutBodiesOfItsOwn()
+        {
+            Host.NewWindow();
+            IComponent tube = Insert("Tube", "42.4x2.6");
+            Part assembly = Part.Create(Window.ActiveWindow.Document, "assemblage");
+            Component.Create(assembly, tube.Content.Master);
+            IComponent component = Component.Create(Host.MainPart, assembly);
+            foreach (string place in new[] { "Gauche", "Droite", "Haut", "BAs" })
+            {
+                Host.Select(component);
+                Assert.Empty(Host.Execute(P + "ProfilPlacementTube" + place));
+                Assert.True(component.Placement.IsIdentity);
+            }
+        }
+
+        [Fact]
         public void PlacementFromTheRectanglePreviewToolGuideMovesTheTubeItInserted()
         {
             Host.NewWindow();
