@@ -128,6 +128,8 @@ namespace SpaceClaim.Api.V22.Examples
                 if (!(curveSec is null ))
                 {
                     SpaceClaim.Api.V22.Geometry.Line line1 = curveSec.Master.Shape.GetGeometry<SpaceClaim.Api.V22.Geometry.Line>();
+                    if (line1 is null)
+                        continue;
                     matr = Matrix.CreateRotation(line1, Math.PI / 2);
                     dbod.Transform(matr);
                     dbod.Master.SetTextAttribute("rotate", "True");

@@ -148,6 +148,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     body = face.GetAncestor<IDesignBody>();
                     Line line2 = curve.Shape.GetGeometry<Line>();
+                    if (line2 == null) continue;
 
                     matrixRot = Matrix.CreateRotation(line2, Math.PI / 2);
                     if (cpr_mat == Matrix.Identity)

@@ -87,8 +87,9 @@ namespace SpaceClaim.Api.V22.Examples
 				if (knotChordCurve != null)
 				{
 					designBody = component.Content.GetChildren<IDesignBody>().ToArray()[0];
-					designBody.Master.SetTextAttribute("rotate", "True");
 					Line curveKnotChord = knotChordCurve.Master.Shape.GetGeometry<Line>();
+					if (curveKnotChord == null) continue;
+					designBody.Master.SetTextAttribute("rotate", "True");
 					matrixRotate = Matrix.CreateRotation(curveKnotChord, Math.PI / 2);
 					if (componentTransform == Matrix.Identity)
 					{
