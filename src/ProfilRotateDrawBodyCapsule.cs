@@ -112,7 +112,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (curveSec is null)
                 return;
 
-            foreach (IComponent compo in compSel)
+            foreach (IComponent compo in SelectedComp)
             {
                 SpaceClaim.Api.V22.Geometry.Matrix ma = compo.Master.Placement;
                 dbod = compo.Content.GetChildren<IDesignBody>().FirstOrDefault();

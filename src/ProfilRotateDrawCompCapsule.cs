@@ -79,7 +79,7 @@ namespace SpaceClaim.Api.V22.Examples
 			Direction rotation = Direction.DirX;
 			Matrix matrixRotate = Matrix.Identity;
 			IDesignBody designBody = null;
-			foreach (IComponent component in components)
+			foreach (IComponent component in SelectedComp)
 			{
 				designBody = component.Content.GetChildren<IDesignBody>().FirstOrDefault();
 				if (designBody == null) continue;
