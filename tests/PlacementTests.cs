@@ -244,6 +244,20 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void ProfilRotateDrawLeavesAFaceOfTheMainPartThatProfilRotateDrawBodySelFaceTurns()
+        {
+            Host.NewWindow();
+            DesignBody body = DesignBody.Create(Host.MainPart, "plat", Body.ExtrudeProfile(new RectangleProfile(Plane.PlaneXY, 0.1, 0.06), 1));
+            Select(new[] { body.Faces.First() });
+
+            Assert.Empty(Host.Execute(P + "ProfilRotateDraw"));
+            Assert.Null(Host.Tag(body, "rotate"));
+
+            Host.Execute(P + "ProfilRotateDrawBodySelFace");
+            Assert.Equal("True", Host.Tag(body, "rotate"));
+        }
+
+        [Fact]
         public void ProfilRotateDrawBodySelFaceTurnsTheBodyOfTheFaceAboutTheSecondaryCurve()
         {
             Host.NewWindow();
@@ -255,6 +269,22 @@ namespace Weldments.Tests
             Assert.Equal(new double[] { 0, 70, -20, 1000, 130, 20 }, Box(tube));
             Assert.True(tube.Placement.IsIdentity);
             Assert.Equal("True", Rotate(tube));
+        }
+
+        [Fact]
+        public void ProfilRotateDrawBodySelFaceTurnsTheBodyOfTheFaceNotTheFirstBodyOfItsComponent()
+        {
+            Host.NewWindow();
+            IComponent tube = Insert("Rectangle", "60x40x3", 0, 100, 0, 1000, 100, 0);
+            DesignBody.Create(tube.Content.Master, "plate", Body.ExtrudeProfile(new RectangleProfile(Plane.PlaneXY, 0.1, 0.1), 0.01));
+            IDesignBody plate = tube.Content.Bodies.Last();
+            Select(new[] { plate.Faces.First() }, Host.MainPart.Curves.Single());
+
+            Host.Execute(P + "ProfilRotateDrawBodySelFace");
+
+            Assert.Equal(new double[] { 0, 80, -30, 1000, 120, 30 }, Box(tube));
+            Assert.Null(Rotate(tube));
+            Assert.Equal("True", Host.Tag(plate, "rotate"));
         }
 
         [Fact]
@@ -280,6 +310,72 @@ namespace Weldments.Tests
 
             AssertTurned(tube, "True");
             Assert.True(tube.Placement.HasRotation);
+        }
+
+        [Fact]
+        public void ProfilRotateDrawCompWithoutSecondaryCurveLeavesTheBodyUnmarked()
+        {
+            Host.NewWindow();
+            IComponent tube = Rectangle();
+            Select(new[] { tube });
+
+            Host.Execute(P + "ProfilRotateDrawComp");
+
+            Assert.Null(Rotate(tube));
+            Assert.True(tube.Placement.IsIdentity);
+        }
+
+        [Fact]
+        public void RotationsAboutAnArcOrOfAnAssemblyWithoutBodiesLeaveTheProfileAsItIs()
+        {
+            Host.NewWindow();
+            IComponent tube = Rectangle();
+            DesignCurve arc = DesignCurve.Create(Host.MainPart, CurveSegment.CreateArc(Point.Origin, Point.Create(0.5, 0, 0), Point.Create(0, 0.5, 0), Direction.DirZ));
+            IDesignEdge arcEdge = tube.Content.Bodies.First().Edges.First(e => e.Shape.Geometry is Circle);
+            Part assembly = Part.Create(Window.ActiveWindow.Document, "assemblage");
+            Component.Create(assembly, tube.Content.Master);
+            IComponent component = Component.Create(Host.MainPart, assembly);
+            foreach (var (command, primary, secondary) in new (string, IDocObject, IDocObject)[]
+            {
+                ("ProfilRotateDrawBody", tube, arc), ("ProfilRotateDrawComp", tube, arc),
+                ("ProfilRotateDraw", Face(tube, 0, 1, 0), arc), ("ProfilRotateDraw", Face(tube, 0, 1, 0), arcEdge),
+                ("ProfilRotateDrawBodySelFace", Face(tube, 0, 1, 0), arc), ("ProfilRotateDrawBodySelFace", Face(tube, 0, 1, 0), arcEdge),
+                ("ProfilRotateDrawBody", component, Host.MainPart.Curves.First()), ("ProfilRotateDrawComp", component, Host.MainPart.Curves.First()),
+            })
+            {
+                Select(new[] { primary }, secondary);
+                Assert.Empty(Host.Execute(P + command));
+                Assert.Equal(new double[] { 0, -20, -30, 1000, 20, 30 }, Box(tube));
+                Assert.Null(Rotate(tube));
+                Assert.True(tube.Placement.IsIdentity && component.Placement.IsIdentity);
+            }
+        }
+
+        [Fact]
+        public void RotationsTurnWhatTheyWorkOnWhateverElseIsSelected()
+        {
+            Host.NewWindow();
+            IComponent tube = Rectangle();
+            IDesignFace face = Face(tube, 0, 1, 0);
+            Select(new IDocObject[] { face, face.Edges.First() });
+            Assert.Single(Scripts(() => Host.Execute(P + "ProfilRotate")));
+
+            foreach (string command in new[] { "ProfilRotateDraw", "ProfilRotateDrawBodySelFace" })
+            {
+                Select(new[] { tube.Content.Bodies.First() });
+                Assert.Empty(Host.Execute(P + command));
+                Assert.True(tube.Placement.IsIdentity);
+                Assert.Null(Rotate(tube));
+            }
+
+            foreach (string command in new[] { "ProfilRotateDrawBody", "ProfilRotateDrawComp" })
+            {
+                Host.NewWindow();
+                tube = Rectangle();
+                Select(new IDocObject[] { tube, Face(tube, 0, 1, 0) }, Host.MainPart.Curves.Single());
+                Host.Execute(P + command);
+                AssertTurned(tube, "True");
+            }
         }
 
         [Fact]
