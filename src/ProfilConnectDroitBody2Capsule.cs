@@ -85,6 +85,11 @@ namespace SpaceClaim.Api.V22.Examples
 
             design_body1 = listBody[0] as IDesignBody;
             design_body2 = listBody[1] as IDesignBody;
+            if (design_body1 == null || design_body2 == null)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la sélection");
+                return;
+            }
 
             ICollection<IDocObject> listFacesBody1 = new List<IDocObject>();
             ICollection<IDocObject> listFacesBody2 = new List<IDocObject>();
