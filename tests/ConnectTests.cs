@@ -184,6 +184,54 @@ namespace Weldments.Tests
             Assert.Equal(new[] { "DroiteCourt", "DroiteLong" }, new[] { Coupe(b[0], NearA), Coupe(b[1], NearB) });
         }
 
+        [Theory]
+        [InlineData("ProfilConnectDroitBody2")]
+        [InlineData("ProfilConnectDroitBody3")]
+        public void AStraightJobJoinsTubesLyingInTheMainPart(string command)
+        {
+            Host.NewWindow();
+            var b = Corner().Select(x => (IDesignBody)DesignBody.Create(Host.MainPart, "solid", x.Master.Shape.Copy())).ToArray();
+            foreach (var c in Host.Components)
+                c.Delete();
+            PickCorner(b, "body");
+
+            Host.Execute(W + command);
+
+            Assert.Equal(1.02, Box(b[0]).MaxCorner.X, 6);
+            Assert.Equal(0.02, Box(b[1]).MinCorner.Y, 6);
+        }
+
+        [Theory]
+        [InlineData("ProfilConnectDroitBody2", "Vérifier la sélection")]
+        [InlineData("ProfilConnectDroitBody3", "Vérifier la sélection")]
+        [InlineData("ProfilConnectToolGuideValidate", "Vérifier la séléction")]
+        public void TheStraightJobsRefuseAFaceAndAnEdge(string command, string message)
+        {
+            Host.NewWindow();
+            var b = Corner();
+            Pick((Top(b[0]), NearA), (Top(b[1]).Edges.First(), NearB));
+
+            Assert.Equal(new[] { message }, Host.Execute(W + command));
+
+            Assert.Equal(V, Body(0).Shape.Volume, 9);
+            Assert.Equal(V, Body(1).Shape.Volume, 9);
+        }
+
+        [Fact]
+        public void TheFaceStraightJobRunsTheFirstTubeOverASecondOfAnotherSection()
+        {
+            Host.NewWindow();
+            var a = Square(new[] { 0.0, 0, 0, 1, 0, 0 })[0];
+            var c = Tubes(W + "InsertSquareDrawValidate", W + "InsertSquareDrawType", "50x50x3", new[] { 1.0, 0, 0, 1, 1, 0 })[0];
+            Pick((Top(a), NearA), (Top(c), NearB));
+
+            Host.Execute(W + "ProfilConnectToolGuideValidate");
+
+            // the first tube reaches the outer face of the 50 mm tube, which no longer runs into it
+            Assert.Equal(1.025, Box(a).MaxCorner.X, 6);
+            Assert.True(Box(c).MinCorner.Y >= 0.02);
+        }
+
         [Fact]
         public void TheStraightJobMatchesEachTubeOnItsOwnSection()
         {
