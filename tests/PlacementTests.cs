@@ -477,6 +477,36 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void ProfilCutOfATunnelCutsABodyOnceForTwoOfItsFaces()
+        {
+            Host.NewWindow();
+            IComponent a = Rectangle(), cross = Insert("Rectangle", "60x40x3", 500, 0, -500, 500, 0, 500);
+            Select(new[] { Face(a, 0, 1, 0), Face(a, 0, -1, 0) }, Face(cross, 1, 0, 0));
+
+            Host.Execute(P + "ProfilCut");
+
+            Assert.Single(a.Content.Bodies);
+            Assert.Equal(new double[] { 0, -20, -30, 520, 20, 30 }, Box(a));
+        }
+
+        [Fact]
+        public void ProfilCutCutsABodyLyingInTheMainPart()
+        {
+            Host.NewWindow();
+            IComponent tube = Rectangle(), cross = Insert("Rectangle", "60x40x3", 500, 0, -500, 500, 0, 500);
+            DesignBody body = DesignBody.Create(Host.MainPart, "tube", tube.Content.Bodies.Single().Master.Shape.Copy());
+            tube.Delete();
+            IDesignFace side = body.Faces.Where(f => f.Shape.Geometry is Plane p && p.Frame.DirZ == Direction.DirY).OrderByDescending(f => f.Shape.Area).First();
+            Select(new[] { side, Face(cross, -1, 0, 0) });
+
+            Host.Execute(P + "ProfilCut");
+
+            Box cut = Host.MainPart.Bodies.Single().Shape.GetBoundingBox(Matrix.Identity);
+            Assert.Equal(0.48, cut.MinCorner.X, 6);
+            Assert.Equal(1, cut.MaxCorner.X, 6);
+        }
+
+        [Fact]
         public void ProfilDecoupeRunsItsHostScript()
         {
             Host.NewWindow();
