@@ -91,7 +91,10 @@ namespace SpaceClaim.Api.V22.Examples
 
             IComponent content = geoAdd[0].GetAncestor<IComponent>();
             IComponent content2 = geoAdd[1].GetAncestor<IComponent>();
-            Matrix placement = content.Master.Placement;
+            Matrix placement = content != null ? content.Master.Placement : Matrix.Identity;
+            Matrix placement2 = content2 != null ? content2.Master.Placement : Matrix.Identity;
+            Part part1 = content != null ? content.Content.Master : part;
+            Part part2 = content2 != null ? content2.Content.Master : part;
             IDesignBody body1 = geoAdd[0] as IDesignBody;
             IDesignBody body2 = geoAdd[1] as IDesignBody;
             if (body1 == null || body2 == null)
@@ -490,10 +493,10 @@ namespace SpaceClaim.Api.V22.Examples
 
             edgeface11.Master.SetColor(null, Color.Red);
             edgeface22.Master.SetColor(null, Color.Red);
-            CoordinateSystem point1 = CoordinateSystem.Create(content.Content.Master, "closest1", edgeface11.Master.Shape.GetGeometry<Plane>().Frame);
-            CoordinateSystem point2 = CoordinateSystem.Create(content2.Content.Master, "closest2", edgeface22.Master.Shape.GetGeometry<Plane>().Frame);
-            CoordinateSystem point3 = CoordinateSystem.Create(content.Content.Master, "adj1", frame2);
-            CoordinateSystem point4 = CoordinateSystem.Create(content2.Content.Master, "adj2", frame4);
+            CoordinateSystem point1 = CoordinateSystem.Create(part1, "closest1", edgeface11.Master.Shape.GetGeometry<Plane>().Frame);
+            CoordinateSystem point2 = CoordinateSystem.Create(part2, "closest2", edgeface22.Master.Shape.GetGeometry<Plane>().Frame);
+            CoordinateSystem point3 = CoordinateSystem.Create(part1, "adj1", frame2);
+            CoordinateSystem point4 = CoordinateSystem.Create(part2, "adj2", frame4);
 
             IDesignFace face12 = null;
             IDesignFace face22 = null;
@@ -529,11 +532,11 @@ namespace SpaceClaim.Api.V22.Examples
                 double mindistance = face12.Shape.GetClosestSeparation(closedFace2[0]).Distance;
                 MessageBox.Show(mindistance.ToString());
 
-                DatumPlane plane5 = DatumPlane.Create(content.Content.Master, "faceplan", face12.Shape.GetGeometry<Plane>());
-                DatumPlane plane6 = DatumPlane.Create(content2.Content.Master, "faceplan", face22.Shape.GetGeometry<Plane>());
+                DatumPlane plane5 = DatumPlane.Create(part1, "faceplan", face12.Shape.GetGeometry<Plane>());
+                DatumPlane plane6 = DatumPlane.Create(part2, "faceplan", face22.Shape.GetGeometry<Plane>());
                 plane5.Transform(placement.Inverse);
 
-                plane6.Transform(content2.Master.Placement.Inverse);
+                plane6.Transform(placement2.Inverse);
 
 
 

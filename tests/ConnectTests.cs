@@ -185,6 +185,7 @@ namespace Weldments.Tests
         }
 
         [Theory]
+        [InlineData("ProfilConnectDroitBody1")]
         [InlineData("ProfilConnectDroitBody2")]
         [InlineData("ProfilConnectDroitBody3")]
         public void AStraightJobJoinsTubesLyingInTheMainPart(string command)
