@@ -117,6 +117,10 @@ namespace SpaceClaim.Api.V22.Examples
                                     directionY = directionX.ArbitraryPerpendicular;
                                 }
                             }
+                            if (!directionX.IsPerpendicular(directionY))
+                            {
+                                continue;
+                            }
                             Point p = ((IHasMassProperties)flange).MassProperties.PrincipleAxes.Origin;
                             Frame frame = Frame.Create(p, directionX, directionY);
                             Matrix returnMatrix = Matrix.CreateMapping(frame).Inverse;
@@ -177,6 +181,10 @@ namespace SpaceClaim.Api.V22.Examples
                                 {
                                     directionY = directionX.ArbitraryPerpendicular;
                                 }
+                            }
+                            if (!directionX.IsPerpendicular(directionY))
+                            {
+                                continue;
                             }
                             Point p = ((IHasMassProperties)flange).MassProperties.PrincipleAxes.Origin;
                             Frame frame = Frame.Create(p, directionX, directionY);
