@@ -44,6 +44,10 @@ namespace SpaceClaim.Api.V22.Examples
             double mom2x = 0;
             double mom2y = 0;
             double mom2z = 0;
+            foreach (DesignBody oldCopy in part.Bodies.Where(db => db.Name == "copy draw direct" || db.Name == "copy placement").ToList())
+            {
+                oldCopy.Delete();
+            }
 
             foreach (IComponent comp in comps)
             {
@@ -113,6 +117,10 @@ namespace SpaceClaim.Api.V22.Examples
                                     directionY = directionX.ArbitraryPerpendicular;
                                 }
                             }
+                            if (!directionX.IsPerpendicular(directionY))
+                            {
+                                continue;
+                            }
                             Point p = ((IHasMassProperties)flange).MassProperties.PrincipleAxes.Origin;
                             Frame frame = Frame.Create(p, directionX, directionY);
                             Matrix returnMatrix = Matrix.CreateMapping(frame).Inverse;
@@ -173,6 +181,10 @@ namespace SpaceClaim.Api.V22.Examples
                                 {
                                     directionY = directionX.ArbitraryPerpendicular;
                                 }
+                            }
+                            if (!directionX.IsPerpendicular(directionY))
+                            {
+                                continue;
                             }
                             Point p = ((IHasMassProperties)flange).MassProperties.PrincipleAxes.Origin;
                             Frame frame = Frame.Create(p, directionX, directionY);

@@ -453,12 +453,14 @@ namespace Weldments.Tests
             Assert.All(copies, b => Assert.True(b.Shape.GetBoundingBox(Matrix.Identity).Size.Y > 0.4));
         }
 
-        [Fact]
-        public void WeldmentQtySymRunAgainReplacesItsCopies()
+        [Theory]
+        [InlineData("WeldmentQtySym")]
+        [InlineData("WeldmentQtySymListe")]
+        public void WeldmentQtySymRunAgainReplacesItsCopies(string command)
         {
             ThreeTubes();
-            Run("WeldmentQtySym");
-            Run("WeldmentQtySym");
+            Run(command);
+            Run(command);
 
             Assert.Equal(3, Host.MainPart.Bodies.Count);
         }
