@@ -76,6 +76,8 @@ namespace SpaceClaim.Api.V22.Examples
                 return;
             IDesignFace myIdesignFaceMaster1 = faces[0] as IDesignFace;
             IDesignFace myIdesignFaceMaster2 = faces[1] as IDesignFace;
+            if (myIdesignFaceMaster1 == null || myIdesignFaceMaster2 == null)
+                return;
 
 
             IDesignBody myDesignBodyMaster1 = myIdesignFaceMaster1.Parent;

@@ -81,6 +81,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (Selcollection2.Count < 2) return;
             IDesignFace cylindre1 = Selcollection2[0] as IDesignFace;
             IDesignFace cylindre2 = Selcollection2[1] as IDesignFace;
+            if (cylindre1 == null) return;
 
 
             IDesignBody body = cylindre1.Parent;
@@ -109,7 +110,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (!clickedPt.HasValue) return;
                 Point clickedPtInMasterSpace = cylindre1.TransformToMaster * clickedPt.Value;
 
-                if (!(cylindre2.Shape.Geometry is Cylinder))
+                if (!(cylindre2?.Shape.Geometry is Cylinder))
                 {
                     System.Windows.Forms.MessageBox.Show("La sélection 2 doit être une face cylindrique");
                     return;
