@@ -93,6 +93,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             ICollection<Edge> edgess = cylindre1.Master.Shape.Edges;
             ICollection<Vertex> verticess = shape.Vertices;
+            if (!Window.ActiveWindow.ActiveContext.GetSelectionPoint(cylindre1).HasValue) return;
             Point selected_pt = Window.ActiveWindow.ActiveContext.GetSelectionPoint(cylindre1).Value;
 
             IDesignEdge closedEdges = null;
