@@ -73,6 +73,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
         {
             var wpf = Window.ActiveWindow;
+            if (wpf == null)
+                return;
             
             //Element racine
             

@@ -62,6 +62,7 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
             Window window = Window.ActiveWindow;
+            if (window == null) return;
             Part part = window.Document.MainPart;
             double p, l, l1, l2;
             p = 0.015;
