@@ -101,6 +101,8 @@ namespace SpaceClaim.Api.V22.Examples
 
             Plane myPlaneMaster1 = myIdesignFaceMaster1.Shape.GetGeometry<Plane>();
             Plane myPlaneMaster2 = myIdesignFaceMaster1.Master.Shape.GetGeometry<Plane>();
+            if (myPlaneMaster1 == null)
+                return;
 
             Matrix myMatrix1 = myIdesignFaceMaster1.TransformToMaster;
 
