@@ -763,6 +763,51 @@ namespace Weldments.Tests
             Assert.Equal(0.5, Host.MainPart.DatumPlanes.Single(p => p.Name == "plan1").Shape.Geometry.Frame.Origin.Z, 9);
         }
 
+        [Fact]
+        public void TheCylinderPlaneTestsWorkOnABodyOfTheMainPart()
+        {
+            var tubes = NewRoundTubes();
+            DesignBody body = DesignBody.Create(Host.MainPart, "Tube", Body(tubes[0]).Master.Shape.Copy());
+            var cylinders = body.Faces.Where(f => f.Shape.Geometry is Cylinder).OrderBy(f => f.Shape.Area).ToArray();
+            SelectAt(cylinders);
+            Assert.Empty(Run("TestPlanAxeCylindre"));
+            Assert.Equal(6, Host.MainPart.DatumPlanes.Count);
+            SelectAt(cylinders[1]);
+            Assert.Single(Run("TestPlanAxeCylindreTransform"));
+            Assert.Equal(0, Host.MainPart.DatumPlanes.Single(p => p.Name == "plan1").Shape.Geometry.Frame.Origin.Y, 9);   // on the axis
+        }
+
+        [Fact]
+        public void TheTestCommandsStopOnSelectionsTheyCannotUse()
+        {
+            var tubes = NewRoundTubes();
+            IDesignFace end = EndFace(tubes[0]);
+            IDesignFace[] cylinders = Faces<Cylinder>(tubes[0]);
+            SelectAt(end);   // one item
+            foreach (string name in new[] { "TestUpTo", "TestUpToPlan", "TestCopyBodyOtherComp", "TestPlanAsmMaster", "TestPlanAxeCylindre", "TestPlacement" })
+                Assert.Empty(Run(name));
+            SelectAt(end.Edges.First(), end);   // an edge first
+            foreach (string name in new[] { "TestCopyBodyOtherComp", "TestPlanAsmMaster", "TestPlanAxeCylindre" })
+                Assert.Empty(Run(name));
+            Assert.Equal(new[] { "La sélection 1 doit être une face cylindrique" }, Run("TestPlanAxeCylindreTransform"));
+            SelectAt(cylinders[0], end);   // a face of the other kind
+            Assert.Equal(new[] { "La sélection 2 doit être une face cylindrique" }, Run("TestPlanAxeCylindre"));
+            Assert.Empty(Run("TestPlanAsmMaster"));
+            SelectAt(end, cylinders[0]);
+            Assert.Empty(Run("TestPlacement"));
+            Host.Select(EndFace(tubes[1]), cylinders[1]);   // picked in the tree: no point
+            Assert.Equal(new[] { "La sélection 1 doit être une face cylindrique" }, Run("TestPlanAxeCylindre"));
+            Host.Select(cylinders[1]);
+            Assert.Empty(Run("TestPlanAxeCylindreTransform"));
+            DesignBody body = DesignBody.Create(Host.MainPart, "Tube", Body(tubes[0]).Master.Shape.Copy());
+            Host.Select(body.Faces.Where(f => f.Shape.Geometry is Plane).ToArray());   // a body of the main part
+            Assert.Empty(Run("TestPlacement"));
+            Assert.Empty(Run("TestPlanAsmMaster"));
+            Assert.Empty(Host.MainPart.DatumPlanes);
+            Assert.Empty(tubes[0].Content.Master.DatumPlanes);
+            Assert.Single(Host.MainPart.Bodies);
+        }
+
         #endregion
     }
 }
