@@ -334,6 +334,11 @@ namespace SpaceClaim.Api.V22.Examples
 
                     planedistance2.Sort();
                     planedistance2.Reverse();
+                    if (planedistance2.Count == 0)
+                    {
+                        System.Windows.Forms.MessageBox.Show("Vérifier la sélection");
+                        return;
+                    }
                     maxtransition = planedistance2[0];
 
                     #region Outil de ceinture de sécurité --> ajout de la transition oblique entre les deux sections
@@ -416,6 +421,11 @@ namespace SpaceClaim.Api.V22.Examples
 
                         planedistance2.Sort();
                         planedistance2.Reverse();
+                        if (planedistance2.Count == 0)
+                        {
+                            System.Windows.Forms.MessageBox.Show("Vérifier la sélection");
+                            return;
+                        }
                         maxtransition = planedistance2[0];
                     }
 

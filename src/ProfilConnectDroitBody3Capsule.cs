@@ -661,6 +661,11 @@ namespace SpaceClaim.Api.V22.Examples
                     }
                     distances.Sort();
                     distances.Reverse();
+                    if (distances.Count == 0)
+                    {
+                        MessageBox.Show("Vérifier la sélection");
+                        return;
+                    }
 
                     distanceSuivant = distances[0];
 
@@ -735,6 +740,11 @@ namespace SpaceClaim.Api.V22.Examples
                     }
                     distances.Sort();
                     distances.Reverse();
+                    if (distances.Count == 0)
+                    {
+                        MessageBox.Show("Vérifier la sélection");
+                        return;
+                    }
 
                     distanceSuivant = distances[0];
 

@@ -218,6 +218,25 @@ namespace Weldments.Tests
             Assert.Equal(V, Body(1).Shape.Volume, 9);
         }
 
+        [Theory]
+        [InlineData("ProfilConnectDroitBody2", 0, "Vérifier la sélection")]
+        [InlineData("ProfilConnectDroitBody2", 0.01, "Vérifier la sélection")]
+        [InlineData("ProfilConnectDroitBody3", 0, "2|Vérifier la sélection")]
+        [InlineData("ProfilConnectDroitBody3", 0.01, "2|Vérifier la sélection")]
+        public void TheStraightJobsStopOnTubesMeetingAtAnotherAngle(string command, double gap, string messages)
+        {
+            // tube B leaves the end of tube A at 60 degrees, or 10 mm off it: no face of B is parallel to A's end
+            Host.NewWindow();
+            var b = Square(new[] { 0.0, 0, 0, 1, 0, 0 }, new[] { 1.0, gap, 0, 1.5, 0.866 + gap, 0 });
+            double v = b[1].Shape.Volume;
+            Pick((b[0], NearA), (b[1], Point.Create(1.025, 0.043 + gap, 0.02)));
+
+            Assert.Equal(messages, string.Join("|", Host.Execute(W + command)));
+
+            Assert.Equal(V, Body(0).Shape.Volume, 9);
+            Assert.Equal(v, Body(1).Shape.Volume, 9);
+        }
+
         [Fact]
         public void TheFaceStraightJobRunsTheFirstTubeOverASecondOfAnotherSection()
         {
