@@ -310,6 +310,22 @@ namespace Weldments.Tests
             Assert.Equal("1", Host.Prop(first, "NbBarre"));
         }
 
+        [Fact]
+        public void RapportTubeCountsNoLengthForATubeNotYetMeasured()
+        {
+            // before any bill of material the tube has no quantity nor length
+            var tube = NewSquareTubes(1).Single();
+            Assert.Empty(Run("RapportTube"));
+            Assert.Equal("0", Host.Prop(tube, "TotalLength"));
+
+            // a tube inserted after the bill of material does not take the length of the one before it
+            var tubes = NewSquareTubes(1, 0.6);
+            Run("BomAll");
+            Insert("InsertSquareDraw", "Weldments_v25r1.InsertSquareDrawType", "40x40x3", Host.Line(0, 1.5, 0, 0.8, 1.5, 0));
+            Assert.Empty(Run("RapportTube"));
+            Assert.Equal("1600", Host.Prop(tubes.Single(c => Host.Prop(c, "NbBarre") != null), "TotalLength"));
+        }
+
         #endregion
 
         #region F16 Layers, colours and curves
