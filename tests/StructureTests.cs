@@ -371,6 +371,36 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void SheetMetalQty5PassesOverATubeLayerBodyOutsideAnyComponent()
+        {
+            ThreeTubes();
+            Loose("plate", Plate(0.2, 0.1, 0.01)).Layer = Window.ActiveWindow.Document.GetLayer("tube");
+            Run("SheetMetalQty5");
+
+            Assert.Equal(new[] { "2", "2", "1" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
+        }
+
+        /// <summary>Two equal angle plates, the second drawn from another corner and its component moved.</summary>
+        [Fact]
+        public void SheetMetalQty5CountsAMovedCopyDrawnFromAnotherCorner()
+        {
+            Host.NewWindow();
+            Document doc = Window.ActiveWindow.Document;
+            Layer tube = Layer.Create(doc, "tube", System.Drawing.Color.Blue);
+            var corners = new[] { Point.Create(0, 0, 0), Point.Create(0.3, 0, 0), Point.Create(0.3, 0.05, 0), Point.Create(0.05, 0.05, 0), Point.Create(0.05, 0.3, 0), Point.Create(0, 0.3, 0) };
+            foreach (int start in new[] { 0, 5 })
+            {
+                var loop = corners.Skip(start).Concat(corners.Take(start)).ToArray();
+                Part part = Part.Create(doc, "equerre");
+                DesignBody.Create(part, "solid", Body.ExtrudeProfile(new Profile(Plane.PlaneXY, loop.Select((p, i) => (ITrimmedCurve)CurveSegment.Create(p, loop[(i + 1) % loop.Length]))), 0.01)).Layer = tube;
+                Component.Create(Host.MainPart, part).Placement = Matrix.CreateTranslation(Vector.Create(start, 0, 0));
+            }
+            Run("SheetMetalQty5");
+
+            Assert.Equal(new[] { "2", "2" }, Host.Components.Select(c => Host.Prop(c, "Qty")));
+        }
+
+        [Fact]
         public void WeldmentQtyNameRenamesTheComponentsWhenTheSettingAsks()
         {
             ThreeTubes();
