@@ -536,6 +536,19 @@ namespace Weldments.Tests
             Assert.Equal(new[] { "Subtract" }, part.Bodies.First().Shape.Calls);
         }
 
+        [Fact]
+        public void SubtractDoesNothingWithoutTwoFaces()
+        {
+            Host.NewWindow();
+            IComponent tube = Rectangle();
+            Select(new[] { Face(tube, 0, 1, 0) });
+            Assert.Empty(Host.Execute(P + "Subtract"));
+            Select(new IDocObject[] { tube.Content.Bodies.First(), Face(tube, 0, 1, 0) });
+            Assert.Empty(Host.Execute(P + "Subtract"));
+
+            Assert.Equal(new[] { "solid" }, tube.Content.Master.Bodies.Select(b => b.Name));
+        }
+
         #endregion
     }
 }
