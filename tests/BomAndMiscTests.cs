@@ -430,6 +430,16 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void SuppressColorCurvesClearsTheSelectedCurvesAmongOtherObjects()
+        {
+            var tubes = NewSquareTubes(1, 0.6);
+            var curves = Host.MainPart.Curves.ToArray();
+            Host.Select(EndFace(tubes[0]), curves[1]);
+            Run("SuppressColorCurves");
+            Assert.Equal(new System.Drawing.Color?[] { System.Drawing.Color.Red, null }, curves.Select(c => c.GetColor(null)));
+        }
+
+        [Fact]
         public void CopyEdgesTurnsTheEdgesOfTheBodyIntoCurvesAndRemovesIt()
         {
             var tubes = NewRoundTubes();
