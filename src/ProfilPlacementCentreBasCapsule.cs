@@ -100,6 +100,7 @@ namespace SpaceClaim.Api.V22.Examples
                         continue;
 
                     ICollection<IDesignEdge> edges = body.Edges;
+                    bool corpsProfil = false;
                     foreach (IDesignEdge edge in edges)
                     {
                         double le = edge.Shape.Length;
@@ -107,8 +108,12 @@ namespace SpaceClaim.Api.V22.Examples
                         {
                             sel = le;
                             EdgeSel = edge;
+                            corpsProfil = true;
                         }
                     }
+                    // seul le corps de l'arête la plus longue (le profil) donne la section
+                    if (!corpsProfil)
+                        continue;
 
                     ICollection<IDesignFace> faces = body.Faces;
                     double a = 0;
@@ -150,6 +155,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Matrix transform = Matrix.CreateMapping(frame);
                     Box textBox = body.Shape.GetBoundingBox(transform.Inverse, true);
 
+                    dim.Clear();
                     dim.Add(textBox.Size.X);
                     dim.Add(textBox.Size.Y);
                     dim.Add(textBox.Size.Z);

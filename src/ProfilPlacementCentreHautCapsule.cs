@@ -101,6 +101,7 @@ namespace SpaceClaim.Api.V22.Examples
                         continue;
 
                     ICollection<IDesignEdge> edges = body.Edges;
+                    bool corpsProfil = false;
                     foreach (IDesignEdge edge in edges)
                     {
                         double le = edge.Shape.Length;
@@ -108,8 +109,12 @@ namespace SpaceClaim.Api.V22.Examples
                         {
                             sel = le;
                             EdgeSel = edge;
+                            corpsProfil = true;
                         }
                     }
+                    // seul le corps de l'arête la plus longue (le profil) donne la section
+                    if (!corpsProfil)
+                        continue;
 
                     ICollection<IDesignFace> faces = body.Faces;
                     double a = 0;
@@ -151,6 +156,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Matrix transform = Matrix.CreateMapping(frame);
                     Box textBox = body.Shape.GetBoundingBox(transform.Inverse, true);
 
+                    dim.Clear();
                     dim.Add(textBox.Size.X);
                     dim.Add(textBox.Size.Y);
                     dim.Add(textBox.Size.Z);

@@ -111,6 +111,7 @@ namespace SpaceClaim.Api.V22.Examples
                     if (db == null) continue;
                     //rechercher l'arête la plus long de body
                     ICollection<IDesignEdge> edges = db.Edges;
+                    bool corps_profil = false;
                     foreach (var edge in edges)
                     {
                         double edge_length = edge.Shape.Length;
@@ -119,8 +120,10 @@ namespace SpaceClaim.Api.V22.Examples
                         {
                             max_edge = edge_length;
                             max_edge_lenth = edge;
+                            corps_profil = true;
                         }
                     }
+                    if (corps_profil == false) continue; // seul le body de l'arête la plus longue (le profil) donne la section
 
                     ICollection<IDesignFace> faces = db.Faces;
                     double area_max = 0.0;
@@ -180,6 +183,7 @@ namespace SpaceClaim.Api.V22.Examples
                     //in IHasTrimmedSpace
                     Box b = db.Shape.GetBoundingBox(childToParent.Inverse, true);
 
+                    size_box.Clear();
                     size_box.Add(b.Size.X);
 
                     size_box.Add(b.Size.Y);
