@@ -163,6 +163,8 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
+                if (EdgeSel == null)
+                    continue;
                 Line lineSel = EdgeSel.Shape.GetGeometry<Line>();
                 if (lineSel == null)
                     continue;

@@ -164,6 +164,8 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
+                if (EdgeSel == null)
+                    continue;
                 Line lineFrame = EdgeSel.Shape.GetGeometry<Line>();
                 if (lineFrame == null)
                     continue;

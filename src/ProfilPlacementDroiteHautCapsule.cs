@@ -201,6 +201,7 @@ namespace SpaceClaim.Api.V22.Examples
                 //calculer max arête direction
 
 
+                if (max_edge_lenth == null) continue;
                 Line max_line_geo = max_edge_lenth.Shape.GetGeometry<Line>();
                 if (max_line_geo == null) continue;
 

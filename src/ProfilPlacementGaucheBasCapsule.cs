@@ -169,6 +169,10 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
+                if (contourBaseLong == null)
+                {
+                    continue;
+                }
                 Line ligneBaseLong = contourBaseLong.Shape.GetGeometry<Line>();
                 if (ligneBaseLong == null)
                 {
