@@ -100,6 +100,46 @@ namespace Weldments.Tests
             AssertMoved(tube, dy, dz);
         }
 
+        // a face of the tube selected with it, and a plate moved into its part
+        [Theory]
+        [InlineData("GaucheHaut", 20, 30)]
+        [InlineData("CentreHaut", 20, 0)]
+        [InlineData("DroiteHaut", 20, -30)]
+        [InlineData("Centre", 0, 0)]
+        [InlineData("GaucheBas", -20, 30)]
+        [InlineData("CentreBas", -20, 0)]
+        [InlineData("DroiteBas", -20, -30)]
+        public void SectionPlacementMovesTheSelectedComponentByTheSectionOfItsProfileBody(string place, double dy, double dz)
+        {
+            Host.NewWindow();
+            IComponent tube = Rectangle();
+            DesignBody.Create(tube.Content.Master, "plate", Body.ExtrudeProfile(new RectangleProfile(Plane.PlaneXY, 0.1, 0.1), 0.01));
+            tube.Transform(Matrix.CreateTranslation(Vector.Create(0, 0.1, 0.1)));
+            Host.Select(tube, Face(tube, 0, 1, 0));
+
+            Host.Execute(P + "ProfilPlacement" + place);
+
+            AssertMoved(tube, dy, dz);
+        }
+
+        [Fact]
+        public void SectionPlacementLeavesARoundTubeAndAComponentWithoutBodyWhereTheyAre()
+        {
+            Host.NewWindow();
+            IComponent round = Insert("Tube", "42.4x2.6");
+            IComponent group = Component.Create(Host.MainPart, Part.Create(Window.ActiveWindow.Document, "Groupe"));
+            foreach (string place in new[] { "GaucheHaut", "CentreHaut", "DroiteHaut", "GaucheBas", "CentreBas", "DroiteBas" })
+            {
+                // the round tube's longest edge is a circle; the top left placement takes the Z axis then
+                foreach (IComponent c in place == "GaucheHaut" ? new[] { group } : new[] { round, group })
+                {
+                    Host.Select(c);
+                    Assert.Empty(Host.Execute(P + "ProfilPlacement" + place));
+                    Assert.True(c.Placement.IsIdentity);
+                }
+            }
+        }
+
         [Theory]
         [InlineData("TubeCentre", 0, 0)]
         [InlineData("TubeGauche", 0, 21.2)]
@@ -411,6 +451,21 @@ namespace Weldments.Tests
             var scripts = Scripts(() => Host.Execute(P + command));
 
             Assert.StartsWith(script, scripts.Single());
+            Assert.Equal(new IDocObject[] { from, to }, Window.ActiveWindow.ActiveContext.Selection);
+        }
+
+        [Theory]
+        [InlineData("ProfilFaceAlign")]
+        [InlineData("ProfilMove")]
+        public void MovesUpToAFaceLeaveOnlyTheTwoFacesSelectedForTheirScript(string command)
+        {
+            Host.NewWindow();
+            IComponent a = Rectangle(), b = Insert("Rectangle", "60x40x3", 500, 300, -500, 500, 300, 500);
+            IDesignFace from = Face(a, 0, 1, 0), to = Face(b, 0, -1, 0);
+            Select(new IDocObject[] { from.Edges.First(), from, to });
+
+            Host.Execute(P + command);
+
             Assert.Equal(new IDocObject[] { from, to }, Window.ActiveWindow.ActiveContext.Selection);
         }
 
