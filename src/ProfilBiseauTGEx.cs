@@ -168,6 +168,11 @@ namespace SpaceClaim.Api.V22.Examples
             IComponent compensoirBody = selection[1].GetAncestor<IComponent>();
             IDesignBody designBodyProfil = selection[0] as IDesignBody;
             IDesignBody designBodyBody = selection[1] as IDesignBody;
+            if (!Window.ActiveWindow.ActiveContext.GetSelectionPoint(designBodyProfil).HasValue || !Window.ActiveWindow.ActiveContext.GetSelectionPoint(designBodyBody).HasValue)
+            {
+                System.Windows.Forms.MessageBox.Show("Vérifier la séléction");
+                return;
+            }
             var point = Window.ActiveWindow.ActiveContext.GetSelectionPoint(designBodyProfil).Value;
 
             

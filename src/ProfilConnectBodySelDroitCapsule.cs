@@ -213,6 +213,11 @@ namespace SpaceClaim.Api.V22.Examples
                     
                     
                 }
+                if (!Window.ActiveWindow.ActiveContext.GetSelectionPoint(faceSel).HasValue)
+                {
+                    MessageBox.Show("Vérifier la séléction");
+                    return;
+                }
                 SpaceClaim.Api.V22.Geometry.Point facePickPoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(faceSel).Value;
                 double distancePoint = Double.PositiveInfinity;
                 ICollection<IDesignEdge> arretes =face1.Edges;

@@ -182,6 +182,11 @@ namespace SpaceClaim.Api.V22.Examples
                 }
                 //affid la face la plus proche du clic utilisateur
 
+                if (!Window.ActiveWindow.ActiveContext.GetSelectionPoint(face).HasValue)
+                {
+                    System.Windows.Forms.MessageBox.Show("Vérifier la séléction");
+                    return;
+                }
                 Point point = Window.ActiveWindow.ActiveContext.GetSelectionPoint(face).Value;
                 double minDist = double.PositiveInfinity;
                 ICollection<IDesignEdge> circle = aFace.Edges;

@@ -242,6 +242,11 @@ namespace SpaceClaim.Api.V22.Examples
 					}
 				}
 
+				if (!Window.ActiveWindow.ActiveContext.GetSelectionPoint(iface).HasValue)
+				{
+					MessageBox.Show("Vérifier la séléction");
+					return;
+				}
 				Point point = Window.ActiveWindow.ActiveContext.GetSelectionPoint(iface).Value;
 
 				//initialising variable used as tmpDist
