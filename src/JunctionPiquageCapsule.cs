@@ -101,6 +101,11 @@ else if (cFace.Shape.Geometry.GetType().Name != "Cylinder")
 }
 
             // Selection du point sélectionné
+            if (!Window.ActiveWindow.ActiveContext.GetSelectionPoint(pFace).HasValue)
+            {
+                MessageBox.Show("Sélectionner deux faces cylindriques");
+                return;
+            }
             SpaceClaim.Api.V22.Geometry.Point point = Window.ActiveWindow.ActiveContext.GetSelectionPoint(pFace).Value;
 
             // Chercher l'arête la plus proche du point

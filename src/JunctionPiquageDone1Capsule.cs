@@ -97,6 +97,11 @@ namespace SpaceClaim.Api.V22.Examples
             Point pos;
             IDesignEdge myDesignEdgeBaseFace = null;
             double bestDistance = double.PositiveInfinity;
+            if (!window.ActiveContext.GetSelectionPoint(testMyIdesignFaceMaster1).HasValue)
+            {
+                MessageBox.Show("Sélectionner deux faces cylindriques");
+                return;
+            }
             pos = window.ActiveContext.GetSelectionPoint(testMyIdesignFaceMaster1).Value;
 
 

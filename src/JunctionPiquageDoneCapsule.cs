@@ -100,6 +100,8 @@ namespace SpaceClaim.Api.V22.Examples
             double epaisseurFace = 0;
 
 
+            if (!Window.ActiveWindow.ActiveContext.GetSelectionPoint(faceTuyauPercant).HasValue)
+                return;
             SpaceClaim.Api.V22.Geometry.Point selectionPoint1 = Window.ActiveWindow.ActiveContext.GetSelectionPoint(faceTuyauPercant).Value;
             IDesignEdge arretBon = null;
             double DistanceMinArret = double.PositiveInfinity;

@@ -108,6 +108,11 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     // detecte le milieu de la face sur le coté axial (partie avec ouverture)
                     // recupere le point wolrd de la face 1
+                    if (!Window.ActiveWindow.ActiveContext.GetSelectionPoint(List[0] as IDesignFace).HasValue)
+                    {
+                        MessageBox.Show("Sélectionner deux faces cylindriques");
+                        return;
+                    }
                     var pointinterieur = Window.ActiveWindow.ActiveContext.GetSelectionPoint(List[0] as IDesignFace).Value;
 
                     IDesignEdge EdgeFace1 = null;
