@@ -85,6 +85,7 @@ namespace SpaceClaim.Api.V22.Examples
             IDesignBody slave = SelectedObjects[1] as IDesignBody;
             if (master == null || slave == null) return;
 
+            if (!Window.ActiveWindow.ActiveContext.GetSelectionPoint(master).HasValue || !Window.ActiveWindow.ActiveContext.GetSelectionPoint(slave).HasValue) return;
             Point premierSelectionPoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(master).Value;
             Point secondSelectionPoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(slave).Value;
 
