@@ -408,6 +408,31 @@ namespace Weldments.Tests
             Assert.Equal(V, Body(1).Shape.Volume, 9);
         }
 
+        [Theory]
+        [InlineData("ProfilConnectBodySelDroit", "Vérifier la séléction")]
+        [InlineData("ProfilConnectBodySelDroitT", "Vérifier la séléction")]
+        [InlineData("ProfilConnectToolGuideValidate", "Vérifier la séléction")]
+        [InlineData("ProfilBiseauTGValidate", "Vérifier la séléction")]
+        [InlineData("JunctionPiquage", "Sélectionner deux faces cylindriques")]
+        [InlineData("JunctionPiquageDone", "")]
+        [InlineData("JunctionPiquageDone1", "Sélectionner deux faces cylindriques")]
+        [InlineData("JunctionPiquageOptionsValidate", "Sélectionner deux faces cylindriques")]
+        public void TheJobsFindingTheEndByThePickPointStopOnASelectionMadeInTheTree(string command, string messages)
+        {
+            Host.NewWindow();
+            bool piquage = command.StartsWith("Junction");
+            var b = piquage ? Piquage() : Corner();
+            double[] volumes = b.Select(x => x.Shape.Volume).ToArray();
+            Host.Select();
+            // picked in the structure tree: no point
+            Host.Select(piquage ? new IDocObject[] { Cylinder(b[1]), Cylinder(b[0]) } : command == "ProfilBiseauTGValidate" ? new IDocObject[] { b[0], b[1] } : new IDocObject[] { Top(b[0]), Top(b[1]) });
+
+            Assert.Equal(messages, string.Join("|", Host.Execute(W + command)));
+
+            Assert.Equal(volumes, b.Select(x => x.Shape.Volume));
+            Assert.Empty(Host.Components.SelectMany(c => c.Content.Bodies).Where(x => x.Name != "solid"));
+        }
+
         [Fact]
         public void JunctionPiquageUnitesTwoTenonsToTheBranchAndCutsTwoMortisesInTheMainTube()
         {

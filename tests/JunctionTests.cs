@@ -282,6 +282,18 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void JunctionTubeDroitConnectExtendLeavesTubesSelectedInTheTree()
+        {
+            Host.NewWindow();
+            IDesignBody tube1 = Square(0, 0, 0, 0.9, 0, 0), tube2 = Square(1, 0.1, 0, 1, 1, 0);
+            double volume1 = tube1.Shape.Volume;
+            Host.Select(tube1, tube2);   // picked in the structure tree: no point
+            Assert.Empty(Host.Execute(P + "JunctionTubeDroitConnectExtend"));
+            Assert.Equal(volume1, tube1.Shape.Volume, 12);
+            Assert.Equal("null", Host.Tag(End(tube1, Corner), "coupe"));
+        }
+
+        [Fact]
         public void ManualConnectEndFacesButtJointsSquareTubesAndHandsRoundTubesOn()
         {
             Host.NewWindow();
