@@ -69,7 +69,7 @@ namespace SpaceClaim.Api.V22.Examples
             Part part = doc.MainPart;
             ICollection<IDocObject> Selection = window.ActiveContext.Selection;
 
-            foreach (IComponent c in Selection)
+            foreach (IComponent c in Selection.OfType<IComponent>())
             {
                 if (c == null)
                 {

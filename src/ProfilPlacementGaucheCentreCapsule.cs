@@ -59,7 +59,7 @@ namespace SpaceClaim.Api.V22.Examples
                 return;
             SpaceClaim.Api.V22.Document doc = SpaceClaim.Api.V22.Window.ActiveWindow.Document;
             Part partcourante = doc.MainPart;
-            var ilecture = window.ActiveContext.Selection;
+            var ilecture = window.ActiveContext.GetSelection<IComponent>();
             foreach (IComponent comp in ilecture) //Sélection du fichier sur espace claim
             {
                 if (comp == null)
