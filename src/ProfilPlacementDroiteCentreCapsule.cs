@@ -93,6 +93,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     // Recupérer les surface des profils (hors embouts etc), ce serait mieux en recupérant les sections 
                     ICollection<IDesignEdge> contourListe = b.Edges;
+                    bool corpsProfil = false;
                     foreach (IDesignEdge item in contourListe)
                     {
                         double test1 = item.Shape.Length;
@@ -100,7 +101,13 @@ namespace SpaceClaim.Api.V22.Examples
                         {
                             longueurBase = test1;
                             contourBaseLong = item;
+                            corpsProfil = true;
                         }
+                    }
+                    // Seul le corps de l'arête la plus longue (le profil) donne la section
+                    if (corpsProfil == false)
+                    {
+                        continue;
                     }
 
                     ICollection<IDesignFace> FaceListe = b.Faces;
@@ -144,6 +151,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Frame RepereLocal = Frame.Create(Point.Origin, dirRepereNormal, dirRepereDir);
                     Matrix Mat = Matrix.CreateMapping(RepereLocal);
                     Box testBox = b.Shape.GetBoundingBox(Mat.Inverse, true);
+                    DimensionTrieesEtDecroissantes.Clear();
                     DimensionTrieesEtDecroissantes.Add(testBox.Size.X);
                     DimensionTrieesEtDecroissantes.Add(testBox.Size.Y);
                     DimensionTrieesEtDecroissantes.Add(testBox.Size.Z);

@@ -78,12 +78,15 @@ namespace SpaceClaim.Api.V22.Examples
                         continue;
                     ICollection<IDesignEdge> edges = body.Edges;
                     ICollection<IDesignFace> faces = body.Faces;
+                    bool corpsProfil = false;
                     foreach (IDesignEdge item in edges) //Edge le plus long
                     {
                         double dlongueur = item.Shape.Length;
                         if (dlongueur > dmax)
-                        { dmax = dlongueur; edgemax = item; }
+                        { dmax = dlongueur; edgemax = item; corpsProfil = true; }
                     }
+                    if (!corpsProfil) //Seul le corps de l'Edge le plus long (le profil) donne la section
+                        continue;
                     double fmax = 0;
                     IDesignFace facemax = null; //Face la plus grande
                     foreach (IDesignFace item in faces) //Face la plus grande
@@ -115,6 +118,7 @@ namespace SpaceClaim.Api.V22.Examples
                     Frame frame_A = Frame.Create(Point.Origin, n0, d0);//Création du repere à la verticale
                     Matrix fromLocal = Matrix.CreateMapping(frame_A);
                     Box bounds = body.Shape.GetBoundingBox(fromLocal.Inverse, true);
+                    sorted.Clear();
                     sorted.Add(bounds.Size.X); // remplissage de la liste de longueur
                     sorted.Add(bounds.Size.Y); // remplissage de la liste de longueur
                     sorted.Add(bounds.Size.Z); // remplissage de la liste de longueur
