@@ -159,7 +159,12 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                Direction goodDirection = contourBaseLong.Shape.GetGeometry<Line>().Direction;
+                Line ligneBaseLong = contourBaseLong.Shape.GetGeometry<Line>();
+                if (ligneBaseLong == null)
+                {
+                    continue;
+                }
+                Direction goodDirection = ligneBaseLong.Direction;
                 Point goodPt = contourBaseLong.Shape.StartPoint;
                 Frame goodRepere = Frame.Create(goodPt, goodDirection);
                 Direction gooodDirX = goodRepere.DirX;

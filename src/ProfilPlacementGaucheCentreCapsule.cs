@@ -125,7 +125,10 @@ namespace SpaceClaim.Api.V22.Examples
                     sorted.Sort();// Sort the sides of the extents in ascending order
 
                 }
-                Direction direction0 = edgemax.Shape.GetGeometry<Line>().Direction;
+                Line lineMax = edgemax.Shape.GetGeometry<Line>();
+                if (lineMax == null)
+                    continue;
+                Direction direction0 = lineMax.Direction;
                 Frame frame = Frame.Create(edgemax.Shape.StartPoint, direction0);
                 Direction dirx = frame.DirX;
                 Vector vectx = dirx.UnitVector;
