@@ -159,6 +159,10 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
+                if (contourBaseLong == null)
+                {
+                    continue;
+                }
                 Line ligneBaseLong = contourBaseLong.Shape.GetGeometry<Line>();
                 if (ligneBaseLong == null)
                 {

@@ -125,6 +125,8 @@ namespace SpaceClaim.Api.V22.Examples
                     sorted.Sort();// Sort the sides of the extents in ascending order
 
                 }
+                if (edgemax == null || sorted.Count < 2)
+                    continue;
                 Line lineMax = edgemax.Shape.GetGeometry<Line>();
                 if (lineMax == null)
                     continue;
