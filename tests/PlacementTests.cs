@@ -105,7 +105,9 @@ namespace Weldments.Tests
         [InlineData("GaucheHaut", 20, 30)]
         [InlineData("CentreHaut", 20, 0)]
         [InlineData("DroiteHaut", 20, -30)]
+        [InlineData("GaucheCentre", 0, 30)]
         [InlineData("Centre", 0, 0)]
+        [InlineData("DroiteCentre", 0, -30)]
         [InlineData("GaucheBas", -20, 30)]
         [InlineData("CentreBas", -20, 0)]
         [InlineData("DroiteBas", -20, -30)]
@@ -128,7 +130,7 @@ namespace Weldments.Tests
             Host.NewWindow();
             IComponent round = Insert("Tube", "42.4x2.6");
             IComponent group = Component.Create(Host.MainPart, Part.Create(Window.ActiveWindow.Document, "Groupe"));
-            foreach (string place in new[] { "GaucheHaut", "CentreHaut", "DroiteHaut", "GaucheBas", "CentreBas", "DroiteBas" })
+            foreach (string place in new[] { "GaucheHaut", "CentreHaut", "DroiteHaut", "GaucheCentre", "DroiteCentre", "GaucheBas", "CentreBas", "DroiteBas" })
             {
                 // the round tube's longest edge is a circle; the top left placement takes the Z axis then
                 foreach (IComponent c in place == "GaucheHaut" ? new[] { group } : new[] { round, group })
