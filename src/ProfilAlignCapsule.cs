@@ -3,7 +3,7 @@
  * with a second selected face. It does this by running a one-line Move.OrientTo script. OnUpdate
  * configures LexActivator and checks the licence and trial on every refresh, then enables the
  * command only when exactly two design faces are selected. OnExecute calls ProfilAlign, which
- * copies the selection into a list and writes it back as the active selection. The script then
+ * copies the selected design faces into a list and writes it back as the active selection. The script then
  * reads that selection both by index and through Selection.GetActive, so the two views must name
  * the same items in the same order.
  */
@@ -84,7 +84,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     string debug = "License is activated: " + ret;
                     // Code à exécuter si la licence est valide
-                    command.IsEnabled = SelectedFace.Count == 2 && Window.ActiveWindow.ActiveContext.Selection.Count == 2;
+                    command.IsEnabled = SelectedFace.Count == 2;
                 }
                 else
                 {
@@ -121,12 +121,13 @@ namespace SpaceClaim.Api.V22.Examples
 
             // Première étape : sélection des deux faces
             ICollection<IDocObject> selection = window.ActiveContext.Selection;
-            // The selection is copied into a list in enumeration order; index 0 becomes the item
+            // The design faces of the selection are copied into a list in enumeration order; index 0 becomes the item
             // whose component moves and index 1 the target it is oriented to.
             List<IDocObject> selectedFaces = new List<IDocObject>();
             foreach (IDocObject item in selection)
             {
-                selectedFaces.Add(item);
+                if (item is IDesignFace)
+                    selectedFaces.Add(item);
             }
             // Taking index 1 needs two items; OnUpdate's count of exactly two design faces keeps
             // the command from running with fewer.

@@ -457,6 +457,7 @@ namespace Weldments.Tests
         }
 
         [Theory]
+        [InlineData("ProfilAlign")]
         [InlineData("ProfilFaceAlign")]
         [InlineData("ProfilMove")]
         public void MovesUpToAFaceLeaveOnlyTheTwoFacesSelectedForTheirScript(string command)
