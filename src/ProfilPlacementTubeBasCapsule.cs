@@ -75,7 +75,6 @@ namespace SpaceClaim.Api.V22.Examples
 
             Part mainPart = doc.MainPart; //Récupère le part Principale
 
-            ICollection<IDocObject> selection = window.ActiveContext.Selection; //Récupère la sélection sur laquelle on travail
 
 
             foreach (IComponent iComponent in SelectedComponent) //Boucle sur les composants sélectionnés

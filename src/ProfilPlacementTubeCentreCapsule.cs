@@ -96,7 +96,6 @@ namespace SpaceClaim.Api.V22.Examples
                 return;
             Document doc = Window.ActiveWindow.Document;
             Part part = doc.MainPart;
-            ICollection<IDocObject> compoSel = window.ActiveContext.Selection;
             foreach (IComponent dc in SelectedComponent)
             {
                 if (dc is null) continue;

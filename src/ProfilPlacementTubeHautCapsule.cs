@@ -75,7 +75,6 @@ namespace SpaceClaim.Api.V22.Examples
             Document doc = Window.ActiveWindow.Document;
             Part part = doc.MainPart;
 
-            ICollection<IDocObject> objColl = win.ActiveContext.Selection;
 
             foreach (IComponent obj in SelectedComponent)
             {

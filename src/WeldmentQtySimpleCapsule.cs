@@ -541,7 +541,6 @@ namespace SpaceClaim.Api.V22.Examples
                             orientationsList.Sort();
                             orientationsListOcc.Sort();
 
-                            var orientationsListHashSet = new HashSet<double>(orientationsList);
                             bool orientationsListIdentical = orientationsList.SequenceEqual(orientationsListOcc);
                             if (orientationsListIdentical == true)
                             {

@@ -227,7 +227,6 @@ namespace SpaceClaim.Api.V22.Examples
                     b.Add(System.Math.Round(mom2z, 10));
                     a.Sort();
                     b.Sort();
-                    HashSet<double> setA = new HashSet<double>(a);
                     bool isEqual = a.SequenceEqual(b);                   
                     if (isEqual) 
                     {
