@@ -74,17 +74,22 @@ namespace Weldments.Tests
 
         #region Placements
 
-        // the 60x40 rectangle tube lies along X with its 40 along Y and its 60 along Z
+        /// <summary>The nine placements and where each puts the path on the section: the 60x40 rectangle tube lies along X with its 40 along Y and its 60 along Z.</summary>
+        public static IEnumerable<object[]> Places => new[]
+        {
+            new object[] { "GaucheHaut", 20.0, 30.0 },
+            new object[] { "CentreHaut", 20.0, 0.0 },
+            new object[] { "DroiteHaut", 20.0, -30.0 },
+            new object[] { "GaucheCentre", 0.0, 30.0 },
+            new object[] { "Centre", 0.0, 0.0 },
+            new object[] { "DroiteCentre", 0.0, -30.0 },
+            new object[] { "GaucheBas", -20.0, 30.0 },
+            new object[] { "CentreBas", -20.0, 0.0 },
+            new object[] { "DroiteBas", -20.0, -30.0 },
+        };
+
         [Theory]
-        [InlineData("GaucheHaut", 20, 30)]
-        [InlineData("CentreHaut", 20, 0)]
-        [InlineData("DroiteHaut", 20, -30)]
-        [InlineData("GaucheCentre", 0, 30)]
-        [InlineData("Centre", 0, 0)]
-        [InlineData("DroiteCentre", 0, -30)]
-        [InlineData("GaucheBas", -20, 30)]
-        [InlineData("CentreBas", -20, 0)]
-        [InlineData("DroiteBas", -20, -30)]
+        [MemberData(nameof(Places))]
         public void SectionPlacementFromTheMoveToolGuidePutsThePathAtThatPointOfTheSection(string place, double dy, double dz)
         {
             Host.NewWindow();
@@ -102,15 +107,7 @@ namespace Weldments.Tests
 
         // a face of the tube selected with it, and a plate moved into its part
         [Theory]
-        [InlineData("GaucheHaut", 20, 30)]
-        [InlineData("CentreHaut", 20, 0)]
-        [InlineData("DroiteHaut", 20, -30)]
-        [InlineData("GaucheCentre", 0, 30)]
-        [InlineData("Centre", 0, 0)]
-        [InlineData("DroiteCentre", 0, -30)]
-        [InlineData("GaucheBas", -20, 30)]
-        [InlineData("CentreBas", -20, 0)]
-        [InlineData("DroiteBas", -20, -30)]
+        [MemberData(nameof(Places))]
         public void SectionPlacementMovesTheSelectedComponentByTheSectionOfItsProfileBody(string place, double dy, double dz)
         {
             Host.NewWindow();
