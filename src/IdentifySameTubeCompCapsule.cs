@@ -238,9 +238,9 @@ namespace SpaceClaim.Api.V22.Examples
                         CompToSuppr.Add(currentparent);
                         Direction trace_aux = Direction.DirX;
                         Direction Axis_aux = Direction.DirY;
-                        if (arete_voulue.Shape.Geometry.ToString() == "Circle")
+                        if (arete_voulue.Shape.Geometry is Circle)
                         {
-
+                            CompToSuppr.Remove(currentparent);
                             continue;
                         }
 
@@ -274,6 +274,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                             Body voulueBody = design_body_autre.Master.Shape.Copy();
+                            voulueBody.Transform(currentparent.Master.Placement);
                             Body voulueCopyBody = voulueBody.Copy();
                             List<Body> fuseBody = new List<Body>();
                             fuseBody.Add(voulueBody);
@@ -324,7 +325,6 @@ namespace SpaceClaim.Api.V22.Examples
                                         newCompInstance2.Transform(rotMatrix.Inverse);
                                         newCompInstance2.Transform(rotMatrix2);
                                         newCompInstance2.Transform(Matrix.CreateRotation(Line.Create(voulueCOM, trace_aux), (Math.PI / 180) * (90 * multiplier)));
-                                        break;
                                     }
                                     // si on trouve qu'aucun body ne correspond on cree un body non manifold on la separe de ses composants et on recupere le body le plus proche du body de base. 
                                     if (is90degbody == false)

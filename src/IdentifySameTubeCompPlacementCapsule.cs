@@ -265,8 +265,9 @@ namespace SpaceClaim.Api.V22.Examples
 					    // Determine tube placement normal and axis
 					    Direction normalAxisRef2 = Direction.DirX;
 						Direction longEdgeAxisRef2 = Direction.DirY;
-				        if(maxEdge2.Shape.Geometry.ToString() == "Circle")
+				        if(maxEdge2.Shape.Geometry is Circle)
 				        {
+				    		deleteCompList.Remove(component_test);
 				    		continue;
 				        }
 
@@ -296,7 +297,7 @@ namespace SpaceClaim.Api.V22.Examples
 						Body bodyMoveBrut1 = bodyMove1.Copy();
 						
 						Body bodyMove2 = body_test.Master.Shape.Copy();
-						bodyMove2.Transform(component.Master.Placement);
+						bodyMove2.Transform(component_test.Master.Placement);
 						Body bodyMoveBrut2 = bodyMove2.Copy();
 						
 						List<Body> copyList = new List<Body>{bodyMove2};
@@ -311,6 +312,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 						if(manifold == true & bodyMove1.PieceCount > 1){
 					            MessageBox.Show("le composant contient plusieurs pièces");
+					            deleteCompList.Remove(component_test);
 					        }
 
 						if (manifold == true & bodyMove1.PieceCount == 1) {
@@ -349,8 +351,6 @@ namespace SpaceClaim.Api.V22.Examples
 							newComp.Transform(mappingA.Inverse);
 							newComp.Transform(mappingB);
 							newComp.Transform(Matrix.CreateRotation(Line.Create(origin_2, normalAxisRef2), Math.PI*90*(rot90Try-0)/180));
-
-							break;
 						}
 						else if (manifoldRotTest == false) {
 						ICollection<Body> testSep = new List<Body>();
@@ -378,6 +378,7 @@ namespace SpaceClaim.Api.V22.Examples
 					        {
 						        MessageBox.Show("composant mal aligné! - Pièce symétrique ? ");
 						        parentBodies.Remove(body_test.Master);
+						        deleteCompList.Remove(component_test);
 					        }
 						}					
 					}

@@ -543,6 +543,22 @@ namespace Weldments.Tests
         [Theory]
         [InlineData("IdentifySameTubeComp")]
         [InlineData("IdentifySameTubeCompPlacement")]
+        public void IdentifySameTubeCompReplacesATubeMovedFromWhereItWasDrawn(string command)
+        {
+            ThreeTubes();
+            var second = Host.Components[1];
+            second.Master.Placement = Matrix.CreateTranslation(Vector.Create(0, 0, 0.5));
+            Assert.Empty(Run(command));
+
+            Assert.True(second.IsDeleted);
+            var instance = Host.Components[2];
+            Assert.Same(Host.Components[0].Template, instance.Template);
+            Assert.Equal(Point.Create(2, 0.5, 0.5), instance.GetDescendants<IDesignBody>().First().Shape.GetBoundingBox(Matrix.Identity).Center);
+        }
+
+        [Theory]
+        [InlineData("IdentifySameTubeComp")]
+        [InlineData("IdentifySameTubeCompPlacement")]
         public void IdentifySameTubeCompLeavesRoundTubesAsTheyAre(string command)
         {
             Host.NewWindow();
