@@ -112,12 +112,12 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     rapport += "<tr>";
                     rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(pair.Key.Name.ToString()) + "</td>";
-                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(pair.Key.CustomProperties["ProfilName"].Value.ToString()) + "</td>";
-                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(pair.Key.CustomProperties["ProfilSection"].Value.ToString()) + "</td>";
-                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(pair.Key.CustomProperties["Qty"].Value.ToString()) + "</td>";
-                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(pair.Key.CustomProperties["Longueur"].Value.ToString()) + "</td>";
-                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(pair.Key.CustomProperties["Angle1"].Value.ToString()) + "</td>";
-                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(pair.Key.CustomProperties["Angle2"].Value.ToString()) + "</td>";
+                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(PropertyText(pair.Key, "ProfilName")) + "</td>";
+                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(PropertyText(pair.Key, "ProfilSection")) + "</td>";
+                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(PropertyText(pair.Key, "Qty")) + "</td>";
+                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(PropertyText(pair.Key, "Longueur")) + "</td>";
+                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(PropertyText(pair.Key, "Angle1")) + "</td>";
+                    rapport += "<td style='width:120px;border: 1px solid #ccc'>" + WebUtility.HtmlEncode(PropertyText(pair.Key, "Angle2")) + "</td>";
                 }
                 rapport += "<img src = C:\\temp\\01.glb>";
                 rapport += "</table>";
@@ -129,6 +129,12 @@ namespace SpaceClaim.Api.V22.Examples
         }
 
 
+
+        private static string PropertyText(Part part, string name)
+        {
+            // "?" for a part that lacks the property, as the spreadsheet export writes
+            return part.CustomProperties.ContainsKey(name) ? part.CustomProperties[name].Value.ToString() : "?";
+        }
 
         private static IEnumerable<IPart> WalkParts(Part part)
         {

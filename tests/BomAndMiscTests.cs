@@ -297,6 +297,14 @@ namespace Weldments.Tests
             string html = File.ReadAllText(report);
             Assert.Contains(">Tube carr&#233;_40x40x3_L600</td><td style='width:120px;border: 1px solid #ccc'>Tube carr&#233;</td><td style='width:120px;border: 1px solid #ccc'>40x40x3</td><td style='width:120px;border: 1px solid #ccc'>1</td>", html);
             Assert.Contains(">Tube carr&#233;_40x40x3_L1000</td>", html);
+
+            // a part without the tube properties gets "?" in their cells
+            Part plate = Part.Create(Window.ActiveWindow.Document, "plaque");
+            DesignBody.Create(plate, "plaque", Shapes.ExtrudeProfile(new RectangleProfile(Plane.PlaneXY, 0.1, 0.1), 0.01));
+            Component.Create(Host.MainPart, plate);
+            open = Record.Exception(() => Run("ExportHTML"));
+            Assert.True(open == null || open is System.ComponentModel.Win32Exception, open?.ToString());
+            Assert.Contains(">plaque</td><td style='width:120px;border: 1px solid #ccc'>?</td><td style='width:120px;border: 1px solid #ccc'>?</td>", File.ReadAllText(report));
         }
 
         [Fact]
