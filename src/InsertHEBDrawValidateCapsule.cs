@@ -54,9 +54,10 @@ namespace SpaceClaim.Api.V22.Examples
 
            
             // Si on ne sélectionne pas une mesure on rentre dans la boucle et un message d'erreur apparait
-            foreach (IDesignCurve dc in selection)
+            foreach (IDocObject selObj in selection)
             {
-                if (dc.Shape.Geometry.GetType().Name != "Line" && dc.Shape.Geometry.GetType().Name != "Circle")
+                IDesignCurve dc = selObj as IDesignCurve;
+                if (dc == null || (dc.Shape.Geometry.GetType().Name != "Line" && dc.Shape.Geometry.GetType().Name != "Circle"))
                 {
                     MessageBox.Show(Resources.MessageSelectionCourbeTrajectoire);
                     return;

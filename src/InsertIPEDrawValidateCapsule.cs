@@ -58,11 +58,12 @@ namespace SpaceClaim.Api.V22.Examples
             List<ITrimmedCurve> contourselection = new List<ITrimmedCurve>();
 
             //Check Selection for balayage
-            foreach (IDesignCurve element in selection)
+            foreach (IDocObject selObj in selection)
             {
                 //Check if selection is a DesignCurve Line or circle for profil beam
-                if (element.Shape.Geometry.GetType().Name != "Line" &
-                    element.Shape.Geometry.GetType().Name != "Circle")
+                IDesignCurve element = selObj as IDesignCurve;
+                if (element == null || (element.Shape.Geometry.GetType().Name != "Line" &
+                    element.Shape.Geometry.GetType().Name != "Circle"))
                 {
                     MessageBox.Show(Properties.Resources.MessageSelectionCourbeTrajectoire);
                     return;

@@ -55,9 +55,10 @@ namespace SpaceClaim.Api.V22.Examples
             string profilname = Settings.Default.profilname_T;           
             ICollection<IDocObject> selectedObjects = activeWindow.ActiveContext.Selection;
             List<ITrimmedCurve> SourceShape = new List<ITrimmedCurve>();
-            foreach (IDesignCurve item in selectedObjects)
+            foreach (IDocObject selectedObject in selectedObjects)
             {
-                if ((item.Shape.Geometry.GetType().Name != "Line") && (item.Shape.Geometry.GetType().Name != "Circle"))
+                IDesignCurve item = selectedObject as IDesignCurve;
+                if ((item == null) || (item.Shape.Geometry.GetType().Name != "Line") && (item.Shape.Geometry.GetType().Name != "Circle"))
                 {
                     System.Windows.Forms.MessageBox.Show(Commands.MessageSelectionCourbeTrajectoire);
                     return;

@@ -73,9 +73,10 @@ namespace SpaceClaim.Api.V22.Examples
             List<ITrimmedCurve> selectedCurvesList = new List<ITrimmedCurve>();
 
             //les courbes de trajectoire doivent être des lignes ou des cercles
-            foreach (IDesignCurve designcurve in selectedCurves)
+            foreach (IDocObject selectedObject in selectedCurves)
             {
-                if (designcurve.Shape.Geometry.GetType().Name != "Line" && designcurve.Shape.Geometry.GetType().Name != "Circle")
+                IDesignCurve designcurve = selectedObject as IDesignCurve;
+                if (designcurve == null || (designcurve.Shape.Geometry.GetType().Name != "Line" && designcurve.Shape.Geometry.GetType().Name != "Circle"))
                 {
                     MessageBox.Show(Resources.MessageSelectionCourbeTrajectoire);
                     return;

@@ -281,6 +281,10 @@ namespace Weldments.Tests
         [InlineData("InsertCorniereRectangleDrawValidate")]
         [InlineData("InsertHEADrawValidate")]
         [InlineData("InsertIPNDrawValidate")]
+        [InlineData("InsertHEBDrawValidate")]
+        [InlineData("InsertIPEDrawValidate")]
+        [InlineData("InserTDrawValidate")]
+        [InlineData("USprofilCfichierTexteCValidate")]
         public void ValidateRefusesAFaceSelectedWithTheCurves(string validate)
         {
             Host.NewWindow();
