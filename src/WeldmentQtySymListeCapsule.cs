@@ -233,8 +233,8 @@ namespace SpaceClaim.Api.V22.Examples
                         n = n + 1;
                         a2.Add(minusBody);
                     }
-                    System.Windows.Forms.MessageBox.Show(n.ToString());
                 }
+                System.Windows.Forms.MessageBox.Show(n.ToString());
             }
         }
     }

@@ -496,10 +496,11 @@ namespace Weldments.Tests
         }
 
         [Fact]
-        public void WeldmentQtySymListeShowsTheCountAtEachComparison()
+        public void WeldmentQtySymListeShowsTheCountOnceForEachBody()
         {
             ThreeTubes();
-            Assert.Equal(new[] { "2", "2", "1" }, Run("WeldmentQtySymListe"));
+            // the first tube counts its twin; each later body counts only the bodies not yet counted
+            Assert.Equal(new[] { "2", "1", "1" }, Run("WeldmentQtySymListe"));
             Assert.Equal(3, Host.MainPart.Bodies.Count);
         }
 
