@@ -75,6 +75,8 @@ namespace SpaceClaim.Api.V22.Examples
                         planeToDrawOn = Plane.PlaneXY;
 
                     IDesignFace defDesFace = iDocObject_List.Find(o => o is IDesignFace) as IDesignFace;
+                    if (defDesFace == null)
+                        return;
 
                     Point boundingCenter = defDesFace.Shape.GetBoundingBox(Matrix.Identity).Center;
                     PointUV centerUV = defDesFace.Shape.BoxUV.Center;

@@ -69,12 +69,16 @@ namespace SpaceClaim.Api.V22.Examples
                     docObjects.Add(item);
                 }
 
-                IDesignFace face = docObjects[0] as IDesignFace;
+                IDesignFace face = docObjects.Count > 0 ? docObjects[0] as IDesignFace : null;
+                if (face == null)
+                    return;
 
                 Point center = face.Shape.GetBoundingBox(Matrix.Identity).Center;
 
                 PointUV location = face.Shape.BoxUV.Center;
                 Plane plane = face.Shape.GetGeometry<Plane>();
+                if (plane == null)
+                    return;
                 Frame frame = plane.Frame;
                 ITrimmedSurface sur = face.Shape;
 

@@ -322,6 +322,15 @@ namespace Weldments.Tests
                     Assert.Equal(new[] { 10.0, 150, 200 }, new[] { box.Size.X, box.Size.Y, box.Size.Z }.Select(d => Math.Round(d * 1000, 6)).OrderBy(d => d));
                 }
                 Assert.DoesNotContain(Host.MainPart.Bodies, b => b.Name == "plate");
+
+                // nothing, an edge or a hole's curved face selected: no plate
+                IDesignFace hole = plates[0].Faces.First(f => f.Shape.Geometry is Cylinder);
+                foreach (var selection in new[] { new IDocObject[0], new IDocObject[] { hole.Edges.First() }, new IDocObject[] { hole } })
+                {
+                    Host.Select(selection);
+                    Assert.Equal(new[] { "En cours de dev..." }, Host.Execute(P + "PlatinePartValidate"));
+                }
+                Assert.Equal(2, Host.Components.Count(c => c.Content.Name == "plate_round"));
                 Assert.NotSame(tool, Window.ActiveWindow.ActiveTool);
                 Assert.Equal(tool.GetType(), Window.ActiveWindow.ActiveTool.GetType());
             }
@@ -335,6 +344,9 @@ namespace Weldments.Tests
             using (Boxes(("PlatineChanfreinLongueur", 200), ("PlatineChanfreinLargeur", 150), ("PlatineChanfreinDimension", 20)))
             {
                 StartTool("PlatineChanfrein", "PlatineChanfreinValidate");
+                Host.Select();
+                Assert.Equal(new[] { "En cours de dev..." }, Host.Execute(P + "PlatineChanfreinValidate"));
+                Assert.Single(Host.MainPart.Curves);
                 Host.Select(foot);
                 Assert.Equal(new[] { "En cours de dev..." }, Host.Execute(P + "PlatineChanfreinValidate"));
                 var outline = Host.MainPart.Curves.Skip(1).Select(c => c.Shape).ToList();
