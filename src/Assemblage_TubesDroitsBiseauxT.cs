@@ -84,13 +84,18 @@ namespace SpaceClaim.Api.V22.Examples
 
 
 
-            Matrix ccInitialDirection1 = component1.Master.Placement;
-            Matrix ccInitialDirection2 = component2.Master.Placement;
+            Matrix ccInitialDirection1 = component1 != null ? component1.Master.Placement : Matrix.Identity;
+            Matrix ccInitialDirection2 = component2 != null ? component2.Master.Placement : Matrix.Identity;
 
 
 
             IDesignFace designFace1 = docObjs[0] as IDesignFace;
             IDesignFace designFace2 = docObjs[1] as IDesignFace;
+            if (designFace1 == null || designFace2 == null)
+            {
+                MessageBox.Show("Vérifier la sélection");
+                return;
+            }
             IDesignBody designBody1 = designFace1.Parent;
             IDesignBody designBody2 = designFace2.Parent;
             Direction directionX = Direction.DirX;
@@ -126,7 +131,7 @@ namespace SpaceClaim.Api.V22.Examples
             }
             distances.Sort();
             distances.Reverse();
-            double distance2 = distances[0];
+            double distance2 = distances.Count > 0 ? distances[0] : 0; // none for a mitre end, which stays as it is below
 
 
 
@@ -424,13 +429,18 @@ namespace SpaceClaim.Api.V22.Examples
 
 
 
-            Matrix ccInitialDirection1 = component1.Master.Placement;
-            Matrix ccInitialDirection2 = component2.Master.Placement;
+            Matrix ccInitialDirection1 = component1 != null ? component1.Master.Placement : Matrix.Identity;
+            Matrix ccInitialDirection2 = component2 != null ? component2.Master.Placement : Matrix.Identity;
 
 
 
             IDesignFace designFace1 = docObjs[0] as IDesignFace;
             IDesignFace designFace2 = docObjs[1] as IDesignFace;
+            if (designFace1 == null || designFace2 == null)
+            {
+                MessageBox.Show("Vérifier la sélection");
+                return;
+            }
             IDesignBody designBody1 = designFace1.Parent;
             IDesignBody designBody2 = designFace2.Parent;
             Direction directionX = Direction.DirX;

@@ -235,6 +235,21 @@ namespace Weldments.Tests
                 Assert.Equal(new[] { "Not for angle cut" }, Host.Execute(P + command));
             }
             AssertEnd(End(tube1, Corner), 1.02, -0.02, 0, 1, 1, 0, "Biseau");
+
+            // a mitre to make a mitre of: the other tube has no face parallel to the end
+            Host.Select(End(tube1, Corner), End(tube2, Corner));
+            Assert.Empty(Host.Execute(P + "JunctionTubeDroitToBiseau"));
+            AssertEnd(End(tube1, Corner), 1.02, -0.02, 0, 1, 1, 0, "Biseau");
+            // two bodies, not two faces
+            foreach (string command in new[] { "JunctionTubeDroitToDroit", "JunctionTubeDroitToBiseau" })
+            {
+                Host.Select(tube1, tube2);
+                Assert.Equal(new[] { "Vérifier la sélection" }, Host.Execute(P + command));
+            }
+            // end faces of tubes lying in the main part, with no junction
+            var loose = new[] { tube1, tube2 }.Select(t => DesignBody.Create(Host.MainPart, "tube", t.Master.Shape.Copy())).ToArray();
+            Host.Select(loose[0].Faces.First(), loose[1].Faces.First());
+            Assert.Empty(Host.Execute(P + "JunctionTubeDroitToDroit"));
         }
 
         #endregion
