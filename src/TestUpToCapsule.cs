@@ -95,7 +95,7 @@ namespace SpaceClaim.Api.V22.Examples
             MessageBox.Show("2");
 
             ScriptEnvironment env = ScriptEnvironment.GetOrCreate();
-            var icp0 = env.RunCommand("result = ExtrudeFaces.UpTo(Selection.Create(Window.ActiveWindow.ActiveContext.Selection[0]), Direction.DirX, Selection.Create(Window.ActiveWindow.ActiveContext.Selection[1]), Point.Create(MM(2322.39082571421), MM(600.55404662556), MM(13.0194081453345)), options)");
+            var icp0 = env.RunCommand("result = ExtrudeFaces.UpTo(Selection.Create(Window.ActiveWindow.ActiveContext.Selection[0]), Direction.DirX, Selection.Create(Window.ActiveWindow.ActiveContext.Selection[1]), Point.Create(MM(2322.39082571421), MM(600.55404662556), MM(13.0194081453345)), ExtrudeFaceOptions())");
             return;
         }
 

@@ -717,6 +717,7 @@ namespace Weldments.Tests
             Host.Select(EndFace(tubes[0]), plane);
             Assert.Equal(new[] { "0", "1", "2" }, Run("TestUpTo"));
             Assert.StartsWith("result = ExtrudeFaces.UpTo(Selection.Create(Window.ActiveWindow.ActiveContext.Selection[0]), Direction.DirX, Selection.Create(Window.ActiveWindow.ActiveContext.Selection[1])", LastScript);
+            Assert.EndsWith(", ExtrudeFaceOptions())", LastScript);   // the options the script hands on are made in it
         }
 
         [Fact]
