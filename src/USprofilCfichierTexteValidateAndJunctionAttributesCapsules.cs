@@ -536,7 +536,7 @@ namespace SpaceClaim.Api.V22.Examples
                             //la face est rouge on efface la couleur
                             if (face.Master.GetColor(null).Equals(faceColor))
                             {
-                                face.Master.SetColor(null, new Color?(Color.Empty));
+                                face.Master.SetColor(null, null);
                             }
                             //la couleur est = la couleur du corps on affiche en rouge
                             else {
@@ -636,13 +636,13 @@ namespace SpaceClaim.Api.V22.Examples
                 face_main_axis_list.Add(sc_object);
             }
 
-            var face = face_main_axis_list[0] as IDesignFace;
+            var face = face_main_axis_list.Count > 0 ? face_main_axis_list[0] as IDesignFace : null;
 
             String bodyFacesSettingsPropriete;
             String bodyFacesSettingsAlert;
             String attribut_coupe;
 
-            if (face.Master.TryGetTextAttribute("coupe", out attribut_coupe)) {
+            if (face != null && face.Master.TryGetTextAttribute("coupe", out attribut_coupe)) {
                 face.Master.RemoveTextAttribute("coupe");
             }
             Window.ActiveWindow.ActiveContext.Selection = null;

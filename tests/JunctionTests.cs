@@ -474,11 +474,20 @@ namespace Weldments.Tests
             Assert.All(tagged, f => Assert.Equal(Color.Red, f.GetColor(null)));
             Assert.All(tube1.Faces.Except(tagged), f => Assert.Null(f.GetColor(null)));
             Host.Execute(P + "JunctionAttributesShow");
-            Assert.All(tagged, f => Assert.NotEqual(Color.Red, f.GetColor(null)));
+            Assert.All(tagged, f => Assert.Null(f.GetColor(null)));
+            Host.Execute(P + "JunctionAttributesShow");   // and red again
+            Assert.All(tagged, f => Assert.Equal(Color.Red, f.GetColor(null)));
 
             Host.Execute(P + "JunctionAttributesHide");
             Assert.All(tagged, f => Assert.Null(f.GetColor(null)));
 
+            // nothing or a body selected: no tag is deleted
+            foreach (var selection in new[] { new IDocObject[0], new IDocObject[] { tube1 } })
+            {
+                Host.Select(selection);
+                Assert.Empty(Host.Execute(P + "JunctionAttributesDelete"));
+            }
+            Assert.All(tagged, f => Assert.NotNull(Host.Tag(f, "coupe")));
             Host.Select(End(tube1, Corner), End(tube2, Corner));
             Host.Execute(P + "JunctionAttributesDelete");
             Assert.Null(Host.Tag(End(tube1, Corner), "coupe"));
