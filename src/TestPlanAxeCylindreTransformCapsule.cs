@@ -182,8 +182,8 @@ namespace SpaceClaim.Api.V22.Examples
                 cs1 = p21.Boundary.ToArray()[0];
                 cs2 = p111.Boundary.ToArray()[0];
 
-                DesignCurve.Create(part, cs1);
-                DesignCurve.Create(part, cs2);
+                DesignCurve.Create(part, cs1).Transform(transform.Inverse);
+                DesignCurve.Create(part, cs2).Transform(transform.Inverse);
                 DesignCurve.Create(thePartMaster, cs1);
                 DesignCurve.Create(thePartMaster, cs2);
 

@@ -760,6 +760,14 @@ namespace Weldments.Tests
             Assert.Equal(new[] { 0.02415, 0.01415 }, circles.Select(c => Math.Round(c.Radius, 9)));
             Assert.All(circles, c => Assert.Equal(0, (c.Frame.Origin - frame.Origin).Magnitude, 9));
             Assert.Equal(2, tubes[0].Content.Master.Curves.Count);
+
+            // on a tube moved from where it was drawn, the main part's circles stand where the tube does
+            tubes[1].Master.Placement = Matrix.CreateTranslation(Vector.Create(0, 0, 0.5));
+            SelectAt(Faces<Cylinder>(tubes[1]).OrderBy(f => f.Shape.Area).Last());
+            curves = Host.MainPart.Curves.Count;
+            Assert.Single(Run("TestPlanAxeCylindreTransform"));
+            frame = tubes[1].Content.Master.DatumPlanes.Single(p => p.Name == "plan1").Shape.Geometry.Frame;
+            Assert.All(Host.MainPart.Curves.Skip(curves), c => Assert.Equal(0, (c.Shape.GetGeometry<Circle>().Frame.Origin - frame.Origin - Vector.Create(0, 0, 0.5)).Magnitude, 9));
         }
 
         [Fact]
