@@ -103,7 +103,10 @@ namespace SpaceClaim.Api.V22.Examples
                 ICollection<Table> notes = drawing.Tables;
                 foreach (Table note in notes)
                 {
-                    note.Delete();
+                    // only the quantity table made here before: the sheet's other tables stay
+                    string tableQty;
+                    if (note.TryGetTextAttribute("TableQty", out tableQty))
+                        note.Delete();
                 }
 
                 PointUV center = drawing.Shape.BoxUV.Center;
@@ -275,6 +278,7 @@ private static void CreateNoteDrawing(DrawingSheet parent, PointUV center, Dicti
     PointUV position = PointUV.Create(0.05, 0.05);
     // create a body list note
     Table note = Table.Create(parent, position, LocationPoint.RightMid, 0.008, 100e-3, 4e-3, contenu1);
+    note.SetTextAttribute("TableQty", "oui");
     note.Columns[1].Width = 20e-3;
     note.Columns[2].Width = 30e-3;
     note.Columns[3].Width = 25e-3;
