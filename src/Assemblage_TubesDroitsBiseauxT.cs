@@ -293,6 +293,11 @@ namespace SpaceClaim.Api.V22.Examples
                     face2 = i;
                 }
             }
+            if (face1 == null || face2 == null)
+            {
+                MessageBox.Show("Vérifier la sélection");
+                return;
+            }
             List<IDocObject> faceSelected = new List<IDocObject>();
             faceSelected.Add(face1);
             faceSelected.Add(face2);
@@ -346,6 +351,11 @@ namespace SpaceClaim.Api.V22.Examples
             }
             distances.Sort();
             distances.Reverse();
+            if (distances.Count == 0)
+            {
+                MessageBox.Show("Vérifier la sélection");
+                return;
+            }
             double distanceMax = distances[0];
             List<Modeler.Face> ModelFaces1 = new List<Modeler.Face>();
             ModelFaces1.Add(designFace1.Master.Shape);

@@ -283,6 +283,21 @@ namespace Weldments.Tests
         }
 
         [Fact]
+        public void JunctionTubeDroitTAsksToCheckTheSelectionWithNoSideToStopOn()
+        {
+            Host.NewWindow();
+            // the second tube meets the first's end at 60°: none of its faces is parallel to that end
+            IDesignBody tube1 = Square(0, 0, 0, 1, 0, 0), tube2 = Square(1.1, -0.5, 0, 1.1 + Math.Cos(Math.PI / 3), -0.5 + Math.Sin(Math.PI / 3), 0);
+            Pick(tube1, Point.Create(0.95, 0, 0), tube2, Point.Create(1.1, -0.5, 0));
+            Assert.Equal(new[] { "Vérifier la sélection" }, Host.Execute(P + "JunctionTubeDroitT"));
+            AssertEnd(End(tube1, Corner), 1, 0, 0, 1, 0, 0, "null");
+            // a body without tagged end faces
+            var block = DesignBody.Create(Host.MainPart, "bloc", Body.ExtrudeProfile(new RectangleProfile(Plane.PlaneXY, 0.1, 0.1), 0.1));
+            Pick(tube1, Point.Create(0.95, 0, 0), block, Point.Origin);
+            Assert.Equal(new[] { "Vérifier la sélection" }, Host.Execute(P + "JunctionTubeDroitT"));
+        }
+
+        [Fact]
         public void JunctionTubeDroitConnectExtendJoinsTwoTubesDrawnApartOnce()
         {
             Host.NewWindow();
